@@ -21,6 +21,7 @@ namespace Beldavia.SharePoint
         SqlQueries = 4,
         Internal = 8,
         Public = 7,
+        ErrorAndWarningsAndData = Public,
         All = 15,
     }
 

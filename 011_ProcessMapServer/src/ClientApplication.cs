@@ -12,6 +12,14 @@ namespace ProcessMap.Server
 		/// <summary>
 		/// Refers to the ProcessMap Administration Web Application.
 		/// </summary>
-		Admin
+		Admin,
+		/// <summary>
+		/// Refers to the ProcessMap Editor Windows Forms Application (the name the SharePoint launcher uses).
+		/// </summary>
+		ProcessMapEditor = Editor,
+		/// <summary>
+		/// Refers to the editor that opens by default (the ProcessMap Editor).
+		/// </summary>
+		DefaultEditor = Editor
 	}
 }

@@ -11,7 +11,7 @@ namespace ProcessMap.Server
 	/// <summary>
 	/// 	An instance of this interface is used to represent a dataservice
 	/// </summary>
-	public interface IServerDataService
+	public partial interface IServerDataService
 	{
 		#region Methods
 

@@ -1,0 +1,319 @@
+// Stand-in for the DevComponents DotNetBar stand-alone controls (panels, labels, buttons, colour picker button,
+// check box, combo box, slider, group panel, grid, number inputs), their style settings and enumerations,
+// written from the editor's calls. Each one is the matching Windows Forms control.
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+
+namespace DevComponents.DotNetBar
+{
+    /// <summary>Look settings of an element; kept for the designer, not drawn.</summary>
+    public class ElementStyle
+    {
+        public Color BackColor { get; set; }
+        public Color BackColor2 { get; set; }
+        public Color BorderColor { get; set; }
+        public Color BorderRightColor { get; set; }
+        public Color TextColor { get; set; }
+        public Color TextShadowColor { get; set; }
+        public int BackColorGradientAngle { get; set; }
+        public int CornerDiameter { get; set; }
+        public int BorderBottomWidth { get; set; }
+        public int BorderLeftWidth { get; set; }
+        public int BorderRightWidth { get; set; }
+        public int BorderTopWidth { get; set; }
+        public int PaddingBottom { get; set; }
+        public int PaddingLeft { get; set; }
+        public int PaddingRight { get; set; }
+        public int PaddingTop { get; set; }
+        public eStyleBorderType BorderBottom { get; set; }
+        public eStyleBorderType BorderLeft { get; set; }
+        public eStyleBorderType BorderRight { get; set; }
+        public eStyleBorderType BorderTop { get; set; }
+        public eColorSchemePart BackColor2SchemePart { get; set; }
+        public eColorSchemePart BorderColorSchemePart { get; set; }
+        public eColorSchemePart BorderTopColorSchemePart { get; set; }
+        public eColorSchemePart TextColorSchemePart { get; set; }
+        public eCornerType CornerType { get; set; }
+        public eStyleTextAlignment TextAlignment { get; set; }
+        public eStyleTextAlignment TextLineAlignment { get; set; }
+        public Point TextShadowOffset { get; set; }
+        public string Class { get; set; }
+    }
+
+    public class ColorEx
+    {
+        public Color Color { get; set; }
+        public eColorSchemePart ColorSchemePart { get; set; }
+    }
+
+    public class ItemStyle
+    {
+        private readonly ColorEx backColor1 = new ColorEx(), backColor2 = new ColorEx(), borderColor = new ColorEx(), foreColor = new ColorEx();
+        public ColorEx BackColor1 { get { return backColor1; } }
+        public ColorEx BackColor2 { get { return backColor2; } }
+        public ColorEx BorderColor { get { return borderColor; } }
+        public ColorEx ForeColor { get { return foreColor; } }
+        public StringAlignment Alignment { get; set; }
+        public eBorderType Border { get; set; }
+        public DashStyle BorderDashStyle { get; set; }
+        public int GradientAngle { get; set; }
+    }
+
+    /// <summary>A panel painted with its style's background colours and border.</summary>
+    public class PanelEx : Panel
+    {
+        private readonly ItemStyle style = new ItemStyle();
+
+        public PanelEx()
+        {
+            ResizeRedraw = true;
+        }
+
+        public ItemStyle Style { get { return style; } }
+        public Color CanvasColor { get; set; }
+        public eDotNetBarStyle ColorSchemeStyle { get; set; }
+
+        protected override void OnPaintBackground(PaintEventArgs e)
+        {
+            base.OnPaintBackground(e);
+            Color back = style.BackColor1.Color, back2 = style.BackColor2.Color;
+            if (!back.IsEmpty && Width > 0 && Height > 0)
+                using (Brush brush = back2.IsEmpty ? (Brush)new SolidBrush(back) : new LinearGradientBrush(ClientRectangle, back, back2, style.GradientAngle))
+                    e.Graphics.FillRectangle(brush, ClientRectangle);
+            if (style.Border == eBorderType.SingleLine)
+                using (Pen pen = new Pen(style.BorderColor.Color.IsEmpty ? SystemColors.ControlDark : style.BorderColor.Color) { DashStyle = style.BorderDashStyle })
+                    e.Graphics.DrawRectangle(pen, 0, 0, Width - 1, Height - 1);
+        }
+    }
+
+    public class LabelX : Label
+    {
+        public object CommandParameter { get; set; }
+    }
+
+    public class ButtonX : Button
+    {
+        public eButtonColor ColorTable { get; set; }
+        public object CommandParameter { get; set; }
+    }
+
+    /// <summary>A button that opens a colour drop-down; the picked colour is drawn over the image's colour area.</summary>
+    public class ColorPickerButton : ButtonX
+    {
+        private readonly ColorPickerDropDown picker = new ColorPickerDropDown();
+
+        public ColorPickerButton()
+        {
+            picker.SelectedColorChanged += (s, e) => Invalidate();
+        }
+
+        public Color SelectedColor { get { return picker.SelectedColor; } set { picker.SelectedColor = value; } }
+        public Rectangle SelectedColorImageRectangle { get; set; }
+        public SubItemsCollection SubItems { get { return picker.SubItems; } }
+        public bool DisplayMoreColors { get { return picker.DisplayMoreColors; } set { picker.DisplayMoreColors = value; } }
+        public bool DisplayStandardColors { get { return picker.DisplayStandardColors; } set { picker.DisplayStandardColors = value; } }
+        public bool DisplayThemeColors { get { return picker.DisplayThemeColors; } set { picker.DisplayThemeColors = value; } }
+        public bool DisabledImagesGrayScale { get; set; }
+
+        // The events come from the drop-down, so their sender is the ColorPickerDropDown.
+        public event EventHandler SelectedColorChanged { add { picker.SelectedColorChanged += value; } remove { picker.SelectedColorChanged -= value; } }
+        public event EventHandler PopupOpen { add { picker.PopupOpen += value; } remove { picker.PopupOpen -= value; } }
+        public event EventHandler PopupClose { add { picker.PopupClose += value; } remove { picker.PopupClose -= value; } }
+
+        internal ColorPickerDropDown DropDown { get { return picker; } }
+
+        protected override void OnClick(EventArgs e)
+        {
+            base.OnClick(e);
+            picker.ShowPopup(this);
+        }
+
+        protected override void OnPaint(PaintEventArgs pevent)
+        {
+            base.OnPaint(pevent);
+            if (Image == null || SelectedColor.IsEmpty)
+                return;
+            Rectangle area = SelectedColorImageRectangle;
+            area.Offset((Width - Image.Width) / 2, (Height - Image.Height) / 2);
+            using (SolidBrush brush = new SolidBrush(SelectedColor))
+                pevent.Graphics.FillRectangle(brush, area);
+        }
+    }
+
+    public enum eDotNetBarStyle { Office2000, VS2005, Office2007 }
+    public enum eButtonStyle { Default, ImageAndText }
+    public enum eButtonColor { Office2007WithBackground, OrangeWithBackground }
+    public enum eOrientation { Horizontal, Vertical }
+    public enum eVerticalItemsAlignment { Top, Middle }
+    public enum eHorizontalItemsAlignment { Left, Right }
+    public enum eImagePosition { Left, Top, Bottom }
+    public enum ePopupType { Menu, ToolBar }
+    public enum eCheckBoxStyle { CheckBox, RadioButton }
+    public enum eStyleBorderType { None, Solid }
+    public enum eStyleTextAlignment { Near, Center }
+    public enum eColorSchemePart { None, PanelText, PanelBorder, PanelBackground, PanelBackground2, ItemText, BarBackground2 }
+    public enum eCornerType { Square, Rounded }
+    public enum eBorderType { None, SingleLine }
+    public enum eShortcut { None, F1, CtrlA, CtrlC, CtrlV, CtrlX, CtrlY, CtrlZ, Del, Ins }
+    public enum eHotTrackingStyle { Default, Image }
+    public enum eGrabHandleStyle { None, ResizeHandle }
+    public enum eBarType { Toolbar, StatusBar }
+}
+
+namespace DevComponents.DotNetBar.Controls
+{
+    /// <summary>A check box; in radio style a click sets it and clears the radio-style boxes beside it.</summary>
+    public class CheckBoxX : CheckBox
+    {
+        private eCheckBoxStyle checkBoxStyle;
+
+        public object CheckValue { get; set; }
+        public object CommandParameter { get; set; }
+
+        public eCheckBoxStyle CheckBoxStyle
+        {
+            get { return checkBoxStyle; }
+            set
+            {
+                checkBoxStyle = value;
+                AutoCheck = value != eCheckBoxStyle.RadioButton;
+            }
+        }
+
+        protected override void OnClick(EventArgs e)
+        {
+            if (checkBoxStyle == eCheckBoxStyle.RadioButton && Parent != null)
+            {
+                foreach (Control control in Parent.Controls)
+                {
+                    CheckBoxX other = control as CheckBoxX;
+                    if (other != null && other != this && other.checkBoxStyle == eCheckBoxStyle.RadioButton)
+                        other.Checked = false;
+                }
+                Checked = true;
+            }
+            base.OnClick(e);
+        }
+    }
+
+    public class ComboBoxEx : ComboBox
+    {
+        public ComboBoxEx()
+        {
+            DrawItem += ComboBoxItem.DrawComboItem;
+        }
+
+        public object CommandParameter { get; set; }
+    }
+
+    public class Slider : TrackBar
+    {
+        public Slider()
+        {
+            AutoSize = false;
+            TickStyle = TickStyle.None;
+            Maximum = 100;
+        }
+
+        public int LabelWidth { get; set; }
+        public object CommandParameter { get; set; }
+    }
+
+    public class GroupPanel : Panel
+    {
+        private readonly ElementStyle style = new ElementStyle();
+        public ElementStyle Style { get { return style; } }
+        public Color CanvasColor { get; set; }
+        public eDotNetBarStyle ColorSchemeStyle { get; set; }
+        public bool DrawTitleBox { get; set; }
+    }
+
+    public class DataGridViewX : DataGridView
+    {
+        public bool HighlightSelectedColumnHeaders { get; set; }
+    }
+}
+
+namespace DevComponents.DotNetBar.SuperGrid
+{
+    /// <summary>Placeholder: the namespace is imported, nothing in it is used.</summary>
+    public static class SuperGridPlaceholder
+    {
+    }
+}
+
+namespace DevComponents.Editors
+{
+    /// <summary>An entry of a combo box; shows its Text.</summary>
+    public class ComboItem
+    {
+        public string Text { get; set; }
+        public object Tag { get; set; }
+        public Image Image { get; set; }
+        public StringAlignment TextLineAlignment { get; set; }
+        public override string ToString() { return Text; }
+    }
+
+    /// <summary>Settings of an extra button of an input box; kept for the designer.</summary>
+    public class InputButtonSettings
+    {
+        public int DisplayPosition { get; set; }
+        public Image Image { get; set; }
+        public string Text { get; set; }
+    }
+
+    /// <summary>A whole-number input box with up/down arrows.</summary>
+    public class IntegerInput : NumericUpDown
+    {
+        private readonly DevComponents.DotNetBar.ElementStyle backgroundStyle = new DevComponents.DotNetBar.ElementStyle();
+        private readonly InputButtonSettings buttonClear = new InputButtonSettings(), buttonCustom = new InputButtonSettings(),
+            buttonCustom2 = new InputButtonSettings(), buttonDropDown = new InputButtonSettings();
+
+        public IntegerInput()
+        {
+            Minimum = int.MinValue;
+            Maximum = int.MaxValue;
+        }
+
+        public new int Value { get { return (int)base.Value; } set { base.Value = Math.Max(Minimum, Math.Min(Maximum, value)); } }
+        public int MinValue { get { return (int)Minimum; } set { Minimum = value; } }
+        public int MaxValue { get { return (int)Maximum; } set { Maximum = value; } }
+        public bool ShowUpDown { get; set; }
+        public object CommandParameter { get; set; }
+        public DevComponents.DotNetBar.ElementStyle BackgroundStyle { get { return backgroundStyle; } }
+        public InputButtonSettings ButtonClear { get { return buttonClear; } }
+        public InputButtonSettings ButtonCustom { get { return buttonCustom; } }
+        public InputButtonSettings ButtonCustom2 { get { return buttonCustom2; } }
+        public InputButtonSettings ButtonDropDown { get { return buttonDropDown; } }
+    }
+
+    /// <summary>A decimal-number input box; ValueObject is null while the box is empty.</summary>
+    public class DoubleInput : NumericUpDown
+    {
+        private readonly DevComponents.DotNetBar.ElementStyle backgroundStyle = new DevComponents.DotNetBar.ElementStyle();
+        private readonly InputButtonSettings buttonClear = new InputButtonSettings(), buttonCustom = new InputButtonSettings(),
+            buttonCustom2 = new InputButtonSettings(), buttonDropDown = new InputButtonSettings();
+
+        public DoubleInput()
+        {
+            DecimalPlaces = 2;
+            Minimum = decimal.MinValue;
+            Maximum = decimal.MaxValue;
+        }
+
+        public new double Value { get { return (double)base.Value; } set { base.Value = Math.Max(Minimum, Math.Min(Maximum, (decimal)value)); Text = base.Value.ToString("F" + DecimalPlaces); } }
+        public object ValueObject { get { return Text.Trim().Length == 0 ? null : (object)Value; } }
+        public new double Increment { get { return (double)base.Increment; } set { base.Increment = (decimal)value; } }
+        public double MinValue { get { return (double)Minimum; } set { Minimum = (decimal)value; } }
+        public bool ShowUpDown { get; set; }
+        public object CommandParameter { get; set; }
+        public DevComponents.DotNetBar.ElementStyle BackgroundStyle { get { return backgroundStyle; } }
+        public InputButtonSettings ButtonClear { get { return buttonClear; } }
+        public InputButtonSettings ButtonCustom { get { return buttonCustom; } }
+        public InputButtonSettings ButtonCustom2 { get { return buttonCustom2; } }
+        public InputButtonSettings ButtonDropDown { get { return buttonDropDown; } }
+    }
+}
