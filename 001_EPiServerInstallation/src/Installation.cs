@@ -203,7 +203,7 @@ namespace EPiServer.Installation
                 // and above.
                 if (EPiVersion.Major >= 7)
                 {
-                  DirectoryInfo sourceDir = new DirectoryInfo(Path.Combine(Application.StartupPath, "files\\EPiVppModules"));
+                  DirectoryInfo sourceDir = new DirectoryInfo(Path.Combine(Application.StartupPath, "Files\\EPiVppModules"));
                   // basePath may live in a configSource file. A missing value makes Path.Combine
                   // throw, which the inner catch only logs, so the rest of the step still runs.
                   string sitePath = GetSiteVppPath(Path.Combine(InstallationHelper.PhysicalPath, "web.config"));

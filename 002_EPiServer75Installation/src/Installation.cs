@@ -58,7 +58,7 @@ namespace EPiServer75.Installation
             // Success stays false until the copy returns, so a thrown exception leaves the step
             // reported as failed.
             OnInstallationStepStarted(args);
-            var sourceProtectedModulesPath = new DirectoryInfo(Path.Combine(Application.StartupPath, "files\\EPiProtectedModules"));
+            var sourceProtectedModulesPath = new DirectoryInfo(Path.Combine(Application.StartupPath, "Files\\EPiProtectedModules"));
             // The destination is read from the site's own web.config rather than assumed, because
             // the protected modules location is configurable per site.
             var destinationProtectedModulesPath = GetProtectedModulesPhysicalPath(Path.Combine(InstallationHelper.PhysicalPath, "web.config"));
@@ -81,15 +81,13 @@ namespace EPiServer75.Installation
         internal string GetProtectedModulesPhysicalPath(string configPath)
         {
             string configSource = Path.GetFullPath(configPath);
-            VirtualDirectoryMapping directory = new VirtualDirectoryMapping(Path.GetDirectoryName(configSource), true);
 
-            WebConfigurationFileMap map = new WebConfigurationFileMap();
-            // Mapping "/" to the config file's folder lets the web configuration be opened from a
-            // desktop process without a running web server.
-            map.VirtualDirectories.Add("/", directory);
+            ExeConfigurationFileMap map = new ExeConfigurationFileMap();
+            // Opening web.config as a mapped configuration file lets it be read from a desktop
+            // process without a running web server (Mono's mapped web configuration ignores the file).
+            map.ExeConfigFilename = configSource;
 
-            // Giving the virtual path to mapped configuration.
-            System.Configuration.Configuration config = WebConfigurationManager.OpenMappedWebConfiguration(map, "/");
+            System.Configuration.Configuration config = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None);
             EPiServerFrameworkSection framework = config.GetSection("episerver.framework") as EPiServerFrameworkSection;
             if (framework == null)
             {

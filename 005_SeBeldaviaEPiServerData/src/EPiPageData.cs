@@ -1,6 +1,6 @@
 using System;
 using EPiServer.Core;
-using EPiServer.Global;
+using static EPiServer.Global;
 using EPiServer;
 
 namespace Se.Beldavia.EPiServer.Data

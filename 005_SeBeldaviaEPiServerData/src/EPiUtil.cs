@@ -1,6 +1,6 @@
 using System;
 using EPiServer;
-using EPiServer.Global;
+using static EPiServer.Global;
 using EPiServer.PlugIn;
 using EPiServer.DataAccess;
 using EPiServer.Core;

@@ -5,6 +5,7 @@ using System.Drawing.Text;
 using ProcessMap.Server.Configuration;
 using ProcessMap.Server.Common;
 using ProcessMapEditor.Data;
+using ProcessMapEditor.Data.Configuration;
 using ProcessMapEditor.Data.V3;
 using System.Linq;
 using Beldavia.License;

@@ -17,7 +17,6 @@ namespace ProcessMap3
     {
         #region Instance Data
 
-        private System.ComponentModel.IContainer components;
 
         #endregion
 
@@ -2387,7 +2386,7 @@ namespace ProcessMap3
             //
             // imageList1
             //
-            this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+            this.imageList1.Images.AddStrip(new System.Drawing.Bitmap(176, 16)); // 11 blank 16x16 images in place of the serialized image stream
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "CheckSpellingHS.png");
             this.imageList1.Images.SetKeyName(1, "RecolorPictureHS.png");

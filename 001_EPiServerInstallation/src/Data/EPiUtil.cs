@@ -26,7 +26,7 @@ namespace EPiServer.Installation.Data
       {
         if (_epiVersion == null)
         {
-          _epiVersion = AssemblyName.GetAssemblyName(Path.Combine(Path.Combine(_webRootPath, "bin"), "episerver.dll")).Version.ToString();
+          _epiVersion = AssemblyName.GetAssemblyName(Path.Combine(_webRootPath, "bin", "episerver.dll")).Version.ToString();
         }
         return _epiVersion;
       }

@@ -134,34 +134,6 @@ namespace ProcessMap3.Dialogs
         GradientFill
     }
 
-    /// <summary>
-    /// Holds all color values that comprise of a gradient
-    /// </summary>
-    public class GradientColorObject
-    {
-        /// <summary>
-        /// The color used for this position in the gradient
-        /// </summary>
-        public Color Color { get; set; }
-
-        /// <summary>
-        /// The percent along the gradient that this color lies
-        /// </summary>
-        public float Percent { get; set; }
-
-        /// <summary>
-        /// C'tor
-        /// </summary>
-        /// <param name="color">The color used for this position in the gradient</param>
-        /// <param name="percent">The percent along the gradient that this color lies</param>
-        public GradientColorObject(Color color, float percent)
-        {
-            this.Color = color;
-            // Percent is a fraction from 0 to 1 along the gradient, as in the presets, not a value
-            // from 0 to 100.
-            this.Percent = percent;
-        }
-    }
     #endregion
 
     /// <summary>

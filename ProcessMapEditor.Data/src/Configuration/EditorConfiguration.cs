@@ -15,7 +15,6 @@ namespace ProcessMapEditor.Data.Configuration
 	/// The site-wide settings of the editor and the viewer. Stored as XML (a file, a list item or
 	/// a SOAP message), always through XmlSerializer. A new instance holds the defaults.
 	/// </summary>
-	[XmlRoot("EditorConfiguration")]
 	public class EditorConfiguration
 	{
 		private static readonly XmlSerializer Serializer = new XmlSerializer(typeof(EditorConfiguration));

@@ -6,7 +6,6 @@ namespace ProcessMapEditor.Data.V3
 	/// What a symbol of a map carries besides its drawing: its template and its links. It is the
 	/// Tag of the symbol's node and is stored inside the node's &lt;Tag&gt; element.
 	/// </summary>
-	[XmlRoot("ProcessItem")]
 	public class ProcessItem
 	{
 		private int templateId = -1;
@@ -35,7 +34,6 @@ namespace ProcessMapEditor.Data.V3
 	/// and the nodes that anchor links to the group (GroupLinkTag). Two tags are equal when they
 	/// are of the same kind.
 	/// </summary>
-	[XmlRoot("ProcessItemTag")]
 	public class ProcessItemTag : ProcessItem
 	{
 		public static readonly ProcessItemTag GroupTag = new ProcessItemTag { Kind = "Group" };

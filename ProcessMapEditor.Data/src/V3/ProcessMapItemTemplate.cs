@@ -19,7 +19,6 @@ namespace ProcessMapEditor.Data.V3
 	/// The outline is a predefined shape (BaseShape: Rectangle, Ellipse, RoundRect, Decision, Triangle,
 	/// Parallelogram) or a polygon (Outline: "x,y x,y ..." in percent of the node's box).
 	/// </summary>
-	[XmlRoot("ProcessMapItemTemplate")]
 	public class ProcessMapItemTemplate
 	{
 		private static readonly XmlSerializer Serializer = new XmlSerializer(typeof(ProcessMapItemTemplate));

@@ -3,6 +3,7 @@
 // written from the editor's calls. Each one is the matching Windows Forms control.
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
@@ -229,6 +230,13 @@ namespace DevComponents.DotNetBar.Controls
         public Color CanvasColor { get; set; }
         public eDotNetBarStyle ColorSchemeStyle { get; set; }
         public bool DrawTitleBox { get; set; }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            ControlPaint.DrawBorder(e.Graphics, ClientRectangle, SystemColors.ControlDark, ButtonBorderStyle.Solid);
+            TextRenderer.DrawText(e.Graphics, Text, Font, new Point(4, 2), ForeColor);
+        }
     }
 
     public class DataGridViewX : DataGridView
@@ -265,22 +273,19 @@ namespace DevComponents.Editors
         public string Text { get; set; }
     }
 
-    /// <summary>A whole-number input box with up/down arrows.</summary>
-    public class IntegerInput : NumericUpDown
+    /// <summary>
+    /// A number input box: typing a number (or Up/Down by the step) changes the value and raises ValueChanged;
+    /// an empty box has no value. Leaving the box brings the value into range.
+    /// </summary>
+    public class NumberInputBox : TextBox, ISupportInitialize
     {
         private readonly DevComponents.DotNetBar.ElementStyle backgroundStyle = new DevComponents.DotNetBar.ElementStyle();
         private readonly InputButtonSettings buttonClear = new InputButtonSettings(), buttonCustom = new InputButtonSettings(),
             buttonCustom2 = new InputButtonSettings(), buttonDropDown = new InputButtonSettings();
+        private double? number;
+        private bool updating;
+        internal double Min = double.MinValue, Max = double.MaxValue, Step = 1;
 
-        public IntegerInput()
-        {
-            Minimum = int.MinValue;
-            Maximum = int.MaxValue;
-        }
-
-        public new int Value { get { return (int)base.Value; } set { base.Value = Math.Max(Minimum, Math.Min(Maximum, value)); } }
-        public int MinValue { get { return (int)Minimum; } set { Minimum = value; } }
-        public int MaxValue { get { return (int)Maximum; } set { Maximum = value; } }
         public bool ShowUpDown { get; set; }
         public object CommandParameter { get; set; }
         public DevComponents.DotNetBar.ElementStyle BackgroundStyle { get { return backgroundStyle; } }
@@ -288,32 +293,78 @@ namespace DevComponents.Editors
         public InputButtonSettings ButtonCustom { get { return buttonCustom; } }
         public InputButtonSettings ButtonCustom2 { get { return buttonCustom2; } }
         public InputButtonSettings ButtonDropDown { get { return buttonDropDown; } }
+        public event EventHandler ValueChanged;
+
+        internal double? Number
+        {
+            get { return number; }
+            set
+            {
+                double? clamped = value.HasValue ? Math.Max(Min, Math.Min(Max, value.Value)) : value;
+                updating = true;
+                Text = clamped.HasValue ? Format(clamped.Value) : "";
+                updating = false;
+                Change(clamped);
+            }
+        }
+
+        internal virtual string Format(double value) { return value.ToString(CultureInfo.CurrentCulture); }
+
+        private void Change(double? value)
+        {
+            if (number == value)
+                return;
+            number = value;
+            if (ValueChanged != null)
+                ValueChanged(this, EventArgs.Empty);
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            double typed;
+            if (updating)
+                return;
+            if (Text.Trim().Length == 0)
+                Change(null);
+            else if (double.TryParse(Text, NumberStyles.Float, CultureInfo.CurrentCulture, out typed))
+                Change(typed);
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
+            {
+                Number = (number ?? 0) + (e.KeyCode == Keys.Up ? Step : -Step);
+                e.Handled = true;
+            }
+            base.OnKeyDown(e);
+        }
+
+        protected override void OnLeave(EventArgs e)
+        {
+            if (number.HasValue)
+                Number = number;
+            base.OnLeave(e);
+        }
+
+        public void BeginInit() { }
+        public void EndInit() { }
     }
 
-    /// <summary>A decimal-number input box; ValueObject is null while the box is empty.</summary>
-    public class DoubleInput : NumericUpDown
+    public class IntegerInput : NumberInputBox
     {
-        private readonly DevComponents.DotNetBar.ElementStyle backgroundStyle = new DevComponents.DotNetBar.ElementStyle();
-        private readonly InputButtonSettings buttonClear = new InputButtonSettings(), buttonCustom = new InputButtonSettings(),
-            buttonCustom2 = new InputButtonSettings(), buttonDropDown = new InputButtonSettings();
+        public int Value { get { return (int)Math.Round(Number ?? 0); } set { Number = value; } }
+        public int MinValue { get { return (int)Min; } set { Min = value; } }
+        public int MaxValue { get { return (int)Max; } set { Max = value; } }
+        internal override string Format(double value) { return ((int)Math.Round(value)).ToString(CultureInfo.CurrentCulture); }
+    }
 
-        public DoubleInput()
-        {
-            DecimalPlaces = 2;
-            Minimum = decimal.MinValue;
-            Maximum = decimal.MaxValue;
-        }
-
-        public new double Value { get { return (double)base.Value; } set { base.Value = Math.Max(Minimum, Math.Min(Maximum, (decimal)value)); Text = base.Value.ToString("F" + DecimalPlaces); } }
-        public object ValueObject { get { return Text.Trim().Length == 0 ? null : (object)Value; } }
-        public new double Increment { get { return (double)base.Increment; } set { base.Increment = (decimal)value; } }
-        public double MinValue { get { return (double)Minimum; } set { Minimum = (decimal)value; } }
-        public bool ShowUpDown { get; set; }
-        public object CommandParameter { get; set; }
-        public DevComponents.DotNetBar.ElementStyle BackgroundStyle { get { return backgroundStyle; } }
-        public InputButtonSettings ButtonClear { get { return buttonClear; } }
-        public InputButtonSettings ButtonCustom { get { return buttonCustom; } }
-        public InputButtonSettings ButtonCustom2 { get { return buttonCustom2; } }
-        public InputButtonSettings ButtonDropDown { get { return buttonDropDown; } }
+    public class DoubleInput : NumberInputBox
+    {
+        public double Value { get { return Number ?? 0; } set { Number = value; } }
+        public object ValueObject { get { return Number; } }
+        public double Increment { get { return Step; } set { Step = value; } }
+        public double MinValue { get { return Min; } set { Min = value; } }
     }
 }

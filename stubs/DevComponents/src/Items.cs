@@ -85,7 +85,7 @@ namespace DevComponents.DotNetBar
         private bool visible = true, enabled = true, beginGroup;
         private Control view;
         private SubItemsCollection subItems;
-        private readonly List<Control> shown = new List<Control>();
+        private List<Control> shown = new List<Control>();
 
         public BaseItem()
         {
@@ -116,7 +116,7 @@ namespace DevComponents.DotNetBar
             copy.view = null;
             copy.Parent = null;
             copy.Siblings = null;
-            copy.shown.Clear();
+            copy.shown = new List<Control>();
             copy.subItems = new SubItemsCollection(copy, copy.OnSubItemsChanged);
             foreach (BaseItem item in subItems)
                 copy.subItems.Add((BaseItem)item.Clone());
@@ -276,6 +276,12 @@ namespace DevComponents.DotNetBar
 
         internal virtual bool ShowArrow { get { return true; } }
 
+        internal override void OnSubItemsChanged()
+        {
+            base.OnSubItemsChanged();
+            Sync();
+        }
+
         internal override void OnViewClick()
         {
             int now = Environment.TickCount;
@@ -301,10 +307,11 @@ namespace DevComponents.DotNetBar
         internal void ShowPopup(Control anchor)
         {
             OnPopupOpen();
-            FlowLayoutPanel panel = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, WrapContents = false, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
+            FlowLayoutPanel panel = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, WrapContents = false, Font = anchor.Font };
             ShowSubItems(panel);
-            popup = new ToolStripDropDown { Padding = Padding.Empty };
-            popup.Items.Add(new ToolStripControlHost(panel) { AutoSize = true, Margin = Padding.Empty, Padding = Padding.Empty });
+            popup = new ToolStripDropDown { Padding = Padding.Empty, Font = anchor.Font };
+            panel.Size = panel.GetPreferredSize(Size.Empty);
+            popup.Items.Add(new ToolStripControlHost(panel) { AutoSize = false, Size = panel.Size, Margin = Padding.Empty, Padding = Padding.Empty });
             ToolStripDropDown opened = popup;
             popup.Closed += (s, e) =>
             {
@@ -315,7 +322,7 @@ namespace DevComponents.DotNetBar
             popup.Show(anchor, new Point(0, anchor.Height));
         }
 
-        internal bool PopupOpen { get { return popup != null; } }
+        internal bool IsPopupOpen { get { return popup != null; } }
 
         internal void ClosePopup()
         {
@@ -335,8 +342,13 @@ namespace DevComponents.DotNetBar
 
         internal override void OnViewClick()
         {
+            if (!HasPopup)
+            {
+                base.OnViewClick();
+                return;
+            }
             RaiseClick();
-            base.OnViewClick();
+            ShowPopup(ExistingView);
         }
     }
 

@@ -223,6 +223,10 @@ namespace DevComponents.DotNetBar
         protected override void OnLayout(LayoutEventArgs levent)
         {
             base.OnLayout(levent);
+            // The ribbon is as high as the selected panel's bars need.
+            int height = QatHeight + TabsHeight + Math.Max(100, selected != null && selected.Panel != null ? selected.Panel.GetPreferredSize(new Size(Width, 0)).Height + 4 : 0);
+            if (Dock == DockStyle.Top && Height != height)
+                Height = height;
             qat.Bounds = new Rectangle(0, 0, Width, QatHeight);
             tabs.Bounds = new Rectangle(0, QatHeight, Width, TabsHeight);
             foreach (Control control in Controls)
@@ -235,6 +239,12 @@ namespace DevComponents.DotNetBar
     public class Bar : ItemHostPanel, ISupportInitialize
     {
         private eBarType barType;
+
+        public Bar()
+        {
+            AutoSize = true;
+            AutoSizeMode = AutoSizeMode.GrowAndShrink;
+        }
 
         public bool AutoHide { get; set; }
         public bool RoundCorners { get; set; }
@@ -250,6 +260,7 @@ namespace DevComponents.DotNetBar
                 barType = value;
                 if (value == eBarType.StatusBar)
                 {
+                    AutoSize = false;
                     Dock = DockStyle.Bottom;
                     Height = 26;
                 }

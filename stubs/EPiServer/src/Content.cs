@@ -29,6 +29,12 @@ namespace EPiServer.Core
             ID = id;
         }
 
+        /// <summary>From the text form of a reference: the id, optionally followed by "_" and a work id.</summary>
+        public ContentReference(string reference)
+        {
+            ID = int.Parse(reference.Split('_')[0], System.Globalization.CultureInfo.InvariantCulture);
+        }
+
         public int ID { get; private set; }
 
         public static PageReference RootPage { get { return new PageReference(1); } }

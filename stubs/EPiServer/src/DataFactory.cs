@@ -233,7 +233,7 @@ namespace EPiServer
         /// &lt;localization culture&gt; (keys as element paths), &lt;page id type guid assets roles&gt; with either
         /// the attributes of one version (lang name status pendingPublish created changed createdBy changedBy
         /// externalUrl) and &lt;property name&gt;value&lt;/property&gt; children, or &lt;version&gt; children holding them;
-        /// pages nest, and &lt;folder id name guid roles&gt; nest &lt;folder&gt; and
+        /// pages nest below the root page (id 1), and &lt;folder id name guid roles&gt; nest &lt;folder&gt; and
         /// &lt;file id name guid mimeType created changed createdBy changedBy/&gt;.
         /// </summary>
         public void Load(string path)
@@ -241,7 +241,8 @@ namespace EPiServer
             XElement root = XDocument.Load(path).Root;
             Settings settings = Settings.Instance;
             settings.SiteUrl = new Uri((string)root.Attribute("siteUrl") ?? settings.SiteUrl.ToString());
-            settings.UIUrl = new Uri((string)root.Attribute("uiUrl") ?? settings.UIUrl.ToString(), UriKind.RelativeOrAbsolute);
+            string uiUrl = (string)root.Attribute("uiUrl");
+            if (uiUrl != null) settings.UIUrl = new Uri(uiUrl, uiUrl.StartsWith("/") ? UriKind.Relative : UriKind.Absolute);
             settings.PageStartId = (int?)root.Attribute("startPage") ?? settings.PageStartId;
             settings.GlobalAssetsId = (int?)root.Attribute("globalAssets") ?? settings.GlobalAssetsId;
             settings.SiteAssetsId = (int?)root.Attribute("siteAssets") ?? settings.SiteAssetsId;

@@ -145,7 +145,6 @@ namespace EPiServer.Scheduler
     /// <summary>The unit of a scheduled job's interval.</summary>
     public enum ScheduledDatePartEnum
     {
-        None,
         Second,
         Minute,
         Hour,

@@ -71,9 +71,14 @@ namespace MindFusion.Diagramming.Commands
 			before = item.Clone(false);
 		}
 
-		public DiagramItem Item
+		internal DiagramItem Item
 		{
 			get { return item; }
+		}
+
+		internal RectangleF StartBounds
+		{
+			get { return before.GetBounds(); }
 		}
 
 		protected override void Execute(bool undoEnabled)
@@ -258,7 +263,7 @@ namespace MindFusion.Diagramming.Commands
 	public class UndoHistory
 	{
 		private readonly List<Command> records = new List<Command>();
-		private int position;
+		internal int position;
 
 		/// <summary>The command Undo would undo next, or null.</summary>
 		public Command NextUndo

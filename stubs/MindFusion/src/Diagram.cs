@@ -82,8 +82,6 @@ namespace MindFusion.Diagramming
 			get { return activeItem; }
 		}
 
-		public object Tag { get; set; }
-
 		public Brush BackBrush { get; set; }
 
 		public Image BackgroundImage { get; set; }
@@ -106,7 +104,7 @@ namespace MindFusion.Diagramming
 
 		public float GridSizeY { get; set; }
 
-		public Color GridColor { get; set; }
+		internal Color GridColor { get; set; }
 
 		public GridStyle GridStyle { get; set; }
 

@@ -114,6 +114,13 @@ namespace MindFusion.Drawing
 			return copy;
 		}
 
+		/// <summary>System.Drawing takes a blend only when it runs from position 0 to 1 with one position per colour.</summary>
+		internal static bool IsFullBlend(ColorBlend blend)
+		{
+			float[] p = blend.Positions;
+			return p.Length == blend.Colors.Length && p[0] == 0 && p[p.Length - 1] == 1;
+		}
+
 		internal static ColorBlend TwoColors(Color c1, Color c2)
 		{
 			var blend = new ColorBlend(2);
@@ -184,7 +191,7 @@ namespace MindFusion.Drawing
 				bounds = new RectangleF(bounds.X, bounds.Y, Math.Max(bounds.Width, 1), Math.Max(bounds.Height, 1));
 			Color[] colors = InterpolationColors.Colors;
 			var brush = new System.Drawing.Drawing2D.LinearGradientBrush(bounds, colors[0], colors[colors.Length - 1], Angle);
-			if (colors.Length > 2)
+			if (colors.Length > 2 && IsFullBlend(InterpolationColors))
 				brush.InterpolationColors = InterpolationColors;
 			return brush;
 		}
@@ -226,7 +233,7 @@ namespace MindFusion.Drawing
 			Color[] colors = InterpolationColors.Colors;
 			brush.CenterColor = colors[colors.Length - 1];
 			brush.SurroundColors = new[] { colors[0] };
-			if (colors.Length > 2)
+			if (colors.Length > 2 && IsFullBlend(InterpolationColors))
 				brush.InterpolationColors = InterpolationColors;
 			return brush;
 		}

@@ -26,11 +26,6 @@ namespace MindFusion.Diagramming
 			Font = new Font("Microsoft Sans Serif", 10f);
 		}
 
-		public Diagram Parent
-		{
-			get { return diagram; }
-		}
-
 		public object Tag { get; set; }
 
 		public string HyperLink { get; set; }
@@ -262,6 +257,10 @@ namespace MindFusion.Diagramming
 		internal override bool HitTest(PointF p)
 		{
 			return false;
+		}
+
+		internal override void Draw(Graphics g)
+		{
 		}
 	}
 
@@ -530,7 +529,8 @@ namespace MindFusion.Diagramming
 				return;
 			if (points.Count < 2)
 			{
-				Route();
+				if (origin != null && destination != null)
+					Route();
 				return;
 			}
 			int i = originEnd ? 0 : points.Count - 1;
@@ -578,6 +578,17 @@ namespace MindFusion.Diagramming
 		{
 			for (int i = 0; i < points.Count; i++)
 				points[i] = new PointF(points[i].X + dx, points[i].Y + dy);
+		}
+
+		/// <summary>Moves the inner points and the free ends; ends on real nodes stay where they are.</summary>
+		internal void OffsetFree(float dx, float dy)
+		{
+			for (int i = 0; i < points.Count; i++)
+			{
+				if (i == 0 && origin != null && !(origin is DummyNode) || i == points.Count - 1 && destination != null && !(destination is DummyNode))
+					continue;
+				points[i] = new PointF(points[i].X + dx, points[i].Y + dy);
+			}
 		}
 
 		internal override bool HitTest(PointF p)

@@ -121,7 +121,7 @@ namespace MindFusion.Diagramming
 
 	/// <summary>
 	/// A node outline or arrow head. Shapes made with an id are registered, so <see cref="FromId"/> finds them
-	/// (the predefined ones: Rectangle, Ellipse, RoundRect, Decision, Triangle, Parallelogram and the arrow heads).
+	/// (the predefined ones: Rectangle, Ellipse, RoundRect, Decision, Parallelogram and the ArrowHeads fields by name).
 	/// </summary>
 	public class Shape : ICloneable
 	{
@@ -201,7 +201,6 @@ namespace MindFusion.Diagramming
 			new ArcTemplate(0, 80, 20, 20, 90, 90), new LineTemplate(0, 90, 0, 10)
 		}, "RoundRect");
 		internal static readonly Shape Decision = new Shape(Lines(50, 0, 100, 50, 50, 100, 0, 50, 50, 0), "Decision");
-		internal static readonly Shape Triangle = new Shape(Lines(50, 0, 100, 100, 0, 100, 50, 0), "Triangle");
 		internal static readonly Shape Parallelogram = new Shape(Lines(20, 0, 100, 0, 80, 100, 0, 100, 20, 0), "Parallelogram");
 
 		/// <summary>Line elements joining the given x,y pairs in order.</summary>
@@ -221,7 +220,7 @@ namespace MindFusion.Diagramming
 	public static class ArrowHeads
 	{
 		public static readonly Shape None = new Shape(new ElementTemplate[0], false, "None");
-		public static readonly Shape Triangle = new Shape(Shape.Lines(50, 0, 100, 100, 0, 100, 50, 0), "Triangle Arrow");
+		public static readonly Shape Triangle = new Shape(Shape.Lines(50, 0, 100, 100, 0, 100, 50, 0), "Triangle");
 		public static readonly Shape Arrow = new Shape(Shape.Lines(0, 100, 50, 0, 100, 100), false, "Arrow");
 		public static readonly Shape PointerArrow = new Shape(Shape.Lines(50, 0, 100, 100, 50, 70, 0, 100, 50, 0), "PointerArrow");
 		public static readonly Shape Rhombus = new Shape(Shape.Lines(50, 0, 100, 50, 50, 100, 0, 50, 50, 0), "Rhombus");
@@ -377,7 +376,7 @@ namespace MindFusion.Diagramming
 			Element = element;
 		}
 
-		/// <summary>The item whose tag is written or read (null for the diagram's own Tag).</summary>
+		/// <summary>The item whose tag is written or read.</summary>
 		public DiagramItem Item { get; private set; }
 
 		public object Tag { get; set; }

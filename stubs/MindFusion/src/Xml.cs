@@ -67,7 +67,6 @@ namespace MindFusion.Diagramming
 			Graphic(root, "BackBrush", BackBrush);
 			ImageElement(root, "BackgroundImage", BackgroundImage);
 			WriteFont(root, "Font", Font);
-			WriteTag(root, null, Tag);
 
 			List<DiagramItem> all = items.list;
 			XmlElement nodes = Child(root, "Nodes");
@@ -122,7 +121,6 @@ namespace MindFusion.Diagramming
 				BackBrush = (GraphicObject.FromXml(root["BackBrush"]) as Brush) ?? BackBrush;
 				BackgroundImage = ReadImage(root, "BackgroundImage");
 				Font = ReadFont(root, "Font") ?? Font;
-				Tag = ReadTag(root, null);
 
 				var byId = new SortedDictionary<int, DiagramItem>();
 				XmlElement nodes = root["Nodes"];

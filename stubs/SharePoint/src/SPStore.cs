@@ -7,11 +7,19 @@ namespace Microsoft.SharePoint
     using System.Configuration;
     using System.IO;
     using System.Runtime.Serialization.Formatters.Binary;
+    using System.Web;
     using Microsoft.SharePoint.Administration;
 
     internal static class SPStore
     {
         internal static readonly object Sync = new object();
+
+        // The settings are read once, on first use of the store.
+        internal static readonly string StoreFolder = Setting("SharePoint.StoreFolder");
+        internal static readonly string WebApplicationName = Setting("SharePoint.WebApplicationName");
+        internal static readonly string WebApplicationPath = Setting("SharePoint.WebApplicationPath");
+        internal static readonly string SetupPath = Setting("SharePoint.SetupPath");
+
         private static SPFarm farm;
         private static DateTime stamp;
 
@@ -19,12 +27,11 @@ namespace Microsoft.SharePoint
         {
             get
             {
-                string folder = ConfigurationManager.AppSettings["SharePoint.StoreFolder"];
-                if (string.IsNullOrEmpty(folder))
+                if (string.IsNullOrEmpty(StoreFolder))
                 {
                     return null;
                 }
-                return Path.Combine(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, folder), "farm.bin");
+                return Path.Combine(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, StoreFolder), "farm.bin");
             }
         }
 
@@ -70,6 +77,27 @@ namespace Microsoft.SharePoint
                 }
                 File.Move(temp, file);
                 stamp = File.GetLastWriteTimeUtc(file);
+            }
+        }
+
+        /// <summary>
+        /// An appSettings value. Outside a hosted application (a test that sets its own HttpContext), Mono's web
+        /// configuration cannot be read, so the context is put aside while the program's own config is read.
+        /// </summary>
+        private static string Setting(string key)
+        {
+            HttpContext context = HttpContext.Current;
+            if (context != null && HttpRuntime.AppDomainAppId == null)
+            {
+                HttpContext.Current = null;
+            }
+            try
+            {
+                return ConfigurationManager.AppSettings[key];
+            }
+            finally
+            {
+                HttpContext.Current = context;
             }
         }
 

@@ -5,7 +5,6 @@ namespace Microsoft.SharePoint.Administration
     using System.Collections;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
-    using System.Configuration;
     using System.IO;
     using System.Web;
 
@@ -93,8 +92,8 @@ namespace Microsoft.SharePoint.Administration
         /// </summary>
         internal SPWebService(SPFarm farm)
         {
-            string name = ConfigurationManager.AppSettings["SharePoint.WebApplicationName"] ?? "SharePoint";
-            string path = ConfigurationManager.AppSettings["SharePoint.WebApplicationPath"];
+            string name = SPStore.WebApplicationName ?? "SharePoint";
+            string path = SPStore.WebApplicationPath;
             path = string.IsNullOrEmpty(path)
                 ? (HttpRuntime.AppDomainAppPath ?? AppDomain.CurrentDomain.BaseDirectory)
                 : Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, path));

@@ -2,7 +2,6 @@
 namespace Microsoft.SharePoint.Utilities
 {
     using System;
-    using System.Configuration;
     using System.IO;
     using System.Web;
 
@@ -27,7 +26,7 @@ namespace Microsoft.SharePoint.Utilities
         /// </summary>
         public static string GetGenericSetupPath(string strSubdir)
         {
-            string root = ConfigurationManager.AppSettings["SharePoint.SetupPath"];
+            string root = SPStore.SetupPath;
             root = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, string.IsNullOrEmpty(root) ? "SharePointSetup" : root);
             string path = Path.GetFullPath(Path.Combine(root, strSubdir ?? string.Empty));
             Directory.CreateDirectory(path);

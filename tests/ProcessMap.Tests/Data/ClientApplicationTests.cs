@@ -1,0 +1,39 @@
+using System;
+using ProcessMap.Client;
+using Xunit;
+
+namespace ProcessMap.Tests.Data
+{
+	public class ClientApplicationTests
+	{
+		[Fact]
+		public void LaunchUrlIsReadFromTheCommandLine()
+		{
+			// As the launcher pages build it: every value url-encoded once (SharePoint encodes its item url before).
+			string itemUrl = Uri.EscapeDataString("http://127.0.0.1:8080/sites/pm/Maps/Map 1");
+			string url = "http://127.0.0.1:8080/_layouts/ProcessMap/client/ProcessMap3.application?itemName=" + Uri.EscapeDataString(itemUrl)
+				+ "&verticalline=800&horizontalline=600&epiPageId=42&serverUrl=" + Uri.EscapeDataString("http://127.0.0.1:8080/_layouts/ProcessMap")
+				+ "&lang=sv-SE";
+
+			ClientApplication.Initialize(new[] { "-v", url });
+
+			Assert.Equal(itemUrl, ClientApplication.Filename);
+			Assert.Equal("800", ClientApplication.VerticalLine);
+			Assert.Equal("600", ClientApplication.HorizontalLine);
+			Assert.Equal(42, ClientApplication.PageId);
+			Assert.Equal("sv-SE", ClientApplication.Language);
+			Assert.Equal("http://127.0.0.1:8080/_layouts/ProcessMap/ProcessMapService.asmx", ClientApplication.ServiceUrl);
+		}
+
+		[Fact]
+		public void MissingParametersGetDefaults()
+		{
+			ClientApplication.Initialize(new string[0]);
+
+			Assert.Null(ClientApplication.Filename);
+			Assert.Null(ClientApplication.ServiceUrl);
+			Assert.Equal(0, ClientApplication.PageId);
+			Assert.NotNull(ClientApplication.Language);
+		}
+	}
+}
