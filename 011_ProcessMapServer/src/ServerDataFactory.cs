@@ -64,17 +64,18 @@ namespace ProcessMap.Server
 		}
 
 		/// <summary>
-		/// Gets the data service of the current request, or outside a request the one named by the
-		/// configured DefaultDataServiceIdentifier.
+		/// Gets the default data service: the one named by the configured DefaultDataServiceIdentifier,
+		/// else the one of the current request's url.
 		/// </summary>
 		public IServerDataService DataService
 		{
 			get
 			{
-				HttpContext context = HttpContext.Current;
-				string url = context != null
-				             	? context.Request.Url.ToString()
-				             	: ProcessMapConfigurationSection.Instance.DefaultDataServiceIdentifier;
+				string url = ProcessMapConfigurationSection.Instance.DefaultDataServiceIdentifier;
+				if (url == null && HttpContext.Current != null)
+				{
+					url = HttpContext.Current.Request.Url.ToString();
+				}
 				return GetService(url ?? string.Empty);
 			}
 		}

@@ -132,7 +132,8 @@ namespace ProcessMap3
 
         /// <summary>
         /// The map format bound to <see cref="Diagram"/>. On first use it is joined to the web
-        /// service, and its symbol templates are the ones the server selected for this site.
+        /// service, and its symbol templates are the ones the server selected for this site (none
+        /// when the server could not be reached).
         /// </summary>
         public ProcessMapData ProcessMapDataInstance
         {
@@ -142,7 +143,8 @@ namespace ProcessMap3
                 {
                     _processMapBound = true;
                     InitObject initObject = DataFactory.Instance.InitObject;
-                    _processMap.DataService = DataFactory.Instance.DataService;
+                    // Without the start data the server was not reached, and the map has no service.
+                    _processMap.DataService = initObject != null ? DataFactory.Instance.DataService : null;
                     _processMap.SymbolTemplates = new ProcessMapItemTemplateList(
                         initObject != null && initObject.SelectedTemplates != null ? initObject.SelectedTemplates : new ProcessMapItemTemplate[0]);
                 }

@@ -27,10 +27,6 @@ namespace ProcessMap3
         #region Fields
         private static readonly ILog Log = LogManager.GetLogger(typeof(ProcessMapEditorView));
 
-        /// <summary>
-        /// The ruler's designed margins, put back when the ruler is shown again.
-        /// </summary>
-        private Padding _rulerPadding;
         #endregion
 
         #region IProcessMapEditorView
@@ -87,8 +83,8 @@ namespace ProcessMap3
             numericUserControl1.integerInput2.ValueChanged += HightWidth_Changed;
             numericUserControl1.integerInput1.KeyDown += HightWidth_KeyDown;
             numericUserControl1.integerInput2.KeyDown += HightWidth_KeyDown;
-            comboBoxItemStartArrow.SelectedIndexChanged += (s, e) => ArrowStartConnector_Changed();
-            comboBoxItemEndArrow.SelectedIndexChanged += (s, e) => ArrowEndConnector_Changed();
+            comboBoxItemStartArrow.SelectedIndexChanged += StartArrow_SelectedIndexChanged;
+            comboBoxItemEndArrow.SelectedIndexChanged += EndArrow_SelectedIndexChanged;
             buttonItem10.Click += TextFormatAlignment_Change;
             buttonItem11.Click += TextFormatAlignment_Change;
             buttonItem60.Click += TextFormatAlignment_Change;
@@ -116,8 +112,8 @@ namespace ProcessMap3
             Model.PasteEnabledChanged += (s, e) => LargePasteButton.Enabled = Model.PasteEnabled;
             Model.AppModifiedChanged += (s, e) => SyncUIAppModified();
             Model.SelectionLinkStyleChanged += (s, e) => SyncUIToSelectionLinkStyle();
-            Model.SelectionHeadArrowChanged += (s, e) => SyncUIToArrow(comboBoxItemStartArrow, Model.SelectionHeadArrow);
-            Model.SelectionBaseArrowChanged += (s, e) => SyncUIToArrow(comboBoxItemEndArrow, Model.SelectionBaseArrow);
+            Model.SelectionHeadArrowChanged += (s, e) => SyncUIToArrow(comboBoxItemStartArrow, StartArrow_SelectedIndexChanged, Model.SelectionHeadArrow);
+            Model.SelectionBaseArrowChanged += (s, e) => SyncUIToArrow(comboBoxItemEndArrow, EndArrow_SelectedIndexChanged, Model.SelectionBaseArrow);
             Model.IsGroupPossibleChanged += (s, e) => SyncUIToGroupPossibleChanged();
             Model.IsUngroupPossibleChanged += (s, e) => SyncUIToUngroupPossibleChanged();
             Model.LinkEditorButtonEnabledChanged += (s, e) => linkEditorButton.Enabled = hyperlinkToolStripMenuItem.Enabled = Model.LinkEditorButtonEnabled;
@@ -131,6 +127,16 @@ namespace ProcessMap3
             Model.Diagram.NodeDeactivated += Diagram_NodeDeactivated;
             Model.Diagram.LinkSelected += Diagram_LinkSelected;
             Model.Diagram.SelectionChanged += Diagram_SelectionChanged;
+        }
+
+        private void StartArrow_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            ArrowStartConnector_Changed();
+        }
+
+        private void EndArrow_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            ArrowEndConnector_Changed();
         }
 
         /// <summary>
@@ -149,19 +155,26 @@ namespace ProcessMap3
         private void SyncUIToRulerUnit()
         {
             RulerUnitComboBox.SelectedItem = ActiveRulerUnit == RulerUnit.Pixel ? RulerUnitPixel : RulerUnitMilliMeter;
+            ruler1.Invalidate();
         }
 
         /// <summary>
-        /// Hiding the ruler takes away its margins, so the diagram fills the ruler's area.
+        /// Hiding the ruler moves its scales out of sight: the ruler is shifted up and left by
+        /// their width within the panel that holds it, so only the diagram shows.
         /// </summary>
         private void SyncUIToRulerActiveState()
         {
-            if (_rulerPadding == Padding.Empty)
+            if (Model.RulerActiveState)
             {
-                _rulerPadding = ruler1.Padding;
+                ruler1.Dock = DockStyle.Fill;
             }
-            ruler1.Padding = Model.RulerActiveState ? _rulerPadding : Padding.Empty;
-            ruler1.Invalidate();
+            else if (ruler1.Dock == DockStyle.Fill)
+            {
+                Point scales = diagramView1.Location;
+                ruler1.Dock = DockStyle.None;
+                ruler1.Bounds = new Rectangle(-scales.X, -scales.Y, panel1.ClientSize.Width + scales.X, panel1.ClientSize.Height + scales.Y);
+                ruler1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            }
             rulerCheckBoxItem.Checked = Model.RulerActiveState;
             rulerToolStripMenuItem.Checked = Model.RulerActiveState;
         }
@@ -244,8 +257,9 @@ namespace ProcessMap3
         /// Selects the arrow the selected links share, without setting it on them again; none
         /// when they differ.
         /// </summary>
-        private void SyncUIToArrow(ComboBoxItem comboBox, Shape arrow)
+        private void SyncUIToArrow(ComboBoxItem comboBox, EventHandler changed, Shape arrow)
         {
+            comboBox.SelectedIndexChanged -= changed;
             object selected = null;
             foreach (ComboItem item in comboBox.Items)
             {
@@ -259,6 +273,7 @@ namespace ProcessMap3
             {
                 comboBox.SelectedItem = selected;
             }
+            comboBox.SelectedIndexChanged += changed;
         }
         #endregion
 

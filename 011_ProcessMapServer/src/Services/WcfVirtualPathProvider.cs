@@ -17,8 +17,9 @@ namespace ProcessMap.Server.Services
 	{
 		private const string ServiceFileName = "/ProcessMapService.svc";
 
+		// The endpoint (webHttpBinding with the webHttp behaviour) is configured in system.serviceModel.
 		private static readonly string ServiceFileContent = string.Format(
-			"<%@ ServiceHost Service=\"{0}, {1}\" Factory=\"System.ServiceModel.Activation.WebServiceHostFactory\" %>",
+			"<%@ ServiceHost Service=\"{0}, {1}\" %>",
 			typeof (ProcessMapService).FullName, typeof (ProcessMapService).Assembly.GetName().Name);
 
 		private bool IsServiceFile(string virtualPath)

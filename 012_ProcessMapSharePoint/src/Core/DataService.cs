@@ -436,5 +436,62 @@ namespace ProcessMap.SharePoint.Core
         {
             return FontFamily.Families.Select(x => x.Name).ToArray();
         }
+
+        public ProcessMapItemTemplate[] GetTemplates(int[] templateIdArray)
+        {
+            // Ids of -1 mark empty slots and are skipped.
+            return templateIdArray.Where(id => id != -1).Select(GetTemplate).ToArray();
+        }
+
+        public InitObject GetInitObject(string mapName)
+        {
+            var initObject = new InitObject();
+            initObject.Configuration = GetConfiguration();
+            initObject.SelectedTemplates = GetTemplates(initObject.Configuration.SelectedTemplates);
+            if (!string.IsNullOrEmpty(mapName))
+            {
+                initObject.MapXml = LoadProcessMap(mapName);
+            }
+            return initObject;
+        }
+
+        /// <summary>
+        /// The content offered for linking: the maps of the site collection, as one flat level of pages.
+        /// There are no files and no deeper levels.
+        /// </summary>
+        public List<ContentLink> GetContentLinks(ContentLink parent, ContentLinkType contentLinkType, ContentLink ownerContentLink, string pageLanguage, string uiLanguage)
+        {
+            var links = new List<ContentLink>();
+            if (parent != null || contentLinkType != ContentLinkType.Page)
+            {
+                return links;
+            }
+            foreach (ProcessMapPage page in GetPageCollection())
+            {
+                links.Add(new ContentLink { Id = page.FileName, Title = page.PageName, Url = page.FileName, Type = "ProcessMap", Language = page.Language });
+            }
+            return links;
+        }
+
+        /// <summary>
+        /// Finds the first map whose title matches the search string (a trailing '*' matches any ending).
+        /// </summary>
+        public ContentLinkReference SearchForContent(string searchString, ContentLinkType contentLinkType, ContentLink ownerContentLink, string pageLanguage)
+        {
+            if (string.IsNullOrEmpty(searchString) || contentLinkType != ContentLinkType.Page)
+            {
+                return null;
+            }
+            bool prefix = searchString.EndsWith("*");
+            string text = searchString.TrimEnd('*');
+            foreach (ProcessMapPage page in GetPageCollection())
+            {
+                if (prefix ? page.PageName.StartsWith(text, StringComparison.OrdinalIgnoreCase) : string.Equals(page.PageName, text, StringComparison.OrdinalIgnoreCase))
+                {
+                    return new ContentLinkReference { Id = page.FileName, Title = page.PageName };
+                }
+            }
+            return null;
+        }
     }
 }

@@ -9,8 +9,6 @@ namespace ProcessMap3.Properties {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
-        private static global::System.Globalization.CultureInfo resourceCulture;
-        
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
@@ -22,19 +20,19 @@ namespace ProcessMap3.Properties {
         
         internal static global::System.Drawing.Bitmap alttext_48 {
             get {
-                return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("alttext_48", resourceCulture)));
+                return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("alttext_48", null)));
             }
         }
         
         internal static global::System.Drawing.Bitmap bring_to_front {
             get {
-                return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("bring_to_front", resourceCulture)));
+                return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("bring_to_front", null)));
             }
         }
         
         internal static global::System.Drawing.Bitmap send_to_back {
             get {
-                return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("send_to_back", resourceCulture)));
+                return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("send_to_back", null)));
             }
         }
     }

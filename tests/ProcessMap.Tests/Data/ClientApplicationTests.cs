@@ -4,6 +4,13 @@ using Xunit;
 
 namespace ProcessMap.Tests.Data
 {
+	/// <summary>ClientApplication is static: these tests run alone, so that they do not change it under other tests.</summary>
+	[CollectionDefinition("ClientApplication launch parameters", DisableParallelization = true)]
+	public class ClientApplicationCollection
+	{
+	}
+
+	[Collection("ClientApplication launch parameters")]
 	public class ClientApplicationTests
 	{
 		[Fact]

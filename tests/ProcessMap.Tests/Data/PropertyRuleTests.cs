@@ -46,7 +46,7 @@ namespace ProcessMap.Tests.Data
 					Assert.True(rule.Condition.Evaluate());
 					rule.ApplyEffects(node);
 				}
-				Assert.Equal(Color.Yellow, ((MindFusion.Drawing.SolidBrush)node.Brush).Color);
+				Assert.Equal(Color.Yellow, ((global::MindFusion.Drawing.SolidBrush)node.Brush).Color);
 				Assert.Empty(item.Links);
 			}
 

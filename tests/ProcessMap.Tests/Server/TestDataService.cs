@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Beldavia.License;
 using ProcessMap.Server;
 using ProcessMap.Server.Common;
+using ProcessMap.Server.Configuration;
 using ProcessMapEditor.Data;
 using ProcessMapEditor.Data.Configuration;
 using ProcessMapEditor.Data.V3;
@@ -50,8 +51,22 @@ namespace ProcessMap.Tests.Server
 		public override string ProcessMapXmlDataPath { get { return "maps"; } }
 		public override string ProcessMapBasePath { get { return "_layouts/ProcessMap"; } }
 		public override ProcessMapItemTemplateList GetAllTemplates() { return new ProcessMapItemTemplateList(); }
-		public override ProcessMapImageData GetProcessMapImageData(string identifier) { return ServerDataFactory.Instance.CreateProcessMapImageData(LoadProcessMap(identifier)); }
-		public override ImageData GetDocumentTypeImageData(DocumentTypes documentType) { return null; }
+		public override ProcessMapImageData GetProcessMapImageData(string identifier)
+		{
+			ProcessMapImageData data = ServerDataFactory.Instance.CreateProcessMapImageData(LoadProcessMap(identifier));
+			data.ContentType = ProcessMapConfigurationSection.Instance.ProcessMapImageContentType;
+			return data;
+		}
+
+		public override ImageData GetDocumentTypeImageData(DocumentTypes documentType)
+		{
+			var images = new Dictionary<DocumentTypes, ImageData>();
+			foreach (KeyValuePair<string, byte[]> image in ResourceUtil.GetDocumentTypeImages())
+			{
+				images.AddImage(image.Key, image.Value);
+			}
+			return images.ContainsKey(documentType) ? images[documentType] : null;
+		}
 		public override LicenseData GetLicenseData() { LicenseRuntime.ValidateLicense(null); return LicenseRuntime.GetLicenseData(null); }
 		public override string[] GetAllLanguages() { return new[] {"en"}; }
 		public override List<ContentLink> GetContentLinks(ContentLink parent, ContentLinkType contentLinkType, ContentLink ownerContentLink, string pageLanguage, string uiLanguage) { throw new NotSupportedException(); }

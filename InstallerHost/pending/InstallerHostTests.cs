@@ -111,7 +111,7 @@ namespace ProcessMap.Tests.Installers
         [Fact]
         public void IIs6ServerIsKeptForACompatibleDirectWebFolderButNotForADeeperOne()
         {
-            EPiServer.Installation.Installation installer = new EPiServer.Installation.Installation();
+            global::EPiServer.Installation.Installation installer = new global::EPiServer.Installation.Installation();
             InstallationConfiguration configuration = new InstallationConfiguration();
             configuration.Values.Add(new Beldavia.Installation.ApplicationConfigurationValue { Key = "EPiServerMinVersion", Value = "5.0.0.0" });
             installer.InstallationConfiguration = configuration;

@@ -1,0 +1,2 @@
+// Imported by the pages, nothing used from it.
+namespace ProcessMapEditor.ApplicationProtocol { }
