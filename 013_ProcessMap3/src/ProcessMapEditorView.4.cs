@@ -26,7 +26,6 @@ namespace ProcessMap3
     {
         #region Fields
         private static readonly ILog Log = LogManager.GetLogger(typeof(ProcessMapEditorView));
-
         #endregion
 
         #region IProcessMapEditorView
@@ -197,13 +196,15 @@ namespace ProcessMap3
         }
 
         /// <summary>
-        /// The zoom in percent reaches the view, the slider and the zoom box.
+        /// The zoom in percent reaches the view, the slider and the zoom box; the diagram's
+        /// bounds then cover the area the view shows at that zoom.
         /// </summary>
         private void SyncUIToZoomFactor()
         {
             diagramView1.ZoomFactor = Model.DiagramZoomFactor;
             sliderItem1.Value = Model.DiagramZoomFactor;
             zoomComboBox.Text = Model.DiagramZoomFactor + "%";
+            Controller.AdjustDiagramBounds();
         }
 
         private void SyncUIToGroupPossibleChanged()
@@ -289,7 +290,6 @@ namespace ProcessMap3
             outlineColorPickerDropDown.Enabled = configuration.ChangeLineColor;
             colorPickerDropDown4.Enabled = configuration.ChangeTextColor;
             backgroundColorPickerDropDown.Enabled = configuration.ChangeBackgroundColor;
-            buttonItem48.Enabled = configuration.ChangeBackgroundColor;
             comboBoxItem3.Enabled = ContextBarFontComboBox.Enabled = configuration.ChangeFont;
             AltTextTextBox.Enabled = AltTextBackgroundTextBox.Enabled = configuration.ChangeAltText;
             gridModeComboBox.Enabled = GridSizeComboBox.Enabled = configuration.ChangeGrid;

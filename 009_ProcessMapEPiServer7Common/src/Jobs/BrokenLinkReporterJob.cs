@@ -1043,7 +1043,8 @@ namespace ProcessMap.EPiServer7.Common.Jobs
 
             // Send the message.
             System.Net.Mail.SmtpClient client = new System.Net.Mail.SmtpClient();
-            client.UseDefaultCredentials = true;
+            // The default credentials, set directly: Mono's SmtpClient does not implement UseDefaultCredentials.
+            client.Credentials = CredentialCache.DefaultNetworkCredentials;
 
             try
             {

@@ -240,8 +240,8 @@ namespace ProcessMap.EPiServerX.Common.Extensions.ProcessMapExtension {
         private static String _webConfigXMLDataPath;
         public static String WebConfigXMLDataPath {
             get {
-                // A relative "~/" setting is resolved against the current request on the first
-                // read and then cached, so it depends on which page triggers it.
+                // A "~/" setting is resolved against the application root on the first read
+                // (which needs a current request) and then cached.
                 if (_webConfigXMLDataPath == null && Config["XMLDataPath"] != null) {
                     _webConfigXMLDataPath = ParsePath(Config["XMLDataPath"].Value).FullName;
                 }
@@ -469,9 +469,8 @@ namespace ProcessMap.EPiServerX.Common.Extensions.ProcessMapExtension {
         private static DirectoryInfo ParsePath(String path) {
             if (String.IsNullOrEmpty(path)) throw new ArgumentException("No path was supplied", "path");
             if (path.StartsWith("~/")) {
-                // Resolved against the folder of the current request, not the application root, so
-                // results differ between pages at different depths.
-                path = Path.Combine(HttpContext.Current.Server.MapPath("."), path.Substring(2));
+                // Resolved against the application root, which needs a current request.
+                path = Path.Combine(HttpContext.Current.Server.MapPath("~/"), path.Substring(2));
             }
             return new DirectoryInfo(path);
         }

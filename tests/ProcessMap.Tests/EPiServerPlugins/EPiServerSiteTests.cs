@@ -1,0 +1,129 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Security;
+using System.Text;
+using System.Threading;
+using System.Xml.Linq;
+using Xunit;
+
+namespace ProcessMap.Tests.EPiServerPlugins
+{
+	public class EPiServerSiteTests
+	{
+		private const string Ns = "http://beldavia.se/ProcessMap/v3/ProcessMapService/";
+		private const string Site = "http://127.0.0.1:8098/";
+
+		[Fact]
+		public void TheStartedSiteStoresRendersLinksAndChecksAMap()
+		{
+			string repository = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
+			string root = Path.Combine(Path.GetTempPath(), "pm-epi-site-" + Guid.NewGuid().ToString("N"));
+			string site = Path.Combine(root, "episerver");
+			Copy(Path.Combine(repository, "web", "episerver"), site);
+			foreach (string made in new[] {"bin", "Plugins/ProcessMap/ProcessMapData"})
+			{
+				if (Directory.Exists(Path.Combine(site, made))) Directory.Delete(Path.Combine(site, made), true);
+			}
+			var smtp = new TcpListener(IPAddress.Loopback, 0);
+			var closed = new TcpListener(IPAddress.Loopback, 0);
+			closed.Start();
+			string dead = "http://127.0.0.1:" + ((IPEndPoint) closed.LocalEndpoint).Port + "/gone";
+			closed.Stop();
+			smtp.Start();
+			var mail = new StringBuilder();
+			new Thread(() => EPiServerPluginTests.Serve(smtp, mail)) {IsBackground = true}.Start();
+			Replace(Path.Combine(site, "App_Data", "EPiServer.xml"), "127.0.0.1:8082", "127.0.0.1:8098");
+			Replace(Path.Combine(site, "web.config"), "port=\"2525\"", "port=\"" + ((IPEndPoint) smtp.LocalEndpoint).Port + "\"");
+			Replace(Path.Combine(site, "web.config"), "/tmp/processmap-episerver", root);
+			try
+			{
+				Script(repository, root, "start");
+				string xml = EPiServerPluginTests.Map(Site + "about-us/", dead);
+				Assert.Equal("order-process.xml", Soap("SaveProcessMap", "<identifier>order-process.xml</identifier><xmlDefinition>" + SecurityElement.Escape(xml) + "</xmlDefinition>"));
+				Assert.Equal(xml, Soap("LoadProcessMap", "<identifier>order-process.xml</identifier>"));
+
+				string page = new WebClient().DownloadString(Site + "order-process/");
+				Assert.Contains("<img src=\"/Plugins/ProcessMap/ProcessMapData/ProcessMap_published/order-process.png?lastEdit=", page);
+				Assert.Contains("<area shape=\"poly\"", page);
+				Assert.Contains("href=\"javascript:OpenSingleLink('" + Site + "about-us/','_self')\"", page);
+				using (var image = new Bitmap(new MemoryStream(new WebClient().DownloadData(Site + "Plugins/ProcessMap/ProcessMapData/ProcessMap_published/order-process.png"))))
+				{
+					Assert.True(image.Width > 100);
+				}
+				Assert.Equal(File.ReadAllBytes(Path.Combine(site, "App_Data/ProcessMap/Templates/DocumentTypeImages/Word.png")),
+					new WebClient().DownloadData(Site + "Plugins/ProcessMap/ProcessMapImage.axd?documentType=Word"));
+
+				Assert.Contains("order-process.xmlOrderprocessStart/sv", Soap("GetPageCollection", ""));
+				Assert.Matches("^2Start.*trueCreated.* by editorChanged", Soap("GetContentLinks", "<contentLinkType>Page</contentLinkType><pageLanguage>en</pageLanguage><uiLanguage>en</uiLanguage>"));
+				Assert.Contains("130Order process/content-assets/order-process/", Soap("GetContentLinks", "<contentLinkType>File</contentLinkType><ownerContentLink><Id>3</Id></ownerContentLink><pageLanguage>en</pageLanguage><uiLanguage>en</uiLanguage>"));
+				Assert.Equal("3Order process2Start", Soap("SearchForContent", "<searchString>Order*</searchString><contentLinkType>Page</contentLinkType><pageLanguage>en</pageLanguage>"));
+				Assert.Equal("111handbook.pdf110Documents100Global assets", Soap("SearchForContent", "<searchString>handbook*</searchString><contentLinkType>File</contentLinkType><ownerContentLink><Id>3</Id></ownerContentLink><pageLanguage>en</pageLanguage>"));
+				Assert.Contains("/Plugins/ProcessMap/client/ProcessMap.Admin.application?serverUrl=", new WebClient().DownloadString(Site + "Plugins/ProcessMap/OpenAdminClient.aspx?Debug=1"));
+
+				var request = (HttpWebRequest) WebRequest.Create(Site + "default.aspx?id=3");
+				request.AllowAutoRedirect = false;
+				using (var response = (HttpWebResponse) request.GetResponse())
+				{
+					Assert.Equal(HttpStatusCode.Found, response.StatusCode);
+					Assert.Equal("/order-process/", response.Headers["Location"]);
+				}
+
+				Assert.Contains("1 pages was checked. Found 1 broken links found in 1 pages",
+					new WebClient().DownloadString(Site + "EPiServer/Admin/ScheduledJob.aspx?job=ProcessMapBrokenLinkReporter"));
+				Assert.Single(Directory.GetFiles(Path.Combine(root, "BrokenLinks")));
+				lock (mail)
+				{
+					Assert.Contains("RCPT TO:<webmaster@localhost>", mail.ToString());
+					Assert.Contains(dead, mail.ToString());
+				}
+			}
+			finally
+			{
+				Script(repository, root, "stop");
+				smtp.Stop();
+				Directory.Delete(root, true);
+			}
+		}
+
+		private static string Soap(string method, string body)
+		{
+			var client = new WebClient();
+			client.Headers.Add("Content-Type", "text/xml; charset=utf-8");
+			client.Headers.Add("SOAPAction", "\"" + Ns + method + "\"");
+			string answer = client.UploadString(Site + "Plugins/ProcessMap/ProcessMapService.asmx",
+				"<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body><" + method + " xmlns=\"" + Ns + "\">" + body
+				+ "</" + method + "></soap:Body></soap:Envelope>");
+			return XDocument.Parse(answer).Descendants(XName.Get(method + "Result", Ns)).Single().Value;
+		}
+
+		private static void Copy(string from, string to)
+		{
+			Directory.CreateDirectory(to);
+			foreach (string file in Directory.GetFiles(from)) File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+			foreach (string folder in Directory.GetDirectories(from)) Copy(folder, Path.Combine(to, Path.GetFileName(folder)));
+		}
+
+		private static void Replace(string file, string text, string by)
+		{
+			File.WriteAllText(file, File.ReadAllText(file).Replace(text, by));
+		}
+
+		private static void Script(string repository, string root, string command)
+		{
+			var info = new ProcessStartInfo("bash", Path.Combine(repository, "web/server.sh") + " " + command) {UseShellExecute = false};
+			info.EnvironmentVariables["PM_WEB_DIR"] = root;
+			info.EnvironmentVariables["PM_RUN_DIR"] = Path.Combine(root, ".run");
+			info.EnvironmentVariables["PM_EPISERVER_PORT"] = "8098";
+			using (Process process = Process.Start(info))
+			{
+				process.WaitForExit();
+				Assert.Equal(0, process.ExitCode);
+			}
+		}
+	}
+}

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="ProcessMap.SharePoint.Core.WebPages.LicenseTest, ProcessMap.SharePoint" %>

@@ -1,0 +1,1 @@
+<%@ WebService Class="ProcessMap.Server.WebServices.ProcessMapService, ProcessMap.Server" %>

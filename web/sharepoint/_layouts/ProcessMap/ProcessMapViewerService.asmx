@@ -1,0 +1,1 @@
+<%@ WebService Class="ProcessMap.SharePoint.Core.WebServices.ProcessMapViewerService, ProcessMap.SharePoint" %>
