@@ -205,25 +205,31 @@ namespace EPiServer.Web.Routing
             return DataFactory.Instance.GetPage(pageLink, string.IsNullOrEmpty(language) ? null : LanguageSelector.Fallback(language, true)).LinkURL;
         }
 
-        /// <summary>The content a friendly path leads to: from the start page, or from the root for the asset folders; null if none.</summary>
+        /// <summary>
+        /// The content a friendly path leads to, from the start page or, for the asset folders, from the root; for a
+        /// page, the language version whose name gave the last segment. Null if none.
+        /// </summary>
         internal static IContent Route(string path)
         {
             string[] segments = path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries).Select(HttpUtility.UrlDecode).ToArray();
             DataFactory store = DataFactory.Instance;
             foreach (ContentReference from in new ContentReference[] { ContentReference.StartPage, ContentReference.RootPage })
             {
+                if (segments.Length == 0 && from != ContentReference.StartPage) continue;
+                IContent found = null;
                 ContentReference current = from;
                 foreach (string segment in segments)
                 {
-                    IContent child = store.GetChildren<IContent>(current).FirstOrDefault(c => string.Equals(Segment(c.Name), segment, StringComparison.OrdinalIgnoreCase)
-                        || c is PageData && store.GetLanguageBranches((PageReference)c.ContentLink).Any(v => string.Equals(Segment(v.Name), segment, StringComparison.OrdinalIgnoreCase)));
-                    current = child == null ? null : child.ContentLink;
+                    found = store.GetChildren<IContent>(current)
+                        .SelectMany(c => c is PageData ? store.GetLanguageBranches((PageReference)c.ContentLink).Cast<IContent>() : new[] { c })
+                        .FirstOrDefault(c => string.Equals(Segment(c.Name), segment, StringComparison.OrdinalIgnoreCase));
+                    current = found == null ? null : found.ContentLink;
                     if (current == null) break;
                 }
-                if (current == null || segments.Length == 0 && from != ContentReference.StartPage) continue;
+                if (current == null) continue;
                 try
                 {
-                    return store.Get<IContent>(current);
+                    return found ?? store.Get<IContent>(current);
                 }
                 catch (ContentNotFoundException)
                 {
