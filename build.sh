@@ -6,7 +6,7 @@ dotnet build ProcessMap.sln -nologo -v q -clp:ErrorsOnly
 export MONO_IOMAP=all
 RUNNER="$(dotnet nuget locals global-packages -l | sed 's/^[^:]*: *//')/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 mkdir -p tests/results
-xvfb-run -a mono "$RUNNER" tests/ProcessMap.Tests/bin/Debug/ProcessMap.Tests.dll -noshadow -xml tests/results/results.xml "$@" || status=$?
+xvfb-run -a mono "$RUNNER" tests/ProcessMap.Tests/bin/Debug/ProcessMap.Tests.dll -noshadow -parallel none -xml tests/results/results.xml "$@" || status=$?
 python3 - <<'PY'
 import xml.etree.ElementTree as ET
 a = ET.parse('tests/results/results.xml').getroot().find('assembly')

@@ -509,6 +509,7 @@ namespace ProcessMap.Server
                             using (var image = chart.CreateImage())
                             {
                                 imageData.Data = GetImageBytes(image, ProcessMapConfigurationSection.Instance.ProcessMapImageContentType);
+                                imageData.ContentType = ProcessMapConfigurationSection.Instance.ProcessMapImageContentType;
                             }
 
 							break;

@@ -58,6 +58,7 @@ namespace ProcessMap3
             saveButtonItem.Click += SaveButtonClick;
             saveButton.Click += SaveButtonClick;
             exitButtonItem.Click += (s, e) => ProcessMapEditorController.Exit();
+            copyMapButtonItem.Click += (s, e) => new Dialogs.CopyFileDialog(Controller).ShowDialog(this);
             FormClosing += ProcessMapEditorView_FormClosing;
             HelpButton.Click += HelpButton_Click;
             ribbonControl1.SelectedRibbonTabChanged += RibbonControl1_SelectedRibbonTabChanged;

@@ -162,17 +162,17 @@ namespace ProcessMap.EPiServer7.Common.Core
             {
                 // hmm this is hack-ish, but EpiserverX does not yet return urls with schemes, and relative urls end up being in the wrong places. Maybe to be improved EPiServer 8.
                 Uri url = Settings.Instance.UIUrl;
-                // For an absolute UI URL, only the scheme and host are kept and the plugin path is
-                // resolved from the site root. Any port or path in the UI URL is not carried over.
+                // For an absolute UI URL, only the scheme, host and port are kept and the plugin path is
+                // resolved from the site root. Any path in the UI URL is not carried over.
                 if (url.IsAbsoluteUri)
                 {
-                    var uri = new Uri(string.Format("{0}://{1}/", url.Scheme, url.Host));
+                    var uri = new Uri(string.Format("{0}://{1}/", url.Scheme, url.Authority));
                     Uri refUri;
                     Uri.TryCreate(uri, "/Plugins/ProcessMap", out refUri);
                     return refUri.AbsoluteUri;
                 }
                 // A relative UI URL falls back to the site URL with the plugin path appended.
-                return Settings.Instance.SiteUrl.AbsoluteUri + "/Plugins/ProcessMap";
+                return Settings.Instance.SiteUrl.AbsoluteUri.TrimEnd('/') + "/Plugins/ProcessMap";
             }
         }
 

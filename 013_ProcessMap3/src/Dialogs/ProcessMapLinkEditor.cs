@@ -1,8 +1,10 @@
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using ProcessMap.Client;
 using ProcessMap3.Controls;
 using ProcessMap3.Resources;
+using ProcessMapEditor.Data;
 using ProcessMapEditor.Data.V3;
 using Label = System.Windows.Forms.Label;
 
@@ -15,7 +17,7 @@ namespace ProcessMap3.Dialogs
     /// </summary>
     public class ProcessMapLinkEditor : Form
     {
-        private readonly ListBox _list = new ListBox { Location = new Point(12, 12), Size = new Size(360, 160) };
+        private readonly ListBox _list = new ListBox { Location = new Point(12, 12), Size = new Size(360, 160), SelectionMode = SelectionMode.MultiExtended };
         private ProcessItemLinkList _links;
         private ProcessItemLinkList _edited;
 
@@ -59,11 +61,28 @@ namespace ProcessMap3.Dialogs
         }
 
         /// <summary>
-        /// The tabs a link can be edited in.
+        /// The tabs a link can be edited in; the CMS's pages and documents only when the editor was
+        /// started from a CMS page.
         /// </summary>
         private static LinkEditorTabBase[] CreateTabs()
         {
-            return new LinkEditorTabBase[] { new EmailTabPageControl() };
+            return ClientApplication.PageId == 0
+                ? new LinkEditorTabBase[] { new UrlTabPageControl(), new EmailTabPageControl() }
+                : new LinkEditorTabBase[] { new UrlTabPageControl(), new EpiTabPageControl(ContentLinkType.Page), new EpiTabPageControl(ContentLinkType.Assets), new EmailTabPageControl() };
+        }
+
+        /// <summary>
+        /// The short name a tab is shown under.
+        /// </summary>
+        private static string Caption(ILinkEditorTab tab)
+        {
+            switch (tab.TabDescriptor)
+            {
+                case "UrlTabPage": return Translations.LinkEditor_Url.TrimEnd(':');
+                case "EpiPageTabPage": return Translations.LinkEditor_Page.TrimEnd(':');
+                case "EpiDocumentTabPage": return Translations.LinkEditor_Document.TrimEnd(':');
+                default: return Translations.LinkEditor_EmailAddress.TrimEnd(':');
+            }
         }
 
         /// <summary>
@@ -75,11 +94,13 @@ namespace ProcessMap3.Dialogs
             LinkEditorTabBase[] tabs = CreateTabs();
             using (var form = new Form { Text = Translations.LinkEditor_Title, ClientSize = new Size(500, 200), FormBorderStyle = FormBorderStyle.FixedDialog, StartPosition = FormStartPosition.CenterParent })
             {
-                var tabControl = new TabControl { Location = new Point(12, 40), Size = new Size(476, 115) };
+                var header = new Label { Location = new Point(12, 40), Size = new Size(476, 18) };
+                var tabControl = new TabControl { Location = new Point(12, 60), Size = new Size(476, 95) };
+                tabControl.SelectedIndexChanged += (s, e) => header.Text = tabs[tabControl.SelectedIndex].Title;
                 var text = new TextBox { Location = new Point(130, 10), Width = 358, Text = edited.Text };
                 foreach (LinkEditorTabBase tab in tabs)
                 {
-                    var page = new TabPage(tab.Title);
+                    var page = new TabPage(Caption(tab));
                     tab.Dock = DockStyle.Fill;
                     page.Controls.Add(tab);
                     tabControl.TabPages.Add(page);
@@ -100,13 +121,16 @@ namespace ProcessMap3.Dialogs
                     }
                 };
                 form.CancelButton = cancel;
-                form.Controls.AddRange(new Control[] { new Label { Text = Translations.LinkEditor_LinkText, Location = new Point(12, 13), Width = 115 }, text, tabControl, ok, cancel });
+                header.Text = tabs[tabControl.SelectedIndex].Title;
+                form.Controls.AddRange(new Control[] { header, new Label { Text = Translations.LinkEditor_LinkText, Location = new Point(12, 13), Width = 115 }, text, tabControl, ok, cancel });
                 if (form.ShowDialog(this) != DialogResult.OK)
                 {
                     return;
                 }
                 LinkEditorTabBase chosen = tabs[tabControl.SelectedIndex];
                 edited.Url = chosen.Url;
+                edited.Target = chosen is UrlTabPageControl ? ((UrlTabPageControl)chosen).Target : null;
+                edited.Argument = chosen is EpiTabPageControl ? ((EpiTabPageControl)chosen).Argument : null;
                 edited.Text = text.Text.Trim().Length > 0 ? text.Text : chosen.DefaultText;
             }
             ProcessItemLinkList list = Editable();
@@ -125,13 +149,16 @@ namespace ProcessMap3.Dialogs
 
         private void DeleteLink()
         {
-            var link = _list.SelectedItem as ProcessItemLink;
-            if (link == null || MessageBox.Show(this, Translations.RemoveSelectedLinks, Text, MessageBoxButtons.YesNo) != DialogResult.Yes)
+            ProcessItemLink[] links = _list.SelectedItems.Cast<ProcessItemLink>().ToArray();
+            if (links.Length == 0 || MessageBox.Show(this, Translations.RemoveSelectedLinks, Text, MessageBoxButtons.YesNo) != DialogResult.Yes)
             {
                 return;
             }
-            Editable().Remove(link);
-            _list.Items.Remove(link);
+            foreach (ProcessItemLink link in links)
+            {
+                Editable().Remove(link);
+                _list.Items.Remove(link);
+            }
         }
 
         /// <summary>

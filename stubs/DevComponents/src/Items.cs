@@ -356,7 +356,19 @@ namespace DevComponents.DotNetBar
     {
         internal RibbonControl Ribbon { get; set; }
         public RibbonTabItemGroup Group { get; set; }
-        public RibbonPanel Panel { get; set; }
+        private RibbonPanel panel;
+
+        /// <summary>A selected tab shows its panel as soon as it gets one.</summary>
+        public RibbonPanel Panel
+        {
+            get { return panel; }
+            set
+            {
+                panel = value;
+                if (Ribbon != null && Ribbon.SelectedRibbonTabItem == this)
+                    Ribbon.RecalcLayout();
+            }
+        }
 
         public void Select()
         {
@@ -499,6 +511,8 @@ namespace DevComponents.DotNetBar
         }
 
         public ComboBox.ObjectCollection Items { get { return combo.Items; } }
+        /// <summary>The text in the combo's edit box.</summary>
+        public new string Text { get { return base.Text; } set { base.Text = value; combo.Text = value; } }
         public int SelectedIndex { get { return combo.SelectedIndex; } set { combo.SelectedIndex = value; } }
         public object SelectedItem { get { return combo.SelectedItem; } set { combo.SelectedItem = value; } }
         public bool Expanded { get { return combo.DroppedDown; } }

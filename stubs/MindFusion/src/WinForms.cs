@@ -493,9 +493,9 @@ namespace MindFusion.Diagramming.WinForms
 			if (r.Width < 2 || r.Height < 2)
 				r = new RectangleF(r.X, r.Y, 30, 20);
 			ShapeNode node = diagram.Factory.CreateShapeNode(r, diagram.DefaultShape);
+			diagram.RaiseNodeCreated(node);
 			diagram.Selection.Clear();
 			diagram.Selection.AddItem(node);
-			diagram.RaiseNodeCreated(node);
 		}
 
 		private void CreateLink(DiagramNode origin, DiagramNode destination, PointF end)
@@ -506,9 +506,9 @@ namespace MindFusion.Diagramming.WinForms
 				return;
 			DiagramLink link = diagram.NewLink(origin, destination, dragStart, end);
 			diagram.Items.Add(link);
+			diagram.RaiseLinkCreated(link);
 			diagram.Selection.Clear();
 			diagram.Selection.AddItem(link);
-			diagram.RaiseLinkCreated(link);
 		}
 
 		protected override void OnDoubleClick(EventArgs e)
@@ -613,12 +613,18 @@ namespace MindFusion.Diagramming.WinForms
 		public Ruler()
 		{
 			SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.UserPaint | ControlStyles.ResizeRedraw, true);
-			Unit = RulerUnit.Millimeter;
+			unit = RulerUnit.Millimeter;
 			TextColor = SystemColors.ControlText;
 			BackColor = SystemColors.Control;
 		}
 
-		public RulerUnit Unit { get; set; }
+		private RulerUnit unit;
+
+		public RulerUnit Unit
+		{
+			get { return unit; }
+			set { unit = value; Invalidate(); }
+		}
 
 		public Color TextColor { get; set; }
 

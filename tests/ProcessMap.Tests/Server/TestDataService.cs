@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Beldavia.License;
 using ProcessMap.Server;
 using ProcessMap.Server.Common;
-using ProcessMap.Server.Configuration;
 using ProcessMapEditor.Data;
 using ProcessMapEditor.Data.Configuration;
 using ProcessMapEditor.Data.V3;
@@ -53,9 +52,7 @@ namespace ProcessMap.Tests.Server
 		public override ProcessMapItemTemplateList GetAllTemplates() { return new ProcessMapItemTemplateList(); }
 		public override ProcessMapImageData GetProcessMapImageData(string identifier)
 		{
-			ProcessMapImageData data = ServerDataFactory.Instance.CreateProcessMapImageData(LoadProcessMap(identifier));
-			data.ContentType = ProcessMapConfigurationSection.Instance.ProcessMapImageContentType;
-			return data;
+			return ServerDataFactory.Instance.CreateProcessMapImageData(LoadProcessMap(identifier));
 		}
 
 		public override ImageData GetDocumentTypeImageData(DocumentTypes documentType)
