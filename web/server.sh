@@ -5,7 +5,10 @@
 # Settings (environment variables, with defaults):
 #   PM_SHAREPOINT_PORT=8081, PM_EPISERVER_PORT=8082, PM_<SITE>_PORT for any other site (default 8090, 8091, ...);
 #   PM_<SITE>_FASTCGI_PORT (default: the site port + 1000); PM_WEB_DIR (the sites, default web/);
-#   PM_RUN_DIR (pid files, logs, nginx.conf and temp files, default web/.run/, kept out of git).
+#   PM_RUN_DIR (pid files, logs, nginx.conf and temp files, default web/.run/, kept out of git);
+#   PM_<SITE>_MONO_MANAGED_WATCHER (a site's file watching, default MONO_MANAGED_WATCHER; for sharepoint "disabled",
+#   as its feature activation rewrites web.config and Mono's restart would end that request; episerver needs it on,
+#   as its configuration and templates are read again when their files change).
 # bin/: a site that holds a file bin.projects (one project folder per line, relative to the repository root) gets
 # the build output (bin/Debug/*.dll) of those projects copied into its bin/ at start.
 set -euo pipefail
@@ -37,6 +40,15 @@ site_port() {
 fastcgi_port() {
 	local var="PM_$(echo "$1" | tr 'a-z-' 'A-Z_')_FASTCGI_PORT"
 	echo "${!var:-$(( $(site_port "$1") + 1000 ))}"
+}
+
+# The environment setting of a site's file watching, for env.
+watcher_env() {
+	local var="PM_$(echo "$1" | tr 'a-z-' 'A-Z_')_MONO_MANAGED_WATCHER" value
+	value="${!var:-}"
+	[ -z "$value" ] && [ "$1" = sharepoint ] && value=disabled
+	value="${value:-${MONO_MANAGED_WATCHER:-}}"
+	if [ -n "$value" ]; then echo "MONO_MANAGED_WATCHER=$value"; else echo "-u MONO_MANAGED_WATCHER"; fi
 }
 
 fill_bin() {
@@ -91,7 +103,7 @@ start() {
 	for site in $list; do
 		fill_bin "$site"
 		fport="$(fastcgi_port "$site")"
-		MONO_IOMAP=all nohup fastcgi-mono-server4 --applications=/:"$WEB_DIR/$site" --socket=tcp:127.0.0.1:"$fport" \
+		MONO_IOMAP=all nohup env $(watcher_env "$site") fastcgi-mono-server4 --applications=/:"$WEB_DIR/$site" --socket=tcp:127.0.0.1:"$fport" \
 			--logfile="$RUN_DIR/$site-fastcgi.log" --loglevels=Standard > "$RUN_DIR/$site-fastcgi.out" 2>&1 &
 		echo $! > "$RUN_DIR/$site-fastcgi.pid"
 	done

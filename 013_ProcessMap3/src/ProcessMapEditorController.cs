@@ -1805,6 +1805,50 @@ namespace ProcessMap3
         }
 
         /// <summary>
+        /// Lines the selected items up on the left edge (Near), the centre (Center) or the right
+        /// edge (Far) of the selection's bounds, as one undo step. Needs at least two items.
+        /// </summary>
+        public void AlignSelectedHorizontally(StringAlignment alignment)
+        {
+            if (Model.Diagram.Selection.Items.Count < 2)
+            {
+                return;
+            }
+            RectangleF bounds = Model.Diagram.Selection.GetBounds();
+            var commandList = GetNewUndoCommandList();
+            foreach (DiagramItem selectedItem in Model.Diagram.Selection.Items)
+            {
+                RectangleF item = selectedItem.GetBounds();
+                MoveItem(selectedItem, alignment == StringAlignment.Near ? bounds.X : alignment == StringAlignment.Center
+                    ? bounds.X + (bounds.Width - item.Width) / 2 : bounds.Right - item.Width, item.Y);
+            }
+            ExecuteUndoCommandList(commandList);
+            RefreshDiagramView();
+        }
+
+        /// <summary>
+        /// Vertical counterpart of the horizontal alignment: top (Near), middle (Center) or
+        /// bottom (Far) of the selection's bounds.
+        /// </summary>
+        public void AlignSelectedVertically(StringAlignment alignment)
+        {
+            if (Model.Diagram.Selection.Items.Count < 2)
+            {
+                return;
+            }
+            RectangleF bounds = Model.Diagram.Selection.GetBounds();
+            var commandList = GetNewUndoCommandList();
+            foreach (DiagramItem selectedItem in Model.Diagram.Selection.Items)
+            {
+                RectangleF item = selectedItem.GetBounds();
+                MoveItem(selectedItem, item.X, alignment == StringAlignment.Near ? bounds.Y : alignment == StringAlignment.Center
+                    ? bounds.Y + (bounds.Height - item.Height) / 2 : bounds.Bottom - item.Height);
+            }
+            ExecuteUndoCommandList(commandList);
+            RefreshDiagramView();
+        }
+
+        /// <summary>
         /// Copies the formatting of the given item onto the first selected item only, as one undo
         /// step. A clone is taken so the target doesn't share brush and pen objects with the
         /// source. Throws when nothing is selected.

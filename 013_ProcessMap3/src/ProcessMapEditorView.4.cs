@@ -127,6 +127,8 @@ namespace ProcessMap3
             Model.Diagram.NodeDeactivated += Diagram_NodeDeactivated;
             Model.Diagram.LinkSelected += Diagram_LinkSelected;
             Model.Diagram.SelectionChanged += Diagram_SelectionChanged;
+            diagramView1.Resize += (s, e) => Controller.AdjustDiagramBounds();
+            SetEditingEvents();
         }
 
         private void StartArrow_SelectedIndexChanged(object sender, EventArgs e)

@@ -1,6 +1,10 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
+using DevComponents.DotNetBar;
 using MindFusion.Diagramming;
+using MindFusion.Diagramming.Commands;
+using ProcessMap3.Commands;
 using ProcessMap3.Dialogs;
 
 namespace ProcessMap3
@@ -11,6 +15,137 @@ namespace ProcessMap3
     /// </summary>
     public partial class ProcessMapEditorView
     {
+        /// <summary>
+        /// Wires the editing commands of the ribbon, the menus and the keys to the controller.
+        /// </summary>
+        private void SetEditingEvents()
+        {
+            // Text
+            AltTextTextBox.LostFocus += (s, e) => WithUndo(() => Controller.SetAltText(AltTextTextBox.ControlText));
+            AltTextBackgroundTextBox.LostFocus += AltTextBackground_LostFocus;
+            AlignTopTextbox.Click += (s, e) => Controller.SetTextBoxAlign(StringAlignment.Near);
+            AlignMiddleTextBox.Click += (s, e) => Controller.SetTextBoxAlign(StringAlignment.Center);
+            AlignBottomTextbox.Click += (s, e) => Controller.SetTextBoxAlign(StringAlignment.Far);
+
+            // Connectors
+            rerouteButtonItem.Click += (s, e) => WithUndo(Controller.RerouteSelectedConnectors);
+            rerouteConnectorsToolStripMenuItem.Click += (s, e) => WithUndo(Controller.RerouteSelectedConnectors);
+            rerouteAllButtonItem.Click += (s, e) => Controller.RerouteAllConnectors();
+            rerouteAllConnectorsToolStripMenuItem.Click += (s, e) => Controller.RerouteAllConnectors();
+            lineStyleStraightFormatCheckBox.Click += (s, e) => SetSelectedLinkStyle(LinkStyle.Polyline);
+            lineStyleCurvedFormatCheckBox.Click += (s, e) => SetSelectedLinkStyle(LinkStyle.Bezier);
+            lineStyleElbowFormatCheckBox.Click += (s, e) => SetSelectedLinkStyle(LinkStyle.Cascading);
+            straightConnectorToolStripMenuItem.Click += (s, e) => Controller.SetSelectedLinkStyle(LinkStyle.Polyline);
+            curvedToolStripMenuItem.Click += (s, e) => Controller.SetSelectedLinkStyle(LinkStyle.Bezier);
+            elbowConnectorToolStripMenuItem.Click += (s, e) => Controller.SetSelectedLinkStyle(LinkStyle.Cascading);
+            straightToolStripMenuItem.Click += (s, e) => SetConnectorCrossing(LinkCrossings.Straight);
+            arcsToolStripMenuItem.Click += (s, e) => SetConnectorCrossing(LinkCrossings.Arcs);
+            breakOffToolStripMenuItem.Click += (s, e) => SetConnectorCrossing(LinkCrossings.Cut);
+
+            // Arrange
+            format_BringToFront_BringToFrontButtonItem.Click += (s, e) => Controller.BringSelectedToFront();
+            bringToFrontToolStripMenuItem2.Click += (s, e) => Controller.BringSelectedToFront();
+            buttonItem52.Click += (s, e) => Controller.BringSelectedForward();
+            bringForwardToolStripMenuItem.Click += (s, e) => Controller.BringSelectedForward();
+            format_SendToBack_SendToBackButtonItem.Click += (s, e) => Controller.SendSelectedToBack();
+            sendToBackToolStripMenuItem2.Click += (s, e) => Controller.SendSelectedToBack();
+            buttonItem66.Click += (s, e) => Controller.SendSelectedBackward();
+            sendBackwardToolStripMenuItem.Click += (s, e) => Controller.SendSelectedBackward();
+            AlignLeft.Click += (s, e) => Controller.AlignSelectedHorizontally(StringAlignment.Near);
+            leftToolStripMenuItem.Click += (s, e) => Controller.AlignSelectedHorizontally(StringAlignment.Near);
+            AlignCenter.Click += (s, e) => Controller.AlignSelectedHorizontally(StringAlignment.Center);
+            centerToolStripMenuItem.Click += (s, e) => Controller.AlignSelectedHorizontally(StringAlignment.Center);
+            AlignRight.Click += (s, e) => Controller.AlignSelectedHorizontally(StringAlignment.Far);
+            rightToolStripMenuItem.Click += (s, e) => Controller.AlignSelectedHorizontally(StringAlignment.Far);
+            Aligntop.Click += (s, e) => Controller.AlignSelectedVertically(StringAlignment.Near);
+            topToolStripMenuItem.Click += (s, e) => Controller.AlignSelectedVertically(StringAlignment.Near);
+            AlignMiddle.Click += (s, e) => Controller.AlignSelectedVertically(StringAlignment.Center);
+            middlebottomToolStripMenuItem.Click += (s, e) => Controller.AlignSelectedVertically(StringAlignment.Center);
+            AlignBottom.Click += (s, e) => Controller.AlignSelectedVertically(StringAlignment.Far);
+            bottomToolStripMenuItem.Click += (s, e) => Controller.AlignSelectedVertically(StringAlignment.Far);
+            DistributeHor.Click += (s, e) => WithUndo(Controller.DistributeSelectedHorizontally);
+            distributeToolStripMenuItem.Click += (s, e) => WithUndo(Controller.DistributeSelectedHorizontally);
+            DistributeVert.Click += (s, e) => WithUndo(Controller.DistributeSelectedVertically);
+            distributeVerticallyToolStripMenuItem.Click += (s, e) => WithUndo(Controller.DistributeSelectedVertically);
+            Group.Click += (s, e) => Controller.GroupSelectedItems();
+            groupToolStripMenuItem.Click += (s, e) => Controller.GroupSelectedItems();
+            UnGroup.Click += (s, e) => Controller.UngroupSelectedItems();
+            unGrooupToolStripMenuItem.Click += (s, e) => Controller.UngroupSelectedItems();
+            RotateRight90.Click += (s, e) => WithUndo(() => Controller.Rotate(90));
+            RotateLeft90.Click += (s, e) => WithUndo(() => Controller.Rotate(-90));
+
+            // Clipboard, history and print
+            LargePasteButton.Click += Paste_Click;
+            RibbonButtonPrintItem.Click += (s, e) => diagramView1.Print();
+            QASPrintButton.Click += (s, e) => diagramView1.Print();
+            RibbonButtonPrintPreviewItem.Click += (s, e) => diagramView1.PrintPreview();
+            diagramView1.KeyUp += Diagram_KeyUp;
+            Application.Idle += (s, e) => SyncUIToEditState();
+        }
+
+        /// <summary>
+        /// Runs a controller change that records no undo step of its own as one undo step of the
+        /// selected items, and shows it.
+        /// </summary>
+        private void WithUndo(Action change)
+        {
+            CommandCollection commandList = Controller.GetNewUndoCommandList();
+            change();
+            Controller.ExecuteUndoCommandList(commandList);
+            DiagramRefresh();
+        }
+
+        /// <summary>
+        /// The style buttons show the selection's style again, also when it did not change.
+        /// </summary>
+        private void SetSelectedLinkStyle(LinkStyle style)
+        {
+            Controller.SetSelectedLinkStyle(style);
+            SyncUIToSelectionLinkStyle();
+        }
+
+        private void SetConnectorCrossing(LinkCrossings crossing)
+        {
+            DiagramCrossingCommand command = new DiagramCrossingCommand(Model.Diagram, "Crossing");
+            Controller.SetConnectorCrossing(crossing);
+            Model.Diagram.ExecuteCommand(command);
+        }
+
+        /// <summary>
+        /// The map's own alt text is the diagram's tooltip.
+        /// </summary>
+        private void AltTextBackground_LostFocus(object sender, EventArgs e)
+        {
+            if (Model.Diagram.ToolTip != AltTextBackgroundTextBox.ControlText)
+            {
+                Model.Diagram.ToolTip = AltTextBackgroundTextBox.ControlText;
+                Model.AppModified = true;
+            }
+        }
+
+        /// <summary>
+        /// Undo, redo, cut, copy and paste are enabled only when they can act.
+        /// </summary>
+        private void SyncUIToEditState()
+        {
+            bool selected = Model.Diagram.Selection.Items.Count > 0;
+            SetEnabled(undoButton, Model.Diagram.UndoManager.History.NextUndo != null);
+            SetEnabled(redoButton, Model.Diagram.UndoManager.History.NextRedo != null);
+            SetEnabled(cutButton, selected);
+            SetEnabled(copyButton, selected);
+            SetEnabled(formatPainterButton, selected);
+            SetEnabled(LargePasteButton, Controller.CheckPaste());
+            cutToolStripMenuItem.Enabled = copyToolStripMenuItem.Enabled = selected;
+        }
+
+        private static void SetEnabled(BaseItem item, bool enabled)
+        {
+            if (item.Enabled != enabled)
+            {
+                item.Enabled = enabled;
+            }
+        }
+
         private void CutButton_Click(object sender, EventArgs e)
         {
             Controller.Cut();
@@ -58,20 +193,37 @@ namespace ProcessMap3
 
         /// <summary>
         /// The arrow keys move the selection by one unit, or to the next grid point while
-        /// snapping is on.
+        /// snapping is on, each move one undo step.
         /// </summary>
         private void Diagram_KeyDown(object sender, KeyEventArgs e)
         {
             float step = Model.SnapToGridActiveState ? Model.Diagram.GridSizeX : 1;
             switch (e.KeyCode)
             {
-                case Keys.Left: Controller.MoveSelectedShape(-step, 0, Model.SnapToGridActiveState); break;
-                case Keys.Right: Controller.MoveSelectedShape(step, 0, Model.SnapToGridActiveState); break;
-                case Keys.Up: Controller.MoveSelectedShape(0, -step, Model.SnapToGridActiveState); break;
-                case Keys.Down: Controller.MoveSelectedShape(0, step, Model.SnapToGridActiveState); break;
+                case Keys.Left: WithUndo(() => Controller.MoveSelectedShape(-step, 0, Model.SnapToGridActiveState)); break;
+                case Keys.Right: WithUndo(() => Controller.MoveSelectedShape(step, 0, Model.SnapToGridActiveState)); break;
+                case Keys.Up: WithUndo(() => Controller.MoveSelectedShape(0, -step, Model.SnapToGridActiveState)); break;
+                case Keys.Down: WithUndo(() => Controller.MoveSelectedShape(0, step, Model.SnapToGridActiveState)); break;
+                case Keys.ShiftKey: Controller.ActivateKeepRatioResizeMode(); return;
+                case Keys.ControlKey: Controller.ActivateCenterResizeMode(); return;
                 default: return;
             }
             e.Handled = true;
+        }
+
+        /// <summary>
+        /// Shift resizes the active shape keeping its ratio and Ctrl about its centre while held.
+        /// </summary>
+        private void Diagram_KeyUp(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.ShiftKey)
+            {
+                Controller.DeactivateKeepRatioResizeMode();
+            }
+            else if (e.KeyCode == Keys.ControlKey)
+            {
+                Controller.DeactivateCenterResizeMode();
+            }
         }
 
         /// <summary>

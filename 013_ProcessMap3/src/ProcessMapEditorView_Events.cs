@@ -352,7 +352,7 @@ namespace ProcessMap3
                             elbowSelectedConnectorToolStripMenuItem.Visible = false;
                             curvedToolStripMenuItem.Visible = true;
                             curvedSelectedToolStripMenuItem.Visible = false;
-                            if (style == LinkStyle.Bezier)
+                            if (style == LinkStyle.Polyline)
                             {
                                 straightConnectorToolStripMenuItem.Visible = false;
                                 straightSelectedConnectorToolStripMenuItem.Visible = true;
@@ -362,7 +362,7 @@ namespace ProcessMap3
                                 elbowConnectorToolStripMenuItem.Visible = false;
                                 elbowSelectedConnectorToolStripMenuItem.Visible = true;
                             }
-                            else if (style == LinkStyle.Polyline)
+                            else if (style == LinkStyle.Bezier)
                             {
                                 curvedToolStripMenuItem.Visible = false;
                                 curvedSelectedToolStripMenuItem.Visible = true;

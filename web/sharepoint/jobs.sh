@@ -1,8 +1,8 @@
 #!/bin/bash
 # Runs the jobs of the SharePoint site with curl against the running site, on two maps it makes (Main links to Sub):
-#   MONO_MANAGED_WATCHER=disabled bash web/server.sh start && bash web/sharepoint/jobs.sh
+#   bash web/server.sh start && bash web/sharepoint/jobs.sh
 # (Mono restarts a site the moment its web.config or App_GlobalResources change, killing the request that changed
-# them; the feature activation writes both, so the site runs without file watching.)
+# them; the feature activation writes both, so server.sh runs this site without file watching.)
 # Settings: PM_SHAREPOINT_PORT (default 8081). Each step prints what the site answered.
 set -euo pipefail
 HERE="$(cd "$(dirname "$0")" && pwd)"

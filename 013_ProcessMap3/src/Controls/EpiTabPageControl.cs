@@ -158,7 +158,7 @@ namespace ProcessMap3.Controls
             tbContent.Location = new Point(100, 3);
             tbContent.Name = "tbContent";
             tbContent.ReadOnly = true;
-            tbContent.Size = new Size(310, 20);
+            tbContent.Size = new Size(290, 20);
             tbContent.TabIndex = 1;
             // 
             // lblContent

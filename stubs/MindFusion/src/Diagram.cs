@@ -166,7 +166,12 @@ namespace MindFusion.Diagramming
 			command.diagram = this;
 			if (suppressUndo == 0)
 				UndoManager.History.Add(command);
+			if (Changed != null)
+				Changed(this, EventArgs.Empty);
 		}
+
+		/// <summary>Raised when a change is recorded, so the views showing the diagram repaint.</summary>
+		internal event EventHandler Changed;
 
 		public PointF AlignPointToGrid(PointF point)
 		{

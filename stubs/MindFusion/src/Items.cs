@@ -310,6 +310,7 @@ namespace MindFusion.Diagramming
 				rotationAngle = value % 360;
 				if (rotationAngle < 0)
 					rotationAngle += 360;
+				BoundsChanged();
 			}
 		}
 

@@ -61,9 +61,18 @@ namespace MindFusion.Diagramming.WinForms
 			get { return diagram; }
 			set
 			{
+				if (diagram != null)
+					diagram.Changed -= DiagramChanged;
 				diagram = value;
+				if (diagram != null)
+					diagram.Changed += DiagramChanged;
 				Invalidate();
 			}
+		}
+
+		private void DiagramChanged(object sender, EventArgs e)
+		{
+			Invalidate();
 		}
 
 		public Behavior Behavior { get; set; }
@@ -168,6 +177,36 @@ namespace MindFusion.Diagramming.WinForms
 		{
 			Point a = DocToClient(r.Location);
 			return new Rectangle(a.X, a.Y, (int)Math.Round(r.Width * UnitScale), (int)Math.Round(r.Height * UnitScale));
+		}
+
+		/// <summary>Prints the diagram on the default printer, scaled to fit the page.</summary>
+		public void Print()
+		{
+			using (var document = CreatePrintDocument())
+				document.Print();
+		}
+
+		/// <summary>Shows the printed page in a preview window.</summary>
+		public void PrintPreview()
+		{
+			using (var document = CreatePrintDocument())
+			using (var preview = new PrintPreviewDialog { Document = document })
+				preview.ShowDialog(FindForm());
+		}
+
+		private System.Drawing.Printing.PrintDocument CreatePrintDocument()
+		{
+			var document = new System.Drawing.Printing.PrintDocument();
+			document.PrintPage += (s, e) =>
+			{
+				using (Image image = diagram.CreateImage())
+				{
+					Rectangle page = e.MarginBounds;
+					float scale = Math.Min(1, Math.Min((float)page.Width / image.Width, (float)page.Height / image.Height));
+					e.Graphics.DrawImage(image, page.X, page.Y, image.Width * scale, image.Height * scale);
+				}
+			};
+			return document;
 		}
 
 		protected override void OnPaint(PaintEventArgs e)
@@ -541,7 +580,8 @@ namespace MindFusion.Diagramming.WinForms
 
 		protected override bool IsInputKey(Keys keyData)
 		{
-			return (keyData & Keys.KeyCode) == Keys.Delete || base.IsInputKey(keyData);
+			Keys key = keyData & Keys.KeyCode;
+			return key == Keys.Delete || key == Keys.Left || key == Keys.Right || key == Keys.Up || key == Keys.Down || base.IsInputKey(keyData);
 		}
 
 		/// <summary>Starts editing a node's text: CreateEditControl may supply the edit control (else a text box is made),

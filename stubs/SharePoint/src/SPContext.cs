@@ -1,8 +1,10 @@
-// Stand-in for SharePoint: the request context. Inside an HTTP request it is the site collection and web that the
-// request URL falls in; outside a request (or outside every site) it is null.
+// Stand-in for SharePoint: the request context. Inside an HTTP request (or a WCF call, which the host runs with ASP.NET
+// compatibility) it is the site collection and web that the request URL falls in; outside a request (or outside every
+// site) it is null.
 namespace Microsoft.SharePoint
 {
     using System.IO;
+    using System.ServiceModel;
     using System.Web;
 
     public sealed class SPContext
@@ -19,7 +21,27 @@ namespace Microsoft.SharePoint
 
         public static SPContext Current
         {
-            get { return HttpContext.Current == null ? null : GetContext(HttpContext.Current); }
+            get
+            {
+                if (HttpContext.Current != null)
+                {
+                    return GetContext(HttpContext.Current);
+                }
+                // Mono runs a WCF operation without the HttpContext of its request: its URL is taken from the call.
+                OperationContext operation = OperationContext.Current;
+                if (operation == null || operation.IncomingMessageProperties.Via == null)
+                {
+                    return null;
+                }
+                try
+                {
+                    return new SPContext(new SPSite(operation.IncomingMessageProperties.Via.ToString()));
+                }
+                catch (FileNotFoundException)
+                {
+                    return null;
+                }
+            }
         }
 
         public SPSite Site

@@ -57,13 +57,21 @@ namespace ProcessMap.Tests.EPiServerPlugins
 				}
 				Assert.Equal(File.ReadAllBytes(Path.Combine(site, "App_Data/ProcessMap/Templates/DocumentTypeImages/Word.png")),
 					new WebClient().DownloadData(Site + "Plugins/ProcessMap/ProcessMapImage.axd?documentType=Word"));
+				Assert.Equal(File.ReadAllBytes(Path.Combine(site, "App_Data/ProcessMap/Templates/DocumentTypeImages/Word.png")),
+					new WebClient().DownloadData(Site + "Plugins/ProcessMap/ProcessMapService.svc/icons/DocumentTypes.Word"));
 
 				Assert.Contains("order-process.xmlOrderprocessStart/sv", Soap("GetPageCollection", ""));
 				Assert.Matches("^2Start.*trueCreated.* by editorChanged", Soap("GetContentLinks", "<contentLinkType>Page</contentLinkType><pageLanguage>en</pageLanguage><uiLanguage>en</uiLanguage>"));
 				Assert.Contains("130Order process/content-assets/order-process/", Soap("GetContentLinks", "<contentLinkType>File</contentLinkType><ownerContentLink><Id>3</Id></ownerContentLink><pageLanguage>en</pageLanguage><uiLanguage>en</uiLanguage>"));
 				Assert.Equal("3Order process2Start", Soap("SearchForContent", "<searchString>Order*</searchString><contentLinkType>Page</contentLinkType><pageLanguage>en</pageLanguage>"));
 				Assert.Equal("111handbook.pdf110Documents100Global assets", Soap("SearchForContent", "<searchString>handbook*</searchString><contentLinkType>File</contentLinkType><ownerContentLink><Id>3</Id></ownerContentLink><pageLanguage>en</pageLanguage>"));
-				Assert.Contains("/Plugins/ProcessMap/client/ProcessMap.Admin.application?serverUrl=", new WebClient().DownloadString(Site + "Plugins/ProcessMap/OpenAdminClient.aspx?Debug=1"));
+				Assert.Contains(Site + "Plugins/ProcessMap/client/ProcessMap.Admin.application?serverUrl=http%3a%2f%2f127.0.0.1%3a8098%2fPlugins%2fProcessMap",
+					new WebClient().DownloadString(Site + "Plugins/ProcessMap/OpenAdminClient.aspx?Debug=1"));
+				// A saved configuration is read back at once: the site watches its file.
+				string shown = Setting("MenuAlwaysShow"), changed = shown == "true" ? "false" : "true";
+				Call("SaveConfiguration", "<configuration><MenuAlwaysShow>" + changed + "</MenuAlwaysShow></configuration>");
+				for (int i = 0; i < 50 && Setting("MenuAlwaysShow") == shown; i++) Thread.Sleep(100);
+				Assert.Equal(changed, Setting("MenuAlwaysShow"));
 
 				var request = (HttpWebRequest) WebRequest.Create(Site + "default.aspx?id=3");
 				request.AllowAutoRedirect = false;
@@ -92,13 +100,22 @@ namespace ProcessMap.Tests.EPiServerPlugins
 
 		private static string Soap(string method, string body)
 		{
+			return XDocument.Parse(Call(method, body)).Descendants(XName.Get(method + "Result", Ns)).Single().Value;
+		}
+
+		private static string Setting(string name)
+		{
+			return XDocument.Parse(Call("GetConfiguration", "")).Descendants(XName.Get(name, Ns)).Single().Value;
+		}
+
+		private static string Call(string method, string body)
+		{
 			var client = new WebClient();
 			client.Headers.Add("Content-Type", "text/xml; charset=utf-8");
 			client.Headers.Add("SOAPAction", "\"" + Ns + method + "\"");
-			string answer = client.UploadString(Site + "Plugins/ProcessMap/ProcessMapService.asmx",
+			return client.UploadString(Site + "Plugins/ProcessMap/ProcessMapService.asmx",
 				"<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body><" + method + " xmlns=\"" + Ns + "\">" + body
 				+ "</" + method + "></soap:Body></soap:Envelope>");
-			return XDocument.Parse(answer).Descendants(XName.Get(method + "Result", Ns)).Single().Value;
 		}
 
 		private static void Copy(string from, string to)

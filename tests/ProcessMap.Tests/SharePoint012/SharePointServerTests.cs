@@ -32,6 +32,10 @@ namespace ProcessMap.Tests.SharePoint012
                 answer.LoadXml(Soap("LoadProcessMap", "<identifier>" + map + "</identifier>"));
                 Assert.Equal(xml, answer.GetElementsByTagName("LoadProcessMapResult")[0].InnerText);
                 Assert.Contains("<img id=\"Viewer_Image\" src=\"" + map + "/ProcessMapImage.axd\"", new WebClient().DownloadString(Site + "/default.aspx?map=" + map));
+                var client = new WebClient();
+                byte[] icon = client.DownloadData(Site + "/_layouts/ProcessMap/ProcessMapService.svc/icons/DocumentTypes.Word");
+                Assert.Equal("image/png", client.ResponseHeaders["Content-Type"]);
+                Assert.Equal(0x89, icon[0]);
             }
             finally
             {
@@ -75,9 +79,6 @@ namespace ProcessMap.Tests.SharePoint012
             info.EnvironmentVariables["PM_WEB_DIR"] = root;
             info.EnvironmentVariables["PM_RUN_DIR"] = Path.Combine(root, ".run");
             info.EnvironmentVariables["PM_SHAREPOINT_PORT"] = "8181";
-            // The feature activation writes the site's web.config and App_GlobalResources; Mono would restart the site
-            // at once and cut that request off.
-            info.EnvironmentVariables["MONO_MANAGED_WATCHER"] = "disabled";
             using (Process process = Process.Start(info))
             {
                 process.WaitForExit();
