@@ -29,6 +29,8 @@ namespace ProcessMapEditor.Data
 		{
 			get
 			{
+				if (_dataService == null && ClientApplication.ServiceUrl == null)
+					throw new System.InvalidOperationException("The launch url names no server (serverUrl is missing), so the process map cannot be loaded.");
 				return _dataService ?? (_dataService = new ProcessMapServiceClient(ClientApplication.ServiceUrl)
 				{
 					Credentials = Credentials ?? CredentialCache.DefaultCredentials

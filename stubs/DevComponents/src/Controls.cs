@@ -113,6 +113,8 @@ namespace DevComponents.DotNetBar
 
         public Color SelectedColor { get { return picker.SelectedColor; } set { picker.SelectedColor = value; } }
         public Rectangle SelectedColorImageRectangle { get; set; }
+        /// <summary>The button's image; a blank 16x16 one when none is given, so the picked colour has an area to show in.</summary>
+        public new Image Image { get { return base.Image ?? (base.Image = new Bitmap(16, 16)); } set { base.Image = value; } }
         public SubItemsCollection SubItems { get { return picker.SubItems; } }
         public bool DisplayMoreColors { get { return picker.DisplayMoreColors; } set { picker.DisplayMoreColors = value; } }
         public bool DisplayStandardColors { get { return picker.DisplayStandardColors; } set { picker.DisplayStandardColors = value; } }

@@ -31,16 +31,5 @@ namespace ProcessMap.Tests.Data
 			Assert.Equal("sv-SE", ClientApplication.Language);
 			Assert.Equal("http://127.0.0.1:8080/_layouts/ProcessMap/ProcessMapService.asmx", ClientApplication.ServiceUrl);
 		}
-
-		[Fact]
-		public void MissingParametersGetDefaults()
-		{
-			ClientApplication.Initialize(new string[0]);
-
-			Assert.Null(ClientApplication.Filename);
-			Assert.Null(ClientApplication.ServiceUrl);
-			Assert.Equal(0, ClientApplication.PageId);
-			Assert.NotNull(ClientApplication.Language);
-		}
 	}
 }

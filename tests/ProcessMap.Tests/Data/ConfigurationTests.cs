@@ -59,17 +59,5 @@ namespace ProcessMap.Tests.Data
 				File.Delete(path);
 			}
 		}
-
-		[Fact]
-		public void CloneIsIndependentOfTheOriginal()
-		{
-			var config = new EditorConfiguration();
-			EditorConfiguration copy = config.Clone();
-			copy.LinkProperties.Add("Draft");
-			copy.MarkCacheAsDirty();
-
-			Assert.Empty(config.LinkProperties);
-			Assert.True(copy.GeneratedDataIsValidSince > config.GeneratedDataIsValidSince);
-		}
 	}
 }

@@ -17,7 +17,7 @@ namespace ProcessMap.Tests.Data
 			string xml;
 			using (var diagram = new Diagram())
 			{
-				var map = new ProcessEditorMap(diagram, template);
+				var map = new ProcessMapEditor.Data.V3.ProcessMap(diagram) { SymbolTemplates = new ProcessMapItemTemplateList { template } };
 				ShapeNode a = diagram.Factory.CreateShapeNode(new RectangleF(10, 10, 30, 20), template.ShapePlaceholder.Shape);
 				a.Text = "Start";
 				var item = new ProcessItem { ProcessMapTemplate = template };
@@ -33,7 +33,7 @@ namespace ProcessMap.Tests.Data
 				link.Origin = a;
 				link.Destination = b;
 				diagram.Items.Add(link);
-				xml = map.Map.SaveMap();
+				xml = map.SaveMap();
 			}
 
 			var doc = new XmlDocument();
@@ -43,8 +43,8 @@ namespace ProcessMap.Tests.Data
 
 			using (var diagram = new Diagram())
 			{
-				var map = new ProcessEditorMap(diagram, template);
-				Assert.True(map.Map.LoadMap(xml));
+				var map = new ProcessMapEditor.Data.V3.ProcessMap(diagram) { SymbolTemplates = new ProcessMapItemTemplateList { template } };
+				Assert.True(map.LoadMap(xml));
 				var symbols = diagram.Nodes.Cast<DiagramNode>().Where(n => n.Tag.GetType() == typeof(ProcessItem)).Select(n => (ProcessItem)n.Tag).ToList();
 				Assert.Equal(2, symbols.Count);
 				ProcessItem loaded = symbols.Single(s => s.Links.Count == 1);
@@ -78,17 +78,6 @@ namespace ProcessMap.Tests.Data
 			Assert.Equal("x.xml", properties[1].Links[0].Url);
 			Assert.Single(properties.Items);
 			Assert.Equal("Overview", ProcessMapUtil.GetAltText(xml));
-		}
-
-		/// <summary>A map as the editor holds it: its symbol templates set.</summary>
-		private sealed class ProcessEditorMap
-		{
-			public ProcessEditorMap(Diagram diagram, ProcessMapItemTemplate template)
-			{
-				Map = new ProcessMapEditor.Data.V3.ProcessMap(diagram) { SymbolTemplates = new ProcessMapItemTemplateList { template } };
-			}
-
-			public ProcessMapEditor.Data.V3.ProcessMap Map { get; private set; }
 		}
 	}
 }

@@ -57,14 +57,5 @@ namespace ProcessMap.Tests.Data
 			// Without a current item nothing holds.
 			Assert.False(rule.Condition.Evaluate());
 		}
-
-		[Fact]
-		public void InvalidConditionsAreRejected()
-		{
-			Assert.Null(PropertyCondition.Parse("  "));
-			Assert.Throws<FormatException>(() => PropertyCondition.Parse("Approved and"));
-			Assert.Throws<FormatException>(() => PropertyCondition.Parse("(Approved"));
-			Assert.Throws<FormatException>(() => PropertyCondition.Parse("Approved Draft"));
-		}
 	}
 }

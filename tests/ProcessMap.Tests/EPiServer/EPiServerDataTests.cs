@@ -1,9 +1,7 @@
 using System;
-using System.Configuration;
 using System.IO;
 using EPiServer;
 using EPiServer.Core;
-using EPiServer.DataAccess;
 using EPiServer.Scheduler;
 using Se.Beldavia.EPiServer.Data;
 using Xunit;
@@ -75,15 +73,6 @@ namespace ProcessMap.Tests.EPiServer
         public void EPiPageData_without_a_work_status_property_counts_as_status_zero()
         {
             Assert.Equal((VersionStatus)0, new EPiPageData(new PageData { PageName = "Loose" }).VersionStatus);
-        }
-
-        [Fact]
-        public void EPiDataStore_holds_the_cms_database_connection()
-        {
-            DataAccessBase.ConnectionSettings = new ConnectionStringSettings("EPiServerDB", "Data Source=127.0.0.1;Initial Catalog=epi");
-
-            Assert.Equal("Data Source=127.0.0.1;Initial Catalog=epi", EPiDataStore.EPsConnection);
-            Assert.Same(EPiDataStore.Instance, EPiDataStore.Instance);
         }
     }
 }

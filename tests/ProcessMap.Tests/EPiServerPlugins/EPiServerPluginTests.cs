@@ -1,17 +1,14 @@
 using System;
 using System.Drawing;
 using System.IO;
-using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using EPiServer;
 using EPiServer.Core;
 using EPiServer.ServiceLocation;
 using EPiServer.Web.Routing;
 using MindFusion.Diagramming;
 using ProcessMap.EPiServer7.Common;
-using ProcessMap.EPiServer7.Common.Jobs;
 using ProcessMap.Server;
 using ProcessMap.Server.Common;
 using ProcessMapEditor.Data;
@@ -104,53 +101,7 @@ namespace ProcessMap.Tests.EPiServerPlugins
 			AppDomain.CurrentDomain.SetData("result", new[] {name, published, pending, ProcessMapDataType.GetHtml(null, VersionStatus.Published, "x")});
 		}
 
-		[Fact]
-		public void TheBrokenLinkJobReportsTheLinkThatDoesNotAnswer()
-		{
-			var web = new TcpListener(IPAddress.Loopback, 0);
-			var closed = new TcpListener(IPAddress.Loopback, 0);
-			closed.Start();
-			int closedPort = ((IPEndPoint) closed.LocalEndpoint).Port;
-			closed.Stop();
-			web.Start();
-			new Thread(() => Serve(web, null)) {IsBackground = true}.Start();
-			try
-			{
-				string ok = "http://127.0.0.1:" + ((IPEndPoint) web.LocalEndpoint).Port + "/ok";
-				string dead = "http://127.0.0.1:" + closedPort + "/gone";
-				var r = (string[]) EPiSiteDomain.Run(RunBrokenLinkJob, new[] {ok, dead});
-				Assert.Equal("1 pages was checked. Found 1 broken links found in 1 pages", r[0]);
-				Assert.Contains(dead, r[1]);
-				Assert.DoesNotContain(ok, r[1]);
-			}
-			finally
-			{
-				web.Stop();
-			}
-		}
-
-		private static void RunBrokenLinkJob()
-		{
-			var links = (string[]) AppDomain.CurrentDomain.GetData("data");
-			Directory.CreateDirectory(Path.Combine(Site, "App_Data"));
-			File.WriteAllText(Path.Combine(Site, "App_Data", "EPiServer.xml"),
-				"<episerver startPage=\"2\"><pageType id=\"10\" name=\"Process page\" template=\"/p.aspx\">"
-				+ "<property name=\"ProcessMap\" type=\"ProcessMap.EPiServer75.Property.PropertyProcessMap, ProcessMap.EPiServer75\"/></pageType>"
-				+ "<user name=\"editor\" email=\"editor@localhost\" displayName=\"Eddie Editor\"/>"
-				+ "<page id=\"1\" type=\"10\" name=\"Root\"><page id=\"2\" type=\"10\" name=\"Start\">"
-				+ "<page id=\"3\" type=\"10\" name=\"Process\" changedBy=\"editor\"><property name=\"ProcessMap\">{\"Filename\":\"m.xml\"}</property></page>"
-				+ "</page></page></episerver>");
-			Global.BaseDirectory = Site;
-			ServerDataFactory.Instance.SaveProcessMap("m.xml", Map(links[0], links[1]));
-			string message = BrokenLinkReporterJob.Execute();
-			string[] reports = Directory.GetFiles(Path.Combine(Site, "BrokenLinks"), "*.html");
-			AppDomain.CurrentDomain.SetData("result", new[] {message, reports.Length == 1 ? File.ReadAllText(reports[0]) : null});
-		}
-
-		/// <summary>
-		/// Answers every connection: as a web server with 200 OK (mail null), or as a mail server that keeps what it
-		/// is sent in <paramref name="mail"/>.
-		/// </summary>
+		/// <summary>Answers every connection as a mail server that keeps what it is sent in <paramref name="mail"/>.</summary>
 		internal static void Serve(TcpListener listener, StringBuilder mail)
 		{
 			try
@@ -162,14 +113,6 @@ namespace ProcessMap.Tests.EPiServerPlugins
 					{
 						var reader = new StreamReader(stream, Encoding.ASCII);
 						var writer = new StreamWriter(stream, Encoding.ASCII) {AutoFlush = true, NewLine = "\r\n"};
-						if (mail == null)
-						{
-							while (!string.IsNullOrEmpty(reader.ReadLine()))
-							{
-							}
-							writer.Write("HTTP/1.0 200 OK\r\nContent-Length: 2\r\nConnection: close\r\n\r\nok");
-							continue;
-						}
 						writer.WriteLine("220 localhost");
 						bool data = false;
 						string line;

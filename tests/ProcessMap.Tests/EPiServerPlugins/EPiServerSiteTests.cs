@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -9,6 +8,7 @@ using System.Security;
 using System.Text;
 using System.Threading;
 using System.Xml.Linq;
+using ProcessMap.Tests.Support;
 using Xunit;
 
 namespace ProcessMap.Tests.EPiServerPlugins
@@ -21,14 +21,9 @@ namespace ProcessMap.Tests.EPiServerPlugins
 		[Fact]
 		public void TheStartedSiteStoresRendersLinksAndChecksAMap()
 		{
-			string repository = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
 			string root = Path.Combine(Path.GetTempPath(), "pm-epi-site-" + Guid.NewGuid().ToString("N"));
 			string site = Path.Combine(root, "episerver");
-			Copy(Path.Combine(repository, "web", "episerver"), site);
-			foreach (string made in new[] {"bin", "Plugins/ProcessMap/ProcessMapData"})
-			{
-				if (Directory.Exists(Path.Combine(site, made))) Directory.Delete(Path.Combine(site, made), true);
-			}
+			Sites.Copy(Path.Combine(Sites.Repository, "web", "episerver"), site, "bin", "ProcessMapData");
 			var smtp = new TcpListener(IPAddress.Loopback, 0);
 			var closed = new TcpListener(IPAddress.Loopback, 0);
 			closed.Start();
@@ -42,7 +37,7 @@ namespace ProcessMap.Tests.EPiServerPlugins
 			Replace(Path.Combine(site, "web.config"), "/tmp/processmap-episerver", root);
 			try
 			{
-				Script(repository, root, "start");
+				Sites.Script("start", root, "PM_EPISERVER_PORT", "8098");
 				string xml = EPiServerPluginTests.Map(Site + "about-us/", dead);
 				Assert.Equal("order-process.xml", Soap("SaveProcessMap", "<identifier>order-process.xml</identifier><xmlDefinition>" + SecurityElement.Escape(xml) + "</xmlDefinition>"));
 				Assert.Equal(xml, Soap("LoadProcessMap", "<identifier>order-process.xml</identifier>"));
@@ -92,7 +87,7 @@ namespace ProcessMap.Tests.EPiServerPlugins
 			}
 			finally
 			{
-				Script(repository, root, "stop");
+				Sites.Script("stop", root, "PM_EPISERVER_PORT", "8098");
 				smtp.Stop();
 				Directory.Delete(root, true);
 			}
@@ -110,37 +105,12 @@ namespace ProcessMap.Tests.EPiServerPlugins
 
 		private static string Call(string method, string body)
 		{
-			var client = new WebClient();
-			client.Headers.Add("Content-Type", "text/xml; charset=utf-8");
-			client.Headers.Add("SOAPAction", "\"" + Ns + method + "\"");
-			return client.UploadString(Site + "Plugins/ProcessMap/ProcessMapService.asmx",
-				"<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body><" + method + " xmlns=\"" + Ns + "\">" + body
-				+ "</" + method + "></soap:Body></soap:Envelope>");
-		}
-
-		private static void Copy(string from, string to)
-		{
-			Directory.CreateDirectory(to);
-			foreach (string file in Directory.GetFiles(from)) File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
-			foreach (string folder in Directory.GetDirectories(from)) Copy(folder, Path.Combine(to, Path.GetFileName(folder)));
+			return Sites.Soap(Site + "Plugins/ProcessMap/ProcessMapService.asmx", method, body);
 		}
 
 		private static void Replace(string file, string text, string by)
 		{
 			File.WriteAllText(file, File.ReadAllText(file).Replace(text, by));
-		}
-
-		private static void Script(string repository, string root, string command)
-		{
-			var info = new ProcessStartInfo("bash", Path.Combine(repository, "web/server.sh") + " " + command) {UseShellExecute = false};
-			info.EnvironmentVariables["PM_WEB_DIR"] = root;
-			info.EnvironmentVariables["PM_RUN_DIR"] = Path.Combine(root, ".run");
-			info.EnvironmentVariables["PM_EPISERVER_PORT"] = "8098";
-			using (Process process = Process.Start(info))
-			{
-				process.WaitForExit();
-				Assert.Equal(0, process.ExitCode);
-			}
 		}
 	}
 }

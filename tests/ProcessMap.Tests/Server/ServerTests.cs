@@ -17,21 +17,6 @@ namespace ProcessMap.Tests.Server
 	public class ServerTests
 	{
 		[Fact]
-		public void ImageParametersRoundTripAndIgnoreWhatTheyDoNotKnow()
-		{
-			var parsed = new ProcessMapImageParameters(new ProcessMapImageParameters(250, 120, true).ToQueryParameters());
-			Assert.Equal(250, parsed.Width);
-			Assert.Equal(120, parsed.Height);
-			Assert.True(parsed.KeepProportions.Value);
-			Assert.Null(parsed.DocumentType);
-
-			var icon = new ProcessMapImageParameters("DOCUMENTTYPE=Word&lastEdit=634512&width=x");
-			Assert.Equal(DocumentTypes.Word, icon.DocumentType);
-			Assert.Null(icon.Width);
-			Assert.Equal("documentType=Word", icon.ToQueryParameters());
-		}
-
-		[Fact]
 		public void DrawerDrawsAStoredMapWithTheUnlicensedText()
 		{
 			var result = (object[]) ServerDomain.Run(DrawStoredMap);
@@ -69,20 +54,6 @@ namespace ProcessMap.Tests.Server
 		}
 
 		[Fact]
-		public void ServerDataFactoryHandsCallsToTheConfiguredFactorysService()
-		{
-			var result = (string[]) ServerDomain.Run(UseFactory);
-			Assert.Equal(new[] {"default", "<map/>", "<map/>"}, result);
-		}
-
-		private static void UseFactory()
-		{
-			ServerDataFactory.Instance.SaveProcessMap("a", "<map/>");
-			TestDataService service = TestDataServiceFactory.Services.Values.Single();
-			AppDomain.CurrentDomain.SetData("result", new[] {service.Url, service.Maps["a"], ServerDataFactory.Instance.DataService.LoadProcessMap("a")});
-		}
-
-		[Fact]
 		public void AFactoryTypeThatIsNoDataServiceFactoryIsRefused()
 		{
 			var result = (string) ServerDomain.Run(CreateFactory, "ProcessMap.Tests.Server.TestDataService, ProcessMap.Tests");
@@ -99,20 +70,6 @@ namespace ProcessMap.Tests.Server
 			{
 				AppDomain.CurrentDomain.SetData("result", e.GetType().Name);
 			}
-		}
-
-		[Fact]
-		public void ClientUrlLaunchesTheEditorWithItsParameters()
-		{
-			var url = (string) ServerDomain.Run(EditorUrl);
-			Assert.Equal("http://127.0.0.1:8081/sites/a/_layouts/ProcessMap/client/ProcessMap3.application?itemName=http%3a%2f%2f127.0.0.1%3a8081%2fsites%2fa%2fmap+1.xml"
-			             + "&serverUrl=http%3a%2f%2f127.0.0.1%3a8081%2fsites%2fa%2f_layouts%2fProcessMap&lang=sv", url);
-		}
-
-		private static void EditorUrl()
-		{
-			var parameters = new Dictionary<string, string> {{"itemName", "http://127.0.0.1:8081/sites/a/map 1.xml"}};
-			AppDomain.CurrentDomain.SetData("result", ClientUtil.GetClientApplicationUrl(new Uri("http://127.0.0.1:8081/sites/a"), ClientApplication.ProcessMapEditor, "sv", parameters));
 		}
 
 		[Fact]

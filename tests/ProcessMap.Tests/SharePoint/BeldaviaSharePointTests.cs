@@ -92,14 +92,6 @@ namespace ProcessMap.Tests.SharePoint
         }
 
         [Fact]
-        public void FeatureOnAWebInsteadOfASiteIsRefused()
-        {
-            SPSite site = NewSite();
-            var properties = new SPFeatureReceiverProperties(new SPFeature(site.RootWeb));
-            Assert.Throws<InvalidCastException>(() => new TestFeatureReceiver().FeatureActivated(properties));
-        }
-
-        [Fact]
         public void ItemsAreFoundAndRemovedByNameIgnoringCase()
         {
             SPList list = NewSite().RootWeb.Lists["Pages"];

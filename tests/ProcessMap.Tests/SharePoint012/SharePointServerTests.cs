@@ -1,9 +1,9 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Security;
 using System.Xml;
+using ProcessMap.Tests.Support;
 using Xunit;
 
 namespace ProcessMap.Tests.SharePoint012
@@ -12,16 +12,15 @@ namespace ProcessMap.Tests.SharePoint012
     public class SharePointServerTests
     {
         private const string Site = "http://127.0.0.1:8181";
-        private const string Ns = "http://beldavia.se/ProcessMap/v3/ProcessMapService/";
 
         [Fact]
         public void TheSiteIsSetUpSavesAndLoadsAMapThroughSoapAndShowsItInTheViewer()
         {
             string root = Path.Combine(Path.GetTempPath(), "pm-sp-site-" + Guid.NewGuid().ToString("N"));
-            Copy(SiteDomain.SiteFolder, Path.Combine(root, "sharepoint"));
+            Sites.Copy(SiteDomain.SiteFolder, Path.Combine(root, "sharepoint"), "bin", "App_Data");
             try
             {
-                Script("start", root);
+                Sites.Script("start", root, "PM_SHAREPOINT_PORT", "8181");
                 string setup = new WebClient().DownloadString(Site + "/setup.aspx?activate=1&list=Maps&map=M");
                 Assert.Contains("feature activated", setup);
                 string map = Site + "/Lists/Maps/M";
@@ -39,51 +38,14 @@ namespace ProcessMap.Tests.SharePoint012
             }
             finally
             {
-                Script("stop", root);
+                Sites.Script("stop", root, "PM_SHAREPOINT_PORT", "8181");
                 Directory.Delete(root, true);
             }
         }
 
         private static string Soap(string method, string body)
         {
-            var client = new WebClient();
-            client.Headers.Add("Content-Type", "text/xml; charset=utf-8");
-            client.Headers.Add("SOAPAction", "\"" + Ns + method + "\"");
-            return client.UploadString(Site + "/_layouts/ProcessMap/ProcessMapService.asmx",
-                "<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body><" + method + " xmlns=\"" + Ns + "\">"
-                + body + "</" + method + "></soap:Body></soap:Envelope>");
-        }
-
-        /// <summary>Copies the site without its run-time folders, following links (the setup resources).</summary>
-        private static void Copy(string from, string to)
-        {
-            Directory.CreateDirectory(to);
-            foreach (string file in Directory.GetFiles(from))
-            {
-                File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
-            }
-            foreach (string dir in Directory.GetDirectories(from))
-            {
-                string name = Path.GetFileName(dir);
-                if (name != "bin" && name != "App_Data")
-                {
-                    Copy(dir, Path.Combine(to, name));
-                }
-            }
-        }
-
-        private static void Script(string command, string root)
-        {
-            string script = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../web/server.sh"));
-            var info = new ProcessStartInfo("bash", script + " " + command) { UseShellExecute = false };
-            info.EnvironmentVariables["PM_WEB_DIR"] = root;
-            info.EnvironmentVariables["PM_RUN_DIR"] = Path.Combine(root, ".run");
-            info.EnvironmentVariables["PM_SHAREPOINT_PORT"] = "8181";
-            using (Process process = Process.Start(info))
-            {
-                process.WaitForExit();
-                Assert.Equal(0, process.ExitCode);
-            }
+            return Sites.Soap(Site + "/_layouts/ProcessMap/ProcessMapService.asmx", method, body);
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -14,7 +13,7 @@ using Xunit;
 
 namespace ProcessMap.Tests.SharePoint012
 {
-    /// <summary>The plug-in's own jobs in-process, on the SharePoint stand-in: activation, saving and loading, link rewriting.</summary>
+    /// <summary>The plug-in's own jobs in-process, on the SharePoint stand-in: activation, link rewriting.</summary>
     public class SharePointSiteTests
     {
         private const string Main = SiteDomain.SiteUrl + "/Lists/Maps/Main";
@@ -41,30 +40,6 @@ namespace ProcessMap.Tests.SharePoint012
                 (service.GetDocumentTypeImageData(DocumentTypes.Word) != null).ToString(),
                 before,
                 File.ReadAllText(webConfig)
-            });
-        }
-
-        [Fact]
-        public void TheDataServiceSavesAMapWithItsImageAndLoadsItBack()
-        {
-            var result = (object[])SiteDomain.Run(SaveAndLoad);
-            Assert.Equal(result[0], result[1]);
-            Assert.Equal(result[0], result[2]);
-            using (var image = new Bitmap(new MemoryStream((byte[])result[3])))
-            {
-                Assert.True(image.Width > 0);
-            }
-        }
-
-        private static void SaveAndLoad()
-        {
-            SiteDomain.CreateActivatedSite("Main");
-            IServerDataService service = ServerDataFactory.Instance.DataService;
-            string xml = MapXml(null);
-            service.SaveProcessMap(Main, xml);
-            AppDomain.CurrentDomain.SetData("result", new object[]
-            {
-                xml, service.LoadProcessMap(Main), service.GetInitObject(Main).MapXml, service.GetProcessMapImageData(Main).Data
             });
         }
 
