@@ -80,7 +80,8 @@ namespace ProcessMap3
             QASPrintButton.Click += (s, e) => diagramView1.Print();
             RibbonButtonPrintPreviewItem.Click += (s, e) => diagramView1.PrintPreview();
             diagramView1.KeyUp += Diagram_KeyUp;
-            Application.Idle += (s, e) => SyncUIToEditState();
+            Application.Idle += SyncUIToEditState;
+            Disposed += (s, e) => Application.Idle -= SyncUIToEditState;
         }
 
         /// <summary>
@@ -126,7 +127,7 @@ namespace ProcessMap3
         /// <summary>
         /// Undo, redo, cut, copy and paste are enabled only when they can act.
         /// </summary>
-        private void SyncUIToEditState()
+        private void SyncUIToEditState(object sender, EventArgs e)
         {
             bool selected = Model.Diagram.Selection.Items.Count > 0;
             SetEnabled(undoButton, Model.Diagram.UndoManager.History.NextUndo != null);

@@ -307,10 +307,12 @@ namespace MindFusion.Diagramming
 			get { return rotationAngle; }
 			set
 			{
+				float old = rotationAngle;
 				rotationAngle = value % 360;
 				if (rotationAngle < 0)
 					rotationAngle += 360;
-				BoundsChanged();
+				if (rotationAngle != old)
+					BoundsChanged();
 			}
 		}
 

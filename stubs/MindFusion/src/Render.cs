@@ -177,7 +177,8 @@ namespace MindFusion.Diagramming
 					RotateGraphics(g);
 				string text = EnableStyledText ? Renderer.PlainText(Text) : Text;
 				using (var brush = new System.Drawing.SolidBrush(TextColor))
-				using (Font font = Renderer.WorldFont(Font))
+				using (Font world = Renderer.WorldFont(Font))
+				using (Font font = new Font(world, world.Style | (EnableStyledText ? Renderer.TagStyle(Text) : FontStyle.Regular)))
 					g.DrawString(text, font, brush, bounds, TextFormat);
 				g.Restore(state);
 			}
@@ -378,6 +379,14 @@ namespace MindFusion.Diagramming
 		}
 
 		/// <summary>Styled (HTML-like) text without its tags: line breaks for br and paragraph ends, entities decoded.</summary>
+		/// <summary>The styles the b, i and u tags of a styled text ask for, drawn plainly over the whole text.</summary>
+		internal static FontStyle TagStyle(string styled)
+		{
+			return (Regex.IsMatch(styled, @"<b>", RegexOptions.IgnoreCase) ? FontStyle.Bold : FontStyle.Regular)
+				| (Regex.IsMatch(styled, @"<i>", RegexOptions.IgnoreCase) ? FontStyle.Italic : FontStyle.Regular)
+				| (Regex.IsMatch(styled, @"<u>", RegexOptions.IgnoreCase) ? FontStyle.Underline : FontStyle.Regular);
+		}
+
 		internal static string PlainText(string styled)
 		{
 			string text = Regex.Replace(styled, @"<\s*br\s*/?>|</\s*(p|div)\s*>", "\n", RegexOptions.IgnoreCase);
