@@ -28,8 +28,8 @@ namespace ProcessMap3
             AlignBottomTextbox.Click += (s, e) => Controller.SetTextBoxAlign(StringAlignment.Far);
 
             // Connectors
-            rerouteButtonItem.Click += (s, e) => WithUndo(Controller.RerouteSelectedConnectors);
-            rerouteConnectorsToolStripMenuItem.Click += (s, e) => WithUndo(Controller.RerouteSelectedConnectors);
+            rerouteButtonItem.Click += (s, e) => Controller.RerouteSelectedConnectors();
+            rerouteConnectorsToolStripMenuItem.Click += (s, e) => Controller.RerouteSelectedConnectors();
             rerouteAllButtonItem.Click += (s, e) => Controller.RerouteAllConnectors();
             rerouteAllConnectorsToolStripMenuItem.Click += (s, e) => Controller.RerouteAllConnectors();
             lineStyleStraightFormatCheckBox.Click += (s, e) => SetSelectedLinkStyle(LinkStyle.Polyline);

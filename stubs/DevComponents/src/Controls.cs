@@ -188,7 +188,15 @@ namespace DevComponents.DotNetBar.Controls
 
         protected override void OnClick(EventArgs e)
         {
-            if (checkBoxStyle == eCheckBoxStyle.RadioButton && Parent != null)
+            if (checkBoxStyle == eCheckBoxStyle.RadioButton)
+                Checked = true;
+            base.OnClick(e);
+        }
+
+        /// <summary>A checked radio button unchecks the other radio buttons beside it.</summary>
+        protected override void OnCheckedChanged(EventArgs e)
+        {
+            if (Checked && checkBoxStyle == eCheckBoxStyle.RadioButton && Parent != null)
             {
                 foreach (Control control in Parent.Controls)
                 {
@@ -196,9 +204,8 @@ namespace DevComponents.DotNetBar.Controls
                     if (other != null && other != this && other.checkBoxStyle == eCheckBoxStyle.RadioButton)
                         other.Checked = false;
                 }
-                Checked = true;
             }
-            base.OnClick(e);
+            base.OnCheckedChanged(e);
         }
     }
 
