@@ -10,3 +10,6 @@ namespace ProcessMap.Client.Dtos { }
 namespace ProcessMapEditor.Data.Entities { }
 namespace Beldavia.Core.Http { }
 namespace Beldavia.Core.Diagnostics { }
+namespace MindFusion.Common { }
+namespace MindFusion.Diagramming.Layout { }
+namespace DevComponents.DotNetBar.SuperGrid { }

@@ -1805,10 +1805,10 @@ namespace ProcessMap3
         }
 
         /// <summary>
-        /// Lines the selected items up on the left edge (Near), the centre (Center) or the right
-        /// edge (Far) of the selection's bounds, as one undo step. Needs at least two items.
+        /// Lines the selected items up on the left/top edge (Near), the centre (Center) or the
+        /// right/bottom edge (Far) of the selection's bounds, as one undo step. Needs at least two items.
         /// </summary>
-        public void AlignSelectedHorizontally(StringAlignment alignment)
+        public void AlignSelected(StringAlignment alignment, bool vertically)
         {
             if (Model.Diagram.Selection.Items.Count < 2)
             {
@@ -1819,33 +1819,17 @@ namespace ProcessMap3
             foreach (DiagramItem selectedItem in Model.Diagram.Selection.Items)
             {
                 RectangleF item = selectedItem.GetBounds();
-                MoveItem(selectedItem, alignment == StringAlignment.Near ? bounds.X : alignment == StringAlignment.Center
-                    ? bounds.X + (bounds.Width - item.Width) / 2 : bounds.Right - item.Width, item.Y);
+                MoveItem(selectedItem, vertically ? item.X : Aligned(alignment, bounds.X, bounds.Width, item.Width),
+                    vertically ? Aligned(alignment, bounds.Y, bounds.Height, item.Height) : item.Y);
             }
             ExecuteUndoCommandList(commandList);
             RefreshDiagramView();
         }
 
-        /// <summary>
-        /// Vertical counterpart of the horizontal alignment: top (Near), middle (Center) or
-        /// bottom (Far) of the selection's bounds.
-        /// </summary>
-        public void AlignSelectedVertically(StringAlignment alignment)
+        private static float Aligned(StringAlignment alignment, float start, float length, float itemLength)
         {
-            if (Model.Diagram.Selection.Items.Count < 2)
-            {
-                return;
-            }
-            RectangleF bounds = Model.Diagram.Selection.GetBounds();
-            var commandList = GetNewUndoCommandList();
-            foreach (DiagramItem selectedItem in Model.Diagram.Selection.Items)
-            {
-                RectangleF item = selectedItem.GetBounds();
-                MoveItem(selectedItem, item.X, alignment == StringAlignment.Near ? bounds.Y : alignment == StringAlignment.Center
-                    ? bounds.Y + (bounds.Height - item.Height) / 2 : bounds.Bottom - item.Height);
-            }
-            ExecuteUndoCommandList(commandList);
-            RefreshDiagramView();
+            return alignment == StringAlignment.Near ? start : alignment == StringAlignment.Center
+                ? start + (length - itemLength) / 2 : start + length - itemLength;
         }
 
         /// <summary>

@@ -337,7 +337,7 @@ namespace ProcessMap3
             CheckBoxItem lineType = configuration.DefaultLineType == "Bezier" ? checkBoxItem5
                 : configuration.DefaultLineType == "Perpendicular" ? checkBoxItem6 : checkBoxItem4;
             lineType.Checked = true;
-            Controller.SetDefaultLinkStyle(lineType == checkBoxItem4 ? LinkStyle.Polyline : lineType == checkBoxItem5 ? LinkStyle.Bezier : LinkStyle.Cascading);
+            DefaultLinkStyle_CheckedChanged(lineType, null);
         }
 
         /// <summary>

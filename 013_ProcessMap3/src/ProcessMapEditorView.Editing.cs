@@ -51,18 +51,18 @@ namespace ProcessMap3
             sendToBackToolStripMenuItem2.Click += (s, e) => Controller.SendSelectedToBack();
             buttonItem66.Click += (s, e) => Controller.SendSelectedBackward();
             sendBackwardToolStripMenuItem.Click += (s, e) => Controller.SendSelectedBackward();
-            AlignLeft.Click += (s, e) => Controller.AlignSelectedHorizontally(StringAlignment.Near);
-            leftToolStripMenuItem.Click += (s, e) => Controller.AlignSelectedHorizontally(StringAlignment.Near);
-            AlignCenter.Click += (s, e) => Controller.AlignSelectedHorizontally(StringAlignment.Center);
-            centerToolStripMenuItem.Click += (s, e) => Controller.AlignSelectedHorizontally(StringAlignment.Center);
-            AlignRight.Click += (s, e) => Controller.AlignSelectedHorizontally(StringAlignment.Far);
-            rightToolStripMenuItem.Click += (s, e) => Controller.AlignSelectedHorizontally(StringAlignment.Far);
-            Aligntop.Click += (s, e) => Controller.AlignSelectedVertically(StringAlignment.Near);
-            topToolStripMenuItem.Click += (s, e) => Controller.AlignSelectedVertically(StringAlignment.Near);
-            AlignMiddle.Click += (s, e) => Controller.AlignSelectedVertically(StringAlignment.Center);
-            middlebottomToolStripMenuItem.Click += (s, e) => Controller.AlignSelectedVertically(StringAlignment.Center);
-            AlignBottom.Click += (s, e) => Controller.AlignSelectedVertically(StringAlignment.Far);
-            bottomToolStripMenuItem.Click += (s, e) => Controller.AlignSelectedVertically(StringAlignment.Far);
+            AlignLeft.Click += (s, e) => Controller.AlignSelected(StringAlignment.Near, false);
+            leftToolStripMenuItem.Click += (s, e) => Controller.AlignSelected(StringAlignment.Near, false);
+            AlignCenter.Click += (s, e) => Controller.AlignSelected(StringAlignment.Center, false);
+            centerToolStripMenuItem.Click += (s, e) => Controller.AlignSelected(StringAlignment.Center, false);
+            AlignRight.Click += (s, e) => Controller.AlignSelected(StringAlignment.Far, false);
+            rightToolStripMenuItem.Click += (s, e) => Controller.AlignSelected(StringAlignment.Far, false);
+            Aligntop.Click += (s, e) => Controller.AlignSelected(StringAlignment.Near, true);
+            topToolStripMenuItem.Click += (s, e) => Controller.AlignSelected(StringAlignment.Near, true);
+            AlignMiddle.Click += (s, e) => Controller.AlignSelected(StringAlignment.Center, true);
+            middlebottomToolStripMenuItem.Click += (s, e) => Controller.AlignSelected(StringAlignment.Center, true);
+            AlignBottom.Click += (s, e) => Controller.AlignSelected(StringAlignment.Far, true);
+            bottomToolStripMenuItem.Click += (s, e) => Controller.AlignSelected(StringAlignment.Far, true);
             DistributeHor.Click += (s, e) => WithUndo(Controller.DistributeSelectedHorizontally);
             distributeToolStripMenuItem.Click += (s, e) => WithUndo(Controller.DistributeSelectedHorizontally);
             DistributeVert.Click += (s, e) => WithUndo(Controller.DistributeSelectedVertically);
@@ -125,7 +125,7 @@ namespace ProcessMap3
         }
 
         /// <summary>
-        /// Undo, redo, cut, copy and paste are enabled only when they can act.
+        /// Undo, redo, cut and copy are enabled only when they can act; paste follows the model.
         /// </summary>
         private void SyncUIToEditState(object sender, EventArgs e)
         {
@@ -135,7 +135,6 @@ namespace ProcessMap3
             SetEnabled(cutButton, selected);
             SetEnabled(copyButton, selected);
             SetEnabled(formatPainterButton, selected);
-            SetEnabled(LargePasteButton, Controller.CheckPaste());
             cutToolStripMenuItem.Enabled = copyToolStripMenuItem.Enabled = selected;
         }
 

@@ -89,8 +89,8 @@ namespace ProcessMap.Admin.Controls
             this.Size = new Size(336, 145);
             this.Controls.AddRange(new Control[] { SelectedLabel, PrivateSelectedListView, MoveUpButton, MoveDownButton, DefaultButton });
             this.PrivateSelectedListView.SelectedIndexChanged += delegate { UpdateButtonStatus(); };
-            this.MoveUpButton.Click += delegate { Move(-1); };
-            this.MoveDownButton.Click += delegate { Move(1); };
+            this.MoveUpButton.Click += delegate { MoveSelected(-1); };
+            this.MoveDownButton.Click += delegate { MoveSelected(1); };
             this.DefaultButton.Click += delegate { DefaultItem = this.PrivateSelectedListView.SelectedItems[0]; };
             UpdateButtonStatus();
         }
@@ -116,7 +116,7 @@ namespace ProcessMap.Admin.Controls
             this.DefaultButton.Enabled = index >= 0;
         }
 
-        private void Move(int offset)
+        private void MoveSelected(int offset)
         {
             ListViewItem item = this.PrivateSelectedListView.SelectedItems[0];
             int index = item.Index + offset;

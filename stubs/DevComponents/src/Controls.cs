@@ -126,8 +126,6 @@ namespace DevComponents.DotNetBar
         public event EventHandler PopupOpen { add { picker.PopupOpen += value; } remove { picker.PopupOpen -= value; } }
         public event EventHandler PopupClose { add { picker.PopupClose += value; } remove { picker.PopupClose -= value; } }
 
-        internal ColorPickerDropDown DropDown { get { return picker; } }
-
         protected override void OnClick(EventArgs e)
         {
             base.OnClick(e);
@@ -251,14 +249,6 @@ namespace DevComponents.DotNetBar.Controls
     public class DataGridViewX : DataGridView
     {
         public bool HighlightSelectedColumnHeaders { get; set; }
-    }
-}
-
-namespace DevComponents.DotNetBar.SuperGrid
-{
-    /// <summary>Placeholder: the namespace is imported, nothing in it is used.</summary>
-    public static class SuperGridPlaceholder
-    {
     }
 }
 

@@ -5,10 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-
-[assembly: InternalsVisibleTo("ProcessMap.Tests")]
 
 namespace DevComponents.DotNetBar
 {
@@ -193,11 +190,11 @@ namespace DevComponents.DotNetBar
 
         internal virtual void OnSubItemsChanged()
         {
-            ShowSubItems(null);
+            ShowItemsIn(null);
         }
 
         /// <summary>Shows the sub-items in the given panel (or the one they were last shown in).</summary>
-        internal void ShowSubItems(Control panel)
+        internal void ShowItemsIn(Control panel)
         {
             if (panel == null)
                 panel = shown.Count > 0 ? shown[0].Parent : view as Panel;
@@ -308,7 +305,7 @@ namespace DevComponents.DotNetBar
         {
             OnPopupOpen();
             FlowLayoutPanel panel = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, WrapContents = false, Font = anchor.Font };
-            ShowSubItems(panel);
+            ShowItemsIn(panel);
             popup = new ToolStripDropDown { Padding = Padding.Empty, Font = anchor.Font };
             panel.Size = panel.GetPreferredSize(Size.Empty);
             popup.Items.Add(new ToolStripControlHost(panel) { AutoSize = false, Size = panel.Size, Margin = Padding.Empty, Padding = Padding.Empty });
@@ -318,11 +315,12 @@ namespace DevComponents.DotNetBar
                 if (popup == opened)
                     popup = null;
                 OnPopupClose();
+                // The items keep their controls for the next drop-down; the closed one is let go.
+                panel.Controls.Clear();
+                opened.Dispose();
             };
             popup.Show(anchor, new Point(0, anchor.Height));
         }
-
-        internal bool IsPopupOpen { get { return popup != null; } }
 
         internal void ClosePopup()
         {
@@ -612,7 +610,7 @@ namespace DevComponents.DotNetBar
         internal override Control CreateView()
         {
             FlowLayoutPanel panel = new FlowLayoutPanel { AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, WrapContents = false, Margin = new Padding(1), Padding = Padding.Empty };
-            ShowSubItems(panel);
+            ShowItemsIn(panel);
             return panel;
         }
 
@@ -635,7 +633,7 @@ namespace DevComponents.DotNetBar
         internal override Control CreateView()
         {
             FlowLayoutPanel panel = new FlowLayoutPanel { AutoScroll = true, WrapContents = true, Size = defaultSize, BorderStyle = BorderStyle.FixedSingle };
-            ShowSubItems(panel);
+            ShowItemsIn(panel);
             return panel;
         }
 

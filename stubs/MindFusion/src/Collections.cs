@@ -10,21 +10,10 @@ using MindFusion.Diagramming.Commands;
 namespace MindFusion.Diagramming
 {
 	/// <summary>A list of items. The diagram's own list adds and removes through the diagram (with undo records).</summary>
-	public class DiagramItemCollection : IEnumerable<DiagramItem>
+	public class DiagramItemCollection : MindFusion.Drawing.ListCollection<DiagramItem>
 	{
-		internal readonly List<DiagramItem> list = new List<DiagramItem>();
 		internal Action<DiagramItem> adder;
 		internal Action<DiagramItem> remover;
-
-		public int Count
-		{
-			get { return list.Count; }
-		}
-
-		public DiagramItem this[int index]
-		{
-			get { return list[index]; }
-		}
 
 		public void Add(DiagramItem item)
 		{
@@ -59,22 +48,11 @@ namespace MindFusion.Diagramming
 			copy.list.AddRange(list);
 			return copy;
 		}
-
-		public IEnumerator<DiagramItem> GetEnumerator()
-		{
-			return list.GetEnumerator();
-		}
-
-		IEnumerator IEnumerable.GetEnumerator()
-		{
-			return list.GetEnumerator();
-		}
 	}
 
 	/// <summary>A list of nodes; the one a diagram hands out removes through the diagram.</summary>
-	public class DiagramNodeCollection : IEnumerable<DiagramNode>
+	public class DiagramNodeCollection : MindFusion.Drawing.ListCollection<DiagramNode>
 	{
-		private readonly List<DiagramNode> list = new List<DiagramNode>();
 		private readonly Diagram owner;
 
 		public DiagramNodeCollection()
@@ -85,16 +63,6 @@ namespace MindFusion.Diagramming
 		{
 			this.owner = owner;
 			list.AddRange(nodes);
-		}
-
-		public int Count
-		{
-			get { return list.Count; }
-		}
-
-		public DiagramNode this[int index]
-		{
-			get { return list[index]; }
 		}
 
 		public void Add(DiagramNode node)
@@ -113,71 +81,18 @@ namespace MindFusion.Diagramming
 		{
 			return list.Contains(node);
 		}
-
-		public IEnumerator<DiagramNode> GetEnumerator()
-		{
-			return list.GetEnumerator();
-		}
-
-		IEnumerator IEnumerable.GetEnumerator()
-		{
-			return list.GetEnumerator();
-		}
 	}
 
-	public class DiagramLinkCollection : IEnumerable<DiagramLink>
+	public class DiagramLinkCollection : MindFusion.Drawing.ListCollection<DiagramLink>
 	{
-		private readonly List<DiagramLink> list = new List<DiagramLink>();
-
-		public int Count
-		{
-			get { return list.Count; }
-		}
-
-		public DiagramLink this[int index]
-		{
-			get { return list[index]; }
-		}
-
 		public void Add(DiagramLink link)
 		{
 			list.Add(link);
 		}
-
-		public IEnumerator<DiagramLink> GetEnumerator()
-		{
-			return list.GetEnumerator();
-		}
-
-		IEnumerator IEnumerable.GetEnumerator()
-		{
-			return list.GetEnumerator();
-		}
 	}
 
-	public class GroupCollection : IEnumerable<Group>
+	public class GroupCollection : MindFusion.Drawing.ListCollection<Group>
 	{
-		internal readonly List<Group> list = new List<Group>();
-
-		public int Count
-		{
-			get { return list.Count; }
-		}
-
-		public Group this[int index]
-		{
-			get { return list[index]; }
-		}
-
-		public IEnumerator<Group> GetEnumerator()
-		{
-			return list.GetEnumerator();
-		}
-
-		IEnumerator IEnumerable.GetEnumerator()
-		{
-			return list.GetEnumerator();
-		}
 	}
 
 	/// <summary>The selected items of a diagram; the active item is the one selected last.</summary>
@@ -201,15 +116,7 @@ namespace MindFusion.Diagramming
 		/// <summary>The box around all selected items (empty when nothing is selected).</summary>
 		public RectangleF GetBounds()
 		{
-			RectangleF r = RectangleF.Empty;
-			bool first = true;
-			foreach (DiagramItem item in Items)
-			{
-				RectangleF b = item is ShapeNode ? ((ShapeNode)item).GetRotatedBounds() : item.GetBounds();
-				r = first ? b : RectangleF.Union(r, b);
-				first = false;
-			}
-			return r;
+			return Diagram.ItemsBounds(Items);
 		}
 
 		public void Clear()

@@ -224,38 +224,20 @@ namespace MindFusion.Diagramming.Commands
 		}
 	}
 
-	public class CommandCollection : IEnumerable<Command>
+	public class CommandCollection : MindFusion.Drawing.ListCollection<Command>
 	{
-		private readonly List<Command> list;
-
 		public CommandCollection()
 		{
-			list = new List<Command>();
 		}
 
 		public CommandCollection(int capacity)
 		{
-			list = new List<Command>(capacity);
-		}
-
-		public int Count
-		{
-			get { return list.Count; }
+			list.Capacity = capacity;
 		}
 
 		public void Add(Command command)
 		{
 			list.Add(command);
-		}
-
-		public IEnumerator<Command> GetEnumerator()
-		{
-			return list.GetEnumerator();
-		}
-
-		IEnumerator IEnumerable.GetEnumerator()
-		{
-			return list.GetEnumerator();
 		}
 	}
 

@@ -141,7 +141,6 @@ namespace MindFusion.Diagramming
 		public event EventHandler<NodeEventArgs> NodeDeselected;
 		public event EventHandler<NodeEventArgs> NodeDeactivated;
 		public event EventHandler<LinkEventArgs> LinkSelected;
-		public event EventHandler<LinkEventArgs> LinkDeselected;
 
 		/// <summary>Saving: raised for every item (and the diagram) whose Tag is not null; fill e.Element and set Handled.</summary>
 		public event EventHandler<SerializeTagEventArgs> SerializeTag;
@@ -183,14 +182,15 @@ namespace MindFusion.Diagramming
 		/// <summary>Makes the bounds the box around all items plus the margin.</summary>
 		public void ResizeToFitItems(float margin, bool allowShrink)
 		{
-			RectangleF r = ItemsBounds();
+			RectangleF r = ItemsBounds(items);
 			if (r.IsEmpty)
 				return;
 			r.Inflate(margin, margin);
 			Bounds = allowShrink ? r : RectangleF.Union(Bounds, r);
 		}
 
-		internal RectangleF ItemsBounds()
+		/// <summary>The box around the items, rotated nodes as drawn (empty for no items).</summary>
+		internal static RectangleF ItemsBounds(IEnumerable<DiagramItem> items)
 		{
 			RectangleF r = RectangleF.Empty;
 			bool first = true;
@@ -337,8 +337,6 @@ namespace MindFusion.Diagramming
 		{
 			if (item is DiagramNode && NodeDeselected != null)
 				NodeDeselected(this, new NodeEventArgs((DiagramNode)item));
-			else if (item is DiagramLink && LinkDeselected != null)
-				LinkDeselected(this, new LinkEventArgs((DiagramLink)item));
 		}
 
 		internal void RaiseNodeCreated(DiagramNode node)

@@ -341,69 +341,66 @@ namespace MindFusion.Drawing
 		TopLeft, TopCenter, TopRight, MiddleLeft, Center, MiddleRight, BottomLeft, BottomCenter, BottomRight, Fit, Stretch, Tile
 	}
 
-	/// <summary>The points of a link.</summary>
-	public class PointCollection : IEnumerable<PointF>
+	/// <summary>The list behind the stand-in's collections: count, index and enumeration.</summary>
+	public class ListCollection<T> : IEnumerable<T>
 	{
-		private readonly List<PointF> points = new List<PointF>();
+		internal readonly List<T> list = new List<T>();
 
 		public int Count
 		{
-			get { return points.Count; }
+			get { return list.Count; }
 		}
 
-		public PointF this[int index]
+		public T this[int index]
 		{
-			get { return points[index]; }
-			set { points[index] = value; }
+			get { return list[index]; }
+		}
+
+		public IEnumerator<T> GetEnumerator()
+		{
+			return list.GetEnumerator();
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return list.GetEnumerator();
+		}
+	}
+
+	/// <summary>The points of a link.</summary>
+	public class PointCollection : ListCollection<PointF>
+	{
+		public new PointF this[int index]
+		{
+			get { return list[index]; }
+			set { list[index] = value; }
 		}
 
 		public void Add(PointF point)
 		{
-			points.Add(point);
+			list.Add(point);
 		}
 
 		public void AddRange(PointCollection other)
 		{
-			points.AddRange(other.points);
+			list.AddRange(other.list);
 		}
 
 		public void Clear()
 		{
-			points.Clear();
+			list.Clear();
 		}
 
 		public PointCollection Clone()
 		{
 			var copy = new PointCollection();
-			copy.points.AddRange(points);
+			copy.list.AddRange(list);
 			return copy;
 		}
 
 		internal PointF[] ToArray()
 		{
-			return points.ToArray();
-		}
-
-		public IEnumerator<PointF> GetEnumerator()
-		{
-			return points.GetEnumerator();
-		}
-
-		IEnumerator IEnumerable.GetEnumerator()
-		{
-			return points.GetEnumerator();
+			return list.ToArray();
 		}
 	}
-}
-
-namespace MindFusion.Common
-{
-	/// <summary>Stand-in placeholder: the namespace is imported but none of its types is used.</summary>
-	public static class NamespaceMarker { }
-}
-
-namespace MindFusion.Diagramming.Layout
-{
-	/// <summary>Stand-in placeholder: the namespace is imported but none of its types is used.</summary>
-	public static class NamespaceMarker { }
 }

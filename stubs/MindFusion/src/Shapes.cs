@@ -251,33 +251,11 @@ namespace MindFusion.Diagramming
 		public Color Color { get; set; }
 	}
 
-	public class AnchorPointCollection : IEnumerable<AnchorPoint>
+	public class AnchorPointCollection : MindFusion.Drawing.ListCollection<AnchorPoint>
 	{
-		private readonly List<AnchorPoint> points;
-
 		internal AnchorPointCollection(IEnumerable<AnchorPoint> points)
 		{
-			this.points = new List<AnchorPoint>(points);
-		}
-
-		public int Count
-		{
-			get { return points.Count; }
-		}
-
-		public AnchorPoint this[int index]
-		{
-			get { return points[index]; }
-		}
-
-		public IEnumerator<AnchorPoint> GetEnumerator()
-		{
-			return points.GetEnumerator();
-		}
-
-		IEnumerator IEnumerable.GetEnumerator()
-		{
-			return points.GetEnumerator();
+			list.AddRange(points);
 		}
 	}
 

@@ -146,7 +146,7 @@ namespace MindFusion.Diagramming.WinForms
 		/// <summary>Zooms and scrolls so that the diagram's bounds fill the view.</summary>
 		public void ZoomToFit()
 		{
-			RectangleF b = diagram.ItemsBounds();
+			RectangleF b = Diagram.ItemsBounds(diagram.Items);
 			if (b.IsEmpty)
 				b = diagram.Bounds;
 			if (b.Width <= 0 || b.Height <= 0 || ClientSize.Width <= 0 || ClientSize.Height <= 0)

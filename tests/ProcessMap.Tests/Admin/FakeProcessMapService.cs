@@ -13,8 +13,8 @@ using ProcessMapEditor.Data.V3;
 namespace ProcessMap.Tests.Admin
 {
 	/// <summary>
-	/// A ProcessMapService.asmx on 127.0.0.1 that answers the admin client's SOAP calls from memory
-	/// and keeps the configuration that SaveConfiguration sends.
+	/// A ProcessMapService.asmx on 127.0.0.1 that answers the admin and editor clients' SOAP calls
+	/// from memory and keeps what SaveConfiguration and SaveProcessMap send.
 	/// </summary>
 	internal sealed class FakeProcessMapService : IDisposable
 	{
@@ -27,6 +27,9 @@ namespace ProcessMap.Tests.Admin
 		public string[] Fonts = new string[0];
 		public string[] Languages = new string[0];
 		public EditorConfiguration Saved;
+		/// <summary>The name SaveProcessMap answers with; null answers with the fault of a too large request.</summary>
+		public string StoredName;
+		public string Identifier, Xml;
 
 		public FakeProcessMapService(EditorConfiguration configuration)
 		{
@@ -67,13 +70,26 @@ namespace ProcessMap.Tests.Admin
 						XElement parameter = request.Descendants(XName.Get("configuration", Ns)).Single();
 						Saved = (EditorConfiguration)new XmlSerializer(typeof(EditorConfiguration), null, new Type[0], new XmlRootAttribute("configuration"), Ns).Deserialize(parameter.CreateReader());
 						break;
+					case "SaveProcessMap":
+						Identifier = (string)request.Descendants(XName.Get("identifier", Ns)).Single();
+						Xml = (string)request.Descendants(XName.Get("xmlDefinition", Ns)).Single();
+						result = StoredName;
+						context.Response.StatusCode = StoredName != null ? 200 : 500;
+						break;
 				}
 				context.Response.ContentType = "text/xml; charset=utf-8";
 				using (XmlWriter writer = XmlWriter.Create(context.Response.OutputStream))
 				{
 					writer.WriteStartElement("soap", "Envelope", "http://schemas.xmlsoap.org/soap/envelope/");
 					writer.WriteStartElement("soap", "Body", "http://schemas.xmlsoap.org/soap/envelope/");
-					writer.WriteStartElement(action + "Response", Ns);
+					if (context.Response.StatusCode == 500)
+					{
+						writer.WriteStartElement("soap", "Fault", "http://schemas.xmlsoap.org/soap/envelope/");
+						writer.WriteElementString("faultcode", "soap:Server");
+						writer.WriteElementString("faultstring", "Maximum request length exceeded.");
+					}
+					else
+						writer.WriteStartElement(action + "Response", Ns);
 					if (result != null)
 					{
 						new XmlSerializer(result.GetType(), null, new Type[0], new XmlRootAttribute(action + "Result"), Ns).Serialize(writer, result);

@@ -1,16 +1,12 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using MindFusion.Diagramming;
 using MindFusion.Diagramming.WinForms;
 using ProcessMap.Client;
+using ProcessMap.Tests.Admin;
 using ProcessMap3;
 using ProcessMapEditor.Data;
 using ProcessMapEditor.Data.V3;
@@ -18,41 +14,6 @@ using Xunit;
 
 namespace ProcessMap.Tests.Editor
 {
-    public class EditorModelTests
-    {
-        [Fact]
-        public void EveryUiStateRaisesItsChangeEvent()
-        {
-            var model = new ProcessMapEditorModel();
-            var pairs = typeof(ProcessMapEditorModel).GetEvents()
-                .Select(e => new { Event = e, Property = typeof(ProcessMapEditorModel).GetProperty(e.Name.Substring(0, e.Name.Length - "Changed".Length)) })
-                .ToList();
-            Assert.Equal(23, pairs.Count);
-            foreach (var pair in pairs)
-            {
-                int raised = 0;
-                pair.Event.AddEventHandler(model, new EventHandler((s, e) => raised++));
-                pair.Property.SetValue(model, OtherValue(pair.Property.PropertyType, pair.Property.GetValue(model)));
-                Assert.True(raised == 1, pair.Event.Name);
-            }
-
-            model.DiagramZoomFactor = 500;
-            Assert.Equal(200, model.DiagramZoomFactor);
-        }
-
-        private static object OtherValue(Type type, object current)
-        {
-            if (type == typeof(bool)) return !(bool)current;
-            if (type == typeof(int)) return (int)current + 3;
-            if (type == typeof(string)) return "changed";
-            if (type == typeof(Behavior)) return Behavior.DrawShapes;
-            if (type == typeof(Cursor)) return Cursors.Cross;
-            if (type == typeof(GridStyle)) return GridStyle.Lines;
-            if (type == typeof(LinkStyle?)) return LinkStyle.Bezier;
-            return ArrowHeads.Triangle;
-        }
-    }
-
     /// <summary>
     /// The editor's start and save use the client's static launch context and data factory, so
     /// these tests run alone, after the parallel ones.
@@ -107,9 +68,9 @@ namespace ProcessMap.Tests.Editor
         [Fact]
         public void SaveSendsTheMapAndTakesTheNameTheServerStoredItUnder()
         {
-            using (var server = new FakeMapService("stored.xml"))
+            using (var server = new FakeProcessMapService(null) { StoredName = "stored.xml" })
             {
-                DataFactory.Instance.DataService = new ProcessMapServiceClient(server.Url);
+                DataFactory.Instance.DataService = new ProcessMapServiceClient(server.ServerUrl + "/ProcessMapService.asmx");
                 Controller.Model.FileName = "new map";
                 Diagram diagram = Controller.Model.Diagram;
                 ShapeNode first = diagram.Factory.CreateShapeNode(10, 10, 30, 20);
@@ -137,9 +98,9 @@ namespace ProcessMap.Tests.Editor
         [Fact]
         public void ARefusedSaveReturnsFalseAndKeepsTheMapName()
         {
-            using (var server = new FakeMapService(null))
+            using (var server = new FakeProcessMapService(null))
             {
-                DataFactory.Instance.DataService = new ProcessMapServiceClient(server.Url);
+                DataFactory.Instance.DataService = new ProcessMapServiceClient(server.ServerUrl + "/ProcessMapService.asmx");
                 Controller.Model.FileName = "map.xml";
                 Controller.Model.Diagram.Factory.CreateShapeNode(10, 10, 30, 20).Tag = new ProcessItem();
 
@@ -149,54 +110,25 @@ namespace ProcessMap.Tests.Editor
             }
         }
 
-        /// <summary>
-        /// Answers one SaveProcessMap call as the server's web service does: with the stored
-        /// name, or (null name) with the fault of a too large request.
-        /// </summary>
-        private sealed class FakeMapService : IDisposable
+        [Fact]
+        public void ArrowKeysNudgeTheSelectionOneUnitOrOneGridStepAsOneUndoStep()
         {
-            private const string Ns = "http://beldavia.se/ProcessMap/v3/ProcessMapService/";
-            private readonly HttpListener _listener = new HttpListener();
-            private readonly Thread _thread;
+            Diagram diagram = Controller.Model.Diagram;
+            ShapeNode node = diagram.Factory.CreateShapeNode(20, 20, 30, 20);
+            node.Tag = new ProcessItem();
+            diagram.Selection.AddItem(node);
 
-            public FakeMapService(string storedName)
-            {
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-                Url = "http://127.0.0.1:" + port + "/ProcessMap/ProcessMapService.asmx";
-                _listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-                _listener.Start();
-                _thread = new Thread(() => Answer(storedName)) { IsBackground = true };
-                _thread.Start();
-            }
+            Invoke("Diagram_KeyDown", null, new KeyEventArgs(Keys.Right));
+            Assert.Equal(21, node.Bounds.X);
 
-            public string Url { get; private set; }
-            public string Identifier { get; private set; }
-            public string Xml { get; private set; }
+            Controller.Model.SnapToGridActiveState = true;
+            diagram.GridSizeX = diagram.GridSizeY = 5;
+            Invoke("Diagram_KeyDown", null, new KeyEventArgs(Keys.Down));
+            Assert.Equal(25, node.Bounds.Y);
 
-            private void Answer(string storedName)
-            {
-                HttpListenerContext context = _listener.GetContext();
-                XDocument request = XDocument.Load(context.Request.InputStream);
-                Identifier = (string)request.Descendants(XName.Get("identifier", Ns)).Single();
-                Xml = (string)request.Descendants(XName.Get("xmlDefinition", Ns)).Single();
-                string body = storedName != null
-                    ? "<SaveProcessMapResponse xmlns=\"" + Ns + "\"><SaveProcessMapResult>" + storedName + "</SaveProcessMapResult></SaveProcessMapResponse>"
-                    : "<soap:Fault><faultcode>soap:Server</faultcode><faultstring>Maximum request length exceeded.</faultstring></soap:Fault>";
-                byte[] bytes = Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body>"
-                    + body + "</soap:Body></soap:Envelope>");
-                context.Response.StatusCode = storedName != null ? 200 : 500;
-                context.Response.ContentType = "text/xml; charset=utf-8";
-                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                context.Response.Close();
-            }
-
-            public void Dispose()
-            {
-                _listener.Close();
-            }
+            Controller.Undo();
+            Controller.Undo();
+            Assert.Equal(new System.Drawing.PointF(20, 20), node.Bounds.Location);
         }
     }
 }

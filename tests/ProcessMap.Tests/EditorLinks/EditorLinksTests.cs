@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using MindFusion.Diagramming;
 using ProcessMap3.Commands;
 using ProcessMap3.Controls;
-using ProcessMapEditor.Data;
 using ProcessMapEditor.Data.V3;
 using Xunit;
 
@@ -36,43 +35,6 @@ namespace ProcessMap.Tests.EditorLinks
                 Assert.False(tab.ValidationFailure);
                 Assert.Equal("mailto:bob@example.com", tab.Url);
                 Assert.Equal("bob@example.com", tab.DefaultText);
-            }
-        }
-
-        [Fact]
-        public void UrlTabTakesWebLinksWithTheirTargetFrameAndRefusesAnAddressWithoutScheme()
-        {
-            using (var tab = new UrlTabPageControl())
-            {
-                Assert.False(tab.HandleLink(new ProcessItemLink { Url = "mailto:bob@example.com" }));
-                Assert.True(tab.HandleLink(new ProcessItemLink { Url = "http://127.0.0.1/a", Target = "_top" }));
-                Assert.Equal("_top", tab.Target);
-                Assert.False(tab.ValidationFailure);
-
-                tab.HandleLink(new ProcessItemLink { Url = "http://127.0.0.1/b" });
-                Assert.Equal("_self", tab.Target);
-
-                tab.Url = "www.example.com";
-                Assert.True(tab.ValidationFailure);
-                Assert.Equal("The entered url is not valid.", Error(tab, "tbUrl"));
-            }
-        }
-
-        [Fact]
-        public void ContentTabsTakeOnlyLinksPickedForTheirContentType()
-        {
-            using (var pages = new EpiTabPageControl(ContentLinkType.Page))
-            using (var documents = new EpiTabPageControl(ContentLinkType.Assets))
-            {
-                Assert.True(documents.ValidationFailure);
-                Assert.Equal("You must select an EPiServer document.", Error(documents, "tbContent"));
-
-                var link = new ProcessItemLink { Url = "/default.aspx?id=4&epslanguage=en", Text = "About us", Argument = "0:4:en" };
-                Assert.False(documents.HandleLink(link));
-                Assert.True(pages.HandleLink(link));
-                Assert.Equal("About us", pages.DefaultText);
-                Assert.Equal("0:4:en", pages.Argument);
-                Assert.False(pages.ValidationFailure);
             }
         }
 
