@@ -451,6 +451,13 @@ namespace DevComponents.DotNetBar
                 if (isChecked == value)
                     return;
                 isChecked = value;
+                if (value && CheckBoxStyle == eCheckBoxStyle.RadioButton && Siblings != null)
+                    foreach (BaseItem item in Siblings)
+                    {
+                        CheckBoxItem other = item as CheckBoxItem;
+                        if (other != null && other != this && other.CheckBoxStyle == eCheckBoxStyle.RadioButton)
+                            other.Checked = false;
+                    }
                 Sync();
                 if (CheckedChanged != null)
                     CheckedChanged(this, new CheckBoxChangeEventArgs());
@@ -471,22 +478,10 @@ namespace DevComponents.DotNetBar
                 box.Checked = isChecked;
         }
 
-        /// <summary>A tick toggles; a radio-style item is set and the radio-style items beside it are cleared.</summary>
+        /// <summary>A tick toggles; a radio-style item is set (which clears the radio-style items beside it).</summary>
         internal override void OnViewClick()
         {
-            if (CheckBoxStyle == eCheckBoxStyle.RadioButton)
-            {
-                if (Siblings != null)
-                    foreach (BaseItem item in Siblings)
-                    {
-                        CheckBoxItem other = item as CheckBoxItem;
-                        if (other != null && other != this && other.CheckBoxStyle == eCheckBoxStyle.RadioButton)
-                            other.Checked = false;
-                    }
-                Checked = true;
-            }
-            else
-                Checked = !Checked;
+            Checked = CheckBoxStyle == eCheckBoxStyle.RadioButton || !Checked;
             RaiseClick();
         }
     }
