@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -118,6 +119,30 @@ namespace ProcessMap.Tests.Admin
 				Find<Button>(dialog, "OKButton").PerformClick();
 				Assert.Equal(DialogResult.OK, dialog.DialogResult);
 				Assert.Equal("Approved and (Draft)", dialog.Rule.Condition.ToString());
+			}
+		}
+
+		[Fact]
+		public void RuleDialogKeepsNamedAndUnnamedColoursOfAnEditedRule()
+		{
+			Color unnamed = Color.FromArgb(128, 200, 100, 50);
+			var rule = new PropertyRule
+			{
+				Name = "approved",
+				Condition = PropertyCondition.Parse("Approved"),
+				Effects = new List<PropertyEffect>
+				{
+					new ColorPropertyEffect(ColorPropertyEffect.Locations.Background, unnamed),
+					new ColorPropertyEffect(ColorPropertyEffect.Locations.Border, Color.Red)
+				}
+			};
+			using (var dialog = new PropertyRulesDialog(rule))
+			{
+				dialog.Show();
+				Find<Button>(dialog, "OKButton").PerformClick();
+				var colors = dialog.Rule.Effects.OfType<ColorPropertyEffect>().ToDictionary(e => e.Location, e => e.Color.ToArgb());
+				Assert.Equal(unnamed.ToArgb(), colors[ColorPropertyEffect.Locations.Background]);
+				Assert.Equal(Color.Red.ToArgb(), colors[ColorPropertyEffect.Locations.Border]);
 			}
 		}
 	}
