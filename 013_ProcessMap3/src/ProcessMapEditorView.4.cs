@@ -79,8 +79,8 @@ namespace ProcessMap3
 
             // Format tab
             numericUserControl1.checkBoxX1.CheckedChanged += AspectRatio_CheckedChanged;
-            numericUserControl1.integerInput1.ValueChanged += HightWidth_Changed;
-            numericUserControl1.integerInput2.ValueChanged += HightWidth_Changed;
+            numericUserControl1.integerInput1.Leave += HightWidth_Changed;
+            numericUserControl1.integerInput2.Leave += HightWidth_Changed;
             numericUserControl1.integerInput1.KeyDown += HightWidth_KeyDown;
             numericUserControl1.integerInput2.KeyDown += HightWidth_KeyDown;
             comboBoxItemStartArrow.SelectedIndexChanged += StartArrow_SelectedIndexChanged;
@@ -251,10 +251,8 @@ namespace ProcessMap3
         /// </summary>
         private void SyncUIToSizeInput(IntegerInput input, int value)
         {
-            input.ValueChanged -= HightWidth_Changed;
             input.Value = value;
             input.Text = input.Value.ToString();
-            input.ValueChanged += HightWidth_Changed;
         }
 
         /// <summary>

@@ -239,10 +239,13 @@ namespace ProcessMap3
 
         /// <summary>
         /// The window's shortcuts: Ctrl+S save, Ctrl+Z undo, Ctrl+Y redo, Ctrl+A select all,
-        /// Ctrl+X/C/V clipboard (outside text editing), F1 help, Ctrl+Shift+D the debug window.
+        /// Ctrl+X/C/V clipboard (outside text editing and text boxes), F1 help, Ctrl+Shift+D the debug window.
         /// </summary>
         private void FormDotnetBar_KeyDown(object sender, KeyEventArgs e)
         {
+            Control focused = ActiveControl;
+            while (focused is ContainerControl && ((ContainerControl)focused).ActiveControl != null)
+                focused = ((ContainerControl)focused).ActiveControl;
             if (e.KeyCode == Keys.F1)
             {
                 ShowHelp();
@@ -251,7 +254,7 @@ namespace ProcessMap3
             {
                 DebugDialog.Instance.Show();
             }
-            else if (e.Control && !Editing)
+            else if (e.Control && !Editing && !(focused is TextBoxBase))
             {
                 switch (e.KeyCode)
                 {

@@ -171,10 +171,11 @@ namespace DevComponents.DotNetBar
             CloseOpenPopups();
         }
 
-        internal void RaiseClickEvent()
+        internal bool RaiseClickEvent()
         {
             if (Click != null)
                 Click(this, EventArgs.Empty);
+            return Click != null;
         }
 
         /// <summary>A click inside a drop-down closes the drop-downs it lies in.</summary>
@@ -306,7 +307,7 @@ namespace DevComponents.DotNetBar
             OnPopupOpen();
             FlowLayoutPanel panel = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, WrapContents = false, Font = anchor.Font };
             ShowItemsIn(panel);
-            popup = new ToolStripDropDown { Padding = Padding.Empty, Font = anchor.Font };
+            popup = new DropDown { Padding = Padding.Empty, Font = anchor.Font };
             panel.Size = panel.GetPreferredSize(Size.Empty);
             popup.Items.Add(new ToolStripControlHost(panel) { AutoSize = false, Size = panel.Size, Margin = Padding.Empty, Padding = Padding.Empty });
             ToolStripDropDown opened = popup;
@@ -320,6 +321,16 @@ namespace DevComponents.DotNetBar
                 opened.Dispose();
             };
             popup.Show(anchor, new Point(0, anchor.Height));
+        }
+
+        /// <summary>Gives the keyboard back on closing (Mono's message loop would send the next keys to the closed drop-down).</summary>
+        private class DropDown : ToolStripDropDown
+        {
+            protected override void OnClosed(ToolStripDropDownClosedEventArgs e)
+            {
+                OnItemClicked(new ToolStripItemClickedEventArgs(null));
+                base.OnClosed(e);
+            }
         }
 
         internal void ClosePopup()
@@ -671,13 +682,14 @@ namespace DevComponents.DotNetBar
 
         internal override void OnViewClick()
         {
-            RaiseClickEvent();
-            for (BaseItem item = Parent; item != null; item = item.Parent)
-                if (item is ColorPickerDropDown)
-                {
-                    ((ColorPickerDropDown)item).SelectedColor = Color;
-                    break;
-                }
+            // A swatch the program handles through its Click only raises that; the others pick the colour.
+            if (!RaiseClickEvent())
+                for (BaseItem item = Parent; item != null; item = item.Parent)
+                    if (item is ColorPickerDropDown)
+                    {
+                        ((ColorPickerDropDown)item).SelectedColor = Color;
+                        break;
+                    }
             CloseOpenPopups();
         }
     }

@@ -104,6 +104,8 @@ namespace MindFusion.Diagramming
 		{
 			this.diagram = diagram;
 			Items = new DiagramItemCollection();
+			// An item the program adds to the list is selected: the diagram and its views hear of it.
+			Items.adder = item => { Items.list.Add(item); diagram.RaiseSelectionChanged(); };
 		}
 
 		public DiagramItemCollection Items { get; private set; }

@@ -169,7 +169,7 @@ namespace MindFusion.Diagramming
 				Changed(this, EventArgs.Empty);
 		}
 
-		/// <summary>Raised when a change is recorded, so the views showing the diagram repaint.</summary>
+		/// <summary>Raised when a change is recorded or the selection changes, so the views showing the diagram repaint.</summary>
 		internal event EventHandler Changed;
 
 		public PointF AlignPointToGrid(PointF point)
@@ -323,6 +323,8 @@ namespace MindFusion.Diagramming
 		{
 			if (SelectionChanged != null)
 				SelectionChanged(this, EventArgs.Empty);
+			if (Changed != null)
+				Changed(this, EventArgs.Empty);
 		}
 
 		internal void RaiseSelected(DiagramItem item)

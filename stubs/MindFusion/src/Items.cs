@@ -48,11 +48,32 @@ namespace MindFusion.Diagramming
 
 		public float Weight { get; set; }
 
-		/// <summary>Draw order: higher is drawn later (on top).</summary>
+		/// <summary>Draw order: the item's place among the diagram's items, higher drawn later (on top); setting it
+		/// moves the item to that place, the others keeping their order.</summary>
 		public int ZIndex
 		{
-			get { return zIndex; }
-			set { zIndex = value; }
+			get
+			{
+				int at = diagram == null ? -1 : ZOrder().IndexOf(this);
+				return at < 0 ? zIndex : at;
+			}
+			set
+			{
+				List<DiagramItem> order = diagram == null ? null : ZOrder();
+				if (order == null || !order.Remove(this))
+				{
+					zIndex = value;
+					return;
+				}
+				order.Insert(Math.Max(0, Math.Min(value, order.Count)), this);
+				for (int n = 0; n < order.Count; n++)
+					order[n].zIndex = n;
+			}
+		}
+
+		private List<DiagramItem> ZOrder()
+		{
+			return diagram.Items.Select((item, i) => new { item, i }).OrderBy(x => x.item.zIndex).ThenBy(x => x.i).Select(x => x.item).ToList();
 		}
 
 		/// <summary>The group whose main item this is, or null.</summary>
