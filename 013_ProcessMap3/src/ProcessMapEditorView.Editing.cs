@@ -234,6 +234,12 @@ namespace ProcessMap3
             if (!Editing && !char.IsControl(e.KeyChar) && Model.Diagram.Selection.Items.Count == 1 && Model.Diagram.Selection.Items[0] is ShapeNode)
             {
                 diagramView1.BeginEdit(Model.Diagram.Selection.Items[0]);
+                if (_editor != null && _editor.Focused)
+                {
+                    // The key that started the edit is the first character typed.
+                    _editor.SelectedText = e.KeyChar.ToString();
+                    e.Handled = true;
+                }
             }
         }
 
