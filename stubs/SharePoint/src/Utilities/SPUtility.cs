@@ -8,13 +8,8 @@ namespace Microsoft.SharePoint.Utilities
     [Flags]
     public enum SPRedirectFlags
     {
-        Default = 0,
         CheckUrl = 1,
-        Trusted = 2,
         RelativeToLayoutsPage = 4,
-        UseSource = 8,
-        DoNotEndResponse = 32,
-        DoNotEncodeUrl = 64,
         Static = 128
     }
 
@@ -35,7 +30,7 @@ namespace Microsoft.SharePoint.Utilities
 
         /// <summary>
         /// Redirects the response to url; with RelativeToLayoutsPage the url is taken below the context web's
-        /// "_layouts" folder. The response ends unless DoNotEndResponse is set.
+        /// "_layouts" folder. The response ends.
         /// </summary>
         public static bool Redirect(string url, SPRedirectFlags flags, HttpContext context)
         {
@@ -45,7 +40,7 @@ namespace Microsoft.SharePoint.Utilities
                 string web = spContext == null ? "/" : spContext.Web.ServerRelativeUrl;
                 url = web.TrimEnd('/') + "/_layouts/" + url.TrimStart('/');
             }
-            context.Response.Redirect(url, (flags & SPRedirectFlags.DoNotEndResponse) == 0);
+            context.Response.Redirect(url, true);
             return true;
         }
     }
