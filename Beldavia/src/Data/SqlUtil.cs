@@ -17,9 +17,9 @@ namespace Beldavia.Data
         private static readonly Regex GoSeparator = new Regex(@"^\s*GO\s*(?:--.*)?$", RegexOptions.IgnoreCase | RegexOptions.Multiline);
 
         /// <summary>
-        /// Runs every *.sql script of <paramref name="scriptFolder"/>, in file-name order, on
-        /// <paramref name="connection"/> (opened if closed), batch by batch as split by GO lines,
-        /// all in one transaction. Returns false, with nothing committed, when a batch fails.
+        /// Runs every *.sql script of <paramref name="scriptFolder"/>, then of its tables/ and procedures/
+        /// folders, each in file-name order, on <paramref name="connection"/> (opened if closed), batch by
+        /// batch as split by GO lines, all in one transaction. Returns false, with nothing committed, when a batch fails.
         /// </summary>
         public static bool RunInstallationScript(SqlConnection connection, DirectoryInfo scriptFolder)
         {
@@ -33,7 +33,8 @@ namespace Beldavia.Data
                 }
                 using (SqlTransaction transaction = connection.BeginTransaction())
                 {
-                    foreach (FileInfo script in scriptFolder.GetFiles("*.sql").OrderBy(f => f.Name, StringComparer.OrdinalIgnoreCase))
+                    var folders = new[] { scriptFolder, new DirectoryInfo(Path.Combine(scriptFolder.FullName, "tables")), new DirectoryInfo(Path.Combine(scriptFolder.FullName, "procedures")) };
+                    foreach (FileInfo script in folders.Where(d => d.Exists).SelectMany(d => d.GetFiles("*.sql").OrderBy(f => f.Name, StringComparer.OrdinalIgnoreCase)))
                     {
                         foreach (string batch in GoSeparator.Split(File.ReadAllText(script.FullName)))
                         {
