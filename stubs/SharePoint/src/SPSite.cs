@@ -143,7 +143,10 @@ namespace Microsoft.SharePoint
             return site;
         }
 
-        /// <summary>The site collection whose URL is the longest prefix of url (host and port are not compared).</summary>
+        /// <summary>
+        /// The site collection whose URL is the longest prefix of url; an absolute http(s) URL must also name the site's
+        /// host and port, as no web application answers another one.
+        /// </summary>
         internal static SPSite FindByUrl(string url)
         {
             if (url == null)
@@ -151,7 +154,10 @@ namespace Microsoft.SharePoint
                 throw new ArgumentNullException("url");
             }
             string path = SPStore.PathOf(url);
-            SPSite site = AllSites().Where(c => SPStore.IsUnder(path, c.serverRelativeUrl)).OrderByDescending(c => c.serverRelativeUrl.Length).FirstOrDefault();
+            Uri uri;
+            string authority = Uri.TryCreate(url, UriKind.Absolute, out uri) && uri.Scheme.StartsWith("http") ? uri.GetLeftPart(UriPartial.Authority) : null;
+            SPSite site = AllSites().Where(c => SPStore.IsUnder(path, c.serverRelativeUrl) && (authority == null || string.Equals(authority, c.authority, StringComparison.OrdinalIgnoreCase)))
+                .OrderByDescending(c => c.serverRelativeUrl.Length).FirstOrDefault();
             if (site == null)
             {
                 throw new FileNotFoundException("The site " + url + " could not be found in the web application.");

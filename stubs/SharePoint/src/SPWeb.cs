@@ -5,6 +5,9 @@ namespace Microsoft.SharePoint
     using System.Collections.Generic;
     using System.IO;
     using System.Linq;
+    using System.Runtime.Serialization;
+    using System.Web.UI.WebControls.WebParts;
+    using Microsoft.SharePoint.WebPartPages;
 
     [Serializable]
     public sealed class SPWeb : IDisposable
@@ -15,6 +18,9 @@ namespace Microsoft.SharePoint
         private readonly string serverRelativeUrl;
         private readonly SPListCollection lists;
         private readonly List<SPWeb> webs = new List<SPWeb>();
+        // A store saved before webs kept personalization reads back without it.
+        [OptionalField]
+        private Dictionary<string, object> personalization;
 
         internal SPWeb(SPSite site, SPWeb parentWeb, string serverRelativeUrl, string title)
         {
@@ -76,6 +82,12 @@ namespace Microsoft.SharePoint
 
         public bool AllowUnsafeUpdates { get; set; }
 
+        /// <summary>The shared personalization of the web's web part pages (see SPLimitedWebPartManager).</summary>
+        internal Dictionary<string, object> Personalization
+        {
+            get { return this.personalization ?? (this.personalization = new Dictionary<string, object>()); }
+        }
+
         internal string SiteRelativeName
         {
             get { return this.serverRelativeUrl.Substring(this.site.ServerRelativeUrl.TrimEnd('/').Length).Trim('/'); }
@@ -121,6 +133,12 @@ namespace Microsoft.SharePoint
                 throw new FileNotFoundException("There is no item at " + strUrl);
             }
             return item;
+        }
+
+        /// <summary>The web part page at the URL; the stand-in keeps the shared scope only.</summary>
+        public SPLimitedWebPartManager GetLimitedWebPartManager(string strUrl, PersonalizationScope scope)
+        {
+            return new SPLimitedWebPartManager(this, this.ToServerRelative(strUrl));
         }
 
         public void Update()

@@ -17,7 +17,8 @@ namespace ProcessMap.Tests.SharePoint012
     /// </summary>
     internal static class SiteDomain
     {
-        public const string SiteUrl = "http://127.0.0.1:8081";
+        /// <summary>Where the domain's requests (SimpleWorkerRequest) lie, so the site collection there is theirs.</summary>
+        public const string SiteUrl = "http://127.0.0.1";
 
         /// <summary>The site folder of the repository (web/sharepoint).</summary>
         public static string SiteFolder
