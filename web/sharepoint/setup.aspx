@@ -6,7 +6,8 @@
 <%@ Import Namespace="ProcessMap.SharePoint.Core.Events" %>
 <script runat="server">
 // Sets up the stand-in farm for this site: the site collection at the application root (made when missing);
-// ?activate=1 activates the ProcessMap feature on it (its receiver writes the web.config entries, copies the resources,
+// ?deactivate=1 deactivates the ProcessMap feature on it (its receiver removes the web.config entries that activation
+// wrote); ?activate=1 activates the feature on it (its receiver writes the web.config entries, copies the resources,
 // creates the symbol library and the default settings); ?list=Title makes a ProcessMap list (template 10001 of the
 // feature) at Lists/<Title without spaces>; with ?map=Name also a map in it (a folder item of that list), and with
 // ?description=text the map's Description column.
@@ -18,6 +19,11 @@ protected void Page_Load(object sender, EventArgs e)
     SPWebApplication webApplication = SPFarm.Local.Services.GetValue<SPWebService>().WebApplications.First();
     SPSite site = webApplication.Sites.FirstOrDefault(s => s.Url.TrimEnd('/') + "/" == root) ?? webApplication.Sites.Add(root, "ProcessMap");
     Response.Write("site " + site.Url + " " + site.ID + "\n");
+    if (Request["deactivate"] == "1")
+    {
+        new ProcessMapFeatureEventReceiver().FeatureDeactivating(new SPFeatureReceiverProperties(new SPFeature(site)));
+        Response.Write("feature deactivated\n");
+    }
     if (Request["activate"] == "1")
     {
         new ProcessMapFeatureEventReceiver().FeatureActivated(new SPFeatureReceiverProperties(new SPFeature(site)));
