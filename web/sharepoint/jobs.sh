@@ -1,5 +1,6 @@
 #!/bin/bash
-# Runs the jobs of the SharePoint site with curl against the running site, on two maps it makes (Main links to Sub):
+# Runs the jobs of the SharePoint site with curl against the running site, on the maps it makes (Main links to Sub;
+# Empty is never saved):
 #   bash web/server.sh start && bash web/sharepoint/jobs.sh
 # (Mono restarts a site the moment its web.config or App_GlobalResources change, killing the request that changed
 # them; the feature activation writes both, so server.sh runs this site without file watching.)
@@ -92,11 +93,13 @@ step "administration: viewer settings (always show the link menu)"
 postback "$LAYOUTS/ProcessMapAdministration.aspx?section=ViewerSettings" \
 	'viewerSettings$menuSettingsCheckBoxList$0=MenuAlwaysShow' 'viewerSettings$saveButton=OK' | grep -o '<h2>[^<]*</h2>'
 
-step "administration: property settings (link property Approved) and a property rule"
+step "administration: property settings (link properties Approved and Reviewed) and a property rule"
 postback "$LAYOUTS/ProcessMapAdministration.aspx?section=PropertySettings" \
-	'propertySettings$newPropertyTextBox=Approved' 'propertySettings$addPropertyButton=Add' | grep -o '<option[^>]*>[^<]*'
+	'propertySettings$newPropertyTextBox=Approved' 'propertySettings$addPropertyButton=Add' > /dev/null
 repost "$LAYOUTS/ProcessMapAdministration.aspx?section=PropertySettings" \
-	'propertySettings$avaliablePropertiesListBox=Approved' 'propertySettings$saveButton=OK' | grep -o '<h2>[^<]*</h2>'
+	'propertySettings$newPropertyTextBox=Reviewed' 'propertySettings$addPropertyButton=Add' | grep -o '<option[^>]*>[^<]*'
+repost "$LAYOUTS/ProcessMapAdministration.aspx?section=PropertySettings" 'propertySettings$avaliablePropertiesListBox=Approved' \
+	'propertySettings$avaliablePropertiesListBox=Reviewed' 'propertySettings$saveButton=OK' | grep -o '<h2>[^<]*</h2>'
 postback "$LAYOUTS/ProcessMapAdministration.aspx?section=PropertyEditor" \
 	"propertyEditor\$InputFormSection1\$InputFormControl1\$NameTextBox=Shadowed $(date +%H%M%S)" \
 	'propertyEditor$InputFormSection1$InputFormControl1$ConditionTextBox=Approved' \
@@ -122,3 +125,34 @@ step "short map link: resolve, then rewrite the maps' links to short links"
 curl -sS -o /dev/null -w 'short link: %{http_code} -> %{redirect_url}\n' "$SITE/ProcessMap/$UNIQUE_ID/ProcessMapLink.axd"
 curl -sS "$SITE/ProcessMap/RewriteUrls/ProcessMapLink.axd" | grep -o '<h1>[^<]*</h1>'
 soap LoadProcessMap "<identifier>$MAIN</identifier>" | grep -o '&lt;Url&gt;[^&]*' | sed 's/&lt;Url&gt;/link of Main now: /'
+
+step "edit mode of the start page: the editor parts as SyncChanges fills them; OK with Main and both link properties"
+curl -sS "$SITE/default.aspx?edit=1" | grep -o '<input[^>]*\(MapToDisplayTextBox\|PropertyCheckBoxList\)[^>]*>'
+postback "$SITE/default.aspx?edit=1" "Viewer_editorPart\$ctl00\$MapToDisplayTextBox=$MAIN" 'OkButton=OK' \
+	'LinkList_ctl00_editorPart$ctl00$PropertyCheckBoxList$0=Approved' 'LinkList_ctl00_editorPart$ctl00$PropertyCheckBoxList$1=Reviewed' > /dev/null
+echo "the next plain view:"
+curl -sS "$SITE/default.aspx" | grep -o '<img id="Viewer_Image"[^>]*>\|<input type="hidden" id="LinkList_ctl00_Properties"[^>]*>'
+echo "the links that the link list asks for (Main's links with one of these properties):"
+json GetProcessMapLinksForMap "{\"mapUrl\":\"$MAIN\",\"propertyList\":[\"Approved\",\"Reviewed\"]}"
+
+step "the link editor host (stand-in): the plug-ins' tabs, and what their ValidateURL answers"
+curl -sS "$SITE/linkeditor.aspx" | grep -o '<h2>[^<]*</h2>\|<input type="text"[^>]*>\|<b>Path:</b>'
+validate() { printf '%s %s: ' "$1" "${3:-(empty)}"; curl -sS -G "$SITE/linkeditor.aspx" --data-urlencode "plugin=$1" --data-urlencode "$2=$3" | grep -o '</button> [a-z]*' | cut -c11-; }
+validate SharePointBeldaviaLinkEditorPlugin SharePointValueInputID "$MAIN"
+validate SharePointBeldaviaLinkEditorPlugin SharePointValueInputID "http://example.com/Lists/ProcessMaps/Main"
+validate CustomRelativeLinkPlugin SpRelativeLinkPluginInput "/relative"
+validate CustomRelativeLinkPlugin SpRelativeLinkPluginInput ""
+
+step "the item forms (stand-in for SharePoint's list forms): the map column of Main, and of a map not yet saved"
+EMPTY_ID="$(curl -sS "$SITE/setup.aspx?list=Process%20Maps&map=Empty" | grep "^map " | field ItemId)"
+IMG="$(curl -sS "$SITE/Lists/ProcessMaps/DispForm.aspx?ID=$ITEM_ID" | grep -o '<img[^>]*>')"
+echo "$IMG"
+curl -sS -o /dev/null -w 'its image: %{http_code} %{content_type} %{size_download} bytes\n' "$(echo "$IMG" | sed 's/.*src="\([^"]*\)".*/\1/')"
+curl -sS "$SITE/Lists/ProcessMaps/EditForm.aspx?ID=$EMPTY_ID" | grep -o '<img[^>]*>'
+
+step "feature deactivation takes the feature's web.config entries out; a new activation writes them back"
+cp "$HERE/web.config" "$LAST"
+curl -sS "$SITE/setup.aspx?deactivate=1" | grep "^feature"
+echo "web.config lines taken out: $(diff "$LAST" "$HERE/web.config" | grep -c '^<')"
+curl -sS "$SITE/setup.aspx?activate=1" | grep "^feature"
+diff "$LAST" "$HERE/web.config" && echo "web.config is as before"
