@@ -89,6 +89,7 @@ namespace EPiServer.Configuration
     public class Settings
     {
         private static Settings _instance;
+        private Uri _siteUrl;
 
         public Settings()
         {
@@ -112,7 +113,13 @@ namespace EPiServer.Configuration
             set { _instance = value; }
         }
 
-        public Uri SiteUrl { get; set; }
+        /// <summary>The site's address: in a request, the scheme, host and port that it came to; else the one set.</summary>
+        public Uri SiteUrl
+        {
+            get { return HttpContext.Current == null ? _siteUrl : new Uri(HttpContext.Current.Request.Url, "/"); }
+            set { _siteUrl = value; }
+        }
+
         public Uri UIUrl { get; set; }
         public int PageStartId { get; set; }
         public int GlobalAssetsId { get; set; }
