@@ -567,7 +567,7 @@ namespace ProcessMap.EPiServer7.Common.Jobs
                         _publicUrl = "";
                         if (URL.IndexOf("://", StringComparison.Ordinal) == -1)
                         {
-                            _publicUrl = Settings.Instance.SiteUrl.AbsoluteUri;
+                            _publicUrl = Settings.Instance.SiteUrl.AbsoluteUri.TrimEnd('/') + (URL.StartsWith("/") ? "" : "/");
                         }
                         _publicUrl += URL;
                     }
@@ -1062,9 +1062,7 @@ namespace ProcessMap.EPiServer7.Common.Jobs
         {
             StringBuilder body = new StringBuilder();
 
-            // The flag is inverted here. The report file, called with false, receives the
-            // html/head opening from AddMailHeader. The mail, called with true, does not.
-            if (!addHeader)
+            if (addHeader)
             {
                 AddMailHeader(body);
             }
@@ -1106,7 +1104,7 @@ namespace ProcessMap.EPiServer7.Common.Jobs
                     // site URL is not prefixed for them.
                     if ((PageShortcutType)page["PageShortcutType"] != PageShortcutType.External)
                     {
-                        body.Append(Settings.Instance.SiteUrl.AbsoluteUri);
+                        body.Append(Settings.Instance.SiteUrl.AbsoluteUri.TrimEnd('/'));
                     }
                     var url = new UrlBuilder(page.LinkURL);
                     // The internal link is converted to its friendly external form before it is
