@@ -16,7 +16,7 @@ namespace ProcessMap.EPiServer75.Property
 
     /// <summary>
     /// Shows a ProcessMap property on a page: the image with its image map, and in edit mode a link that opens
-    /// the map in the editor.
+    /// the map in the editor and the edit form's field that holds the map's name.
     /// </summary>
     public class PropertyProcessMapControl : Control, IPropertyControl
     {
@@ -55,15 +55,19 @@ namespace ProcessMap.EPiServer75.Property
             {
                 // The map's width and height lines in the editor, from the property settings' defaults.
                 var settings = (PropertyProcessMapSettings)new PropertyProcessMapSettings().GetDefaultValues();
+                var itemName = string.IsNullOrEmpty(filename) ? Guid.NewGuid() + ".xml" : filename;
                 var url = PropertyProcessMapControlUtil.CreateProcessMapEditorUrl(
                     page.PageLink.ID,
                     page.ParentLink.ID,
                     null,
-                    string.IsNullOrEmpty(filename) ? Guid.NewGuid() + ".xml" : filename,
+                    itemName,
                     settings.Width,
                     settings.Height,
                     page.LanguageBranch);
                 writer.Write("<a class=\"pm-edit\" href=\"" + HttpUtility.HtmlAttributeEncode(url) + "\">Edit the process map</a>");
+
+                // The edit form's field of the property: saving the page in edit mode makes the link's map its value.
+                writer.Write("<input type=\"hidden\" name=\"" + HttpUtility.HtmlAttributeEncode(this.PropertyData.Name) + "\" value=\"" + HttpUtility.HtmlAttributeEncode(itemName) + "\" />");
             }
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for the EPiServer CMS: the content store (an in-memory tree of pages, folders and files) and its queries.
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -84,6 +85,24 @@ namespace EPiServer
                     && (page == null || c is PageData && string.Equals(((PageData)c).LanguageBranch, page.LanguageBranch, StringComparison.OrdinalIgnoreCase)));
                 if (index < 0) _contents.Add(content); else _contents[index] = content;
             }
+        }
+
+        /// <summary>
+        /// The edit mode's save of a page version: each property that the edit form posts a value for takes it on a
+        /// writable clone (ParseToSelf), and the version keeps the property as stored, read back from its SaveData.
+        /// </summary>
+        public void Save(PageData page, NameValueCollection form)
+        {
+            foreach (PropertyData property in page.Property.Where(p => form[p.Name] != null).ToList())
+            {
+                PropertyData edited = property.CreateWritableClone();
+                edited.ParseToSelf(form[property.Name]);
+                PropertyData stored = property.CreateWritableClone();
+                stored.ParseToSelf(Convert.ToString(edited.SaveData(page.Property), CultureInfo.InvariantCulture));
+                stored.IsModified = false;
+                page.Property[property.Name] = stored;
+            }
+            Save(page);
         }
 
         #region reading

@@ -227,10 +227,11 @@ namespace EPiServer.Core
     {
         private readonly List<PropertyData> _items = new List<PropertyData>();
 
-        /// <summary>The property of that name, or null.</summary>
+        /// <summary>The property of that name, or null; setting replaces it.</summary>
         public PropertyData this[string name]
         {
             get { return _items.FirstOrDefault(p => string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase)); }
+            set { _items[_items.IndexOf(this[name])] = value; }
         }
 
         public void Add(PropertyData property)

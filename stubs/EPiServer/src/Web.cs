@@ -255,6 +255,8 @@ namespace EPiServer.Web.Routing
     /// <summary>
     /// The host's routing: a request for a friendly page URL that is no file of the site is rewritten to the
     /// page type's template with the page's "id" (after BeginRequest, so modules see the friendly URL first).
+    /// A form posted to a page in edit mode is the edit mode's Save: the page takes the posted values, and the
+    /// request is answered with a redirect to the page.
     /// </summary>
     public class RoutingModule : IHttpModule
     {
@@ -269,6 +271,13 @@ namespace EPiServer.Web.Routing
                 UrlBuilder target = new UrlBuilder(page.LinkURL);
                 foreach (string key in context.Request.QueryString.AllKeys.Where(k => k != null)) target.QueryCollection[key] = context.Request.QueryString[key];
                 context.RewritePath(target.Path, string.Empty, target.Query);
+            };
+            application.PostMapRequestHandler += delegate
+            {
+                HttpContext context = application.Context;
+                if (context.Request.HttpMethod != "POST" || !Editor.PageEditing.PageIsInEditMode || context.Request.QueryString["id"] == null) return;
+                DataFactory.Instance.Save(new PageRouteHelper().Page, context.Request.Form);
+                context.Response.Redirect(context.Request.RawUrl);
             };
         }
 

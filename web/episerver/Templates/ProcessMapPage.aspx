@@ -1,11 +1,12 @@
 <%@ Page Language="C#" %>
 <%@ Import Namespace="EPiServer.Core" %>
+<%@ Import Namespace="EPiServer.Editor" %>
 <%@ Import Namespace="EPiServer.ServiceLocation" %>
 <%@ Import Namespace="EPiServer.Web.Routing" %>
 <%@ Import Namespace="ProcessMap.EPiServer75.Property" %>
 <script runat="server">
 	// The template of the "Process page" type: the page's name, its main body and its ProcessMap property,
-	// shown by the control the property creates.
+	// shown by the control the property creates; in edit mode within the page's edit form, which Save posts.
 	protected PageData CurrentPage
 	{
 		get { return ServiceLocator.Current.GetInstance<PageRouteHelper>().Page; }
@@ -28,6 +29,9 @@
 <body>
 	<h1><%= HttpUtility.HtmlEncode(CurrentPage.PageName) %></h1>
 	<p><%= HttpUtility.HtmlEncode(CurrentPage["MainBody"] as string) %></p>
-	<asp:PlaceHolder ID="MapHolder" runat="server" />
+	<form method="post">
+		<asp:PlaceHolder ID="MapHolder" runat="server" />
+		<% if (PageEditing.PageIsInEditMode) { %><p><input type="submit" value="Save" /></p><% } %>
+	</form>
 </body>
 </html>
