@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Specialized;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -6,6 +7,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Security;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml.Linq;
 using ProcessMap.Tests.Support;
@@ -32,20 +34,19 @@ namespace ProcessMap.Tests.EPiServerPlugins
 			smtp.Start();
 			var mail = new StringBuilder();
 			new Thread(() => EPiServerPluginTests.Serve(smtp, mail)) {IsBackground = true}.Start();
-			Replace(Path.Combine(site, "App_Data", "EPiServer.xml"), "127.0.0.1:8082", "127.0.0.1:8098");
 			Replace(Path.Combine(site, "web.config"), "port=\"2525\"", "port=\"" + ((IPEndPoint) smtp.LocalEndpoint).Port + "\"");
 			Replace(Path.Combine(site, "web.config"), "/tmp/processmap-episerver", root);
 			try
 			{
 				Sites.Script("start", root, "PM_EPISERVER_PORT", "8098");
-				string xml = EPiServerPluginTests.Map(Site + "about-us/", dead);
+				string xml = EPiServerPluginTests.Map("/gone/", dead);
 				Assert.Equal("order-process.xml", Soap("SaveProcessMap", "<identifier>order-process.xml</identifier><xmlDefinition>" + SecurityElement.Escape(xml) + "</xmlDefinition>"));
 				Assert.Equal(xml, Soap("LoadProcessMap", "<identifier>order-process.xml</identifier>"));
 
 				string page = new WebClient().DownloadString(Site + "order-process/");
 				Assert.Contains("<img src=\"/Plugins/ProcessMap/ProcessMapData/ProcessMap_published/order-process.png?lastEdit=", page);
 				Assert.Contains("<area shape=\"poly\"", page);
-				Assert.Contains("href=\"javascript:OpenSingleLink('" + Site + "about-us/','_self')\"", page);
+				Assert.Contains("href=\"javascript:OpenSingleLink('/gone/','_self')\"", page);
 				using (var image = new Bitmap(new MemoryStream(new WebClient().DownloadData(Site + "Plugins/ProcessMap/ProcessMapData/ProcessMap_published/order-process.png"))))
 				{
 					Assert.True(image.Width > 100);
@@ -76,14 +77,29 @@ namespace ProcessMap.Tests.EPiServerPlugins
 					Assert.Equal("/order-process/", response.Headers["Location"]);
 				}
 
-				Assert.Contains("1 pages was checked. Found 1 broken links found in 1 pages",
+				Assert.Contains("2 pages was checked. Found 2 broken links found in 1 pages",
 					new WebClient().DownloadString(Site + "EPiServer/Admin/ScheduledJob.aspx?job=ProcessMapBrokenLinkReporter"));
-				Assert.Single(Directory.GetFiles(Path.Combine(root, "BrokenLinks")));
+				string report = File.ReadAllText(Directory.GetFiles(Path.Combine(root, "BrokenLinks")).Single());
+				Assert.Single(Regex.Matches(report, "<head>"));
+				Assert.Contains("href=\"" + Site + "gone/\"", report);
+				Assert.Contains("href=\"" + Site + "order-process/?", report);
 				lock (mail)
 				{
 					Assert.Contains("RCPT TO:<webmaster@localhost>", mail.ToString());
 					Assert.Contains(dead, mail.ToString());
+					Assert.Equal(2, Regex.Matches(mail.ToString(), "<html><head>").Count);
 				}
+
+				// 005 in the site: a page's data, and the library's answer for a missing page.
+				Assert.Contains("<dd id=\"status\">Published (Published)</dd>", new WebClient().DownloadString(Site + "Templates/PageInfo.aspx?pageId=3"));
+				var missing = Assert.Throws<WebException>(() => new WebClient().DownloadString(Site + "Templates/PageInfo.aspx?pageId=99"));
+				Assert.Contains("ContentNotFoundException: Content with id 99 was not found.", new StreamReader(missing.Response.GetResponseStream()).ReadToEnd());
+
+				// A page without a map gets the one saved under its editor link's name when it is saved in edit mode.
+				string name = Regex.Match(new WebClient().DownloadString(Site + "returns/?editmode=true"), "name=\"ProcessMap\" value=\"([^\"]+)\"").Groups[1].Value;
+				Assert.Equal(name, Soap("SaveProcessMap", "<identifier>" + name + "</identifier><xmlDefinition>" + SecurityElement.Escape(xml) + "</xmlDefinition>"));
+				new WebClient().UploadValues(Site + "returns/?editmode=true", new NameValueCollection {{"ProcessMap", name}});
+				Assert.Contains("ProcessMap_published/" + name.Replace(".xml", ".png"), new WebClient().DownloadString(Site + "returns/"));
 			}
 			finally
 			{
