@@ -576,6 +576,7 @@ namespace DevComponents.DotNetBar
             box.LostFocus += (s, e) => { if (LostFocus != null) LostFocus(this, e); };
         }
 
+        public new string Text { get { return base.Text; } set { base.Text = value; box.Text = value; } }
         public string ControlText { get { return box.Text; } }
         public int TextBoxWidth { get { return box.Width; } set { box.Width = value; } }
         public Color WatermarkColor { get; set; }
