@@ -267,7 +267,7 @@ namespace MindFusion.Diagramming
 				return c;
 			float tx = dx == 0 ? float.MaxValue : bounds.Width / 2 / Math.Abs(dx);
 			float ty = dy == 0 ? float.MaxValue : bounds.Height / 2 / Math.Abs(dy);
-			float t = Math.Min(Math.Min(tx, ty), 1);
+			float t = Math.Min(tx, ty);
 			return new PointF(c.X + dx * t, c.Y + dy * t);
 		}
 	}
