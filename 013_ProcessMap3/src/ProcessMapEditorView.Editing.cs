@@ -265,8 +265,8 @@ namespace ProcessMap3
                 switch (e.KeyCode)
                 {
                     case Keys.S: SaveButtonClick(sender, e); break;
-                    case Keys.Z: Controller.Undo(); break;
-                    case Keys.Y: Controller.Redo(); break;
+                    case Keys.Z: if (Model.Diagram.UndoManager.History.NextUndo != null) Controller.Undo(); break;
+                    case Keys.Y: if (Model.Diagram.UndoManager.History.NextRedo != null) Controller.Redo(); break;
                     case Keys.A: Controller.SelectAll(); break;
                     case Keys.X: Controller.Cut(); break;
                     case Keys.C: Controller.Copy(); break;
