@@ -121,6 +121,8 @@ namespace ProcessMap3
             {
                 Model.Diagram.ToolTip = AltTextBackgroundTextBox.ControlText;
                 Model.AppModified = true;
+                // A new LastCommand makes the change count for the save prompt on close, as in the link editor.
+                Controller.LastCommand = new CompositeCmd("alt text changed");
             }
         }
 
