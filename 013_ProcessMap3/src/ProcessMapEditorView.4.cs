@@ -112,8 +112,8 @@ namespace ProcessMap3
             Model.PasteEnabledChanged += (s, e) => LargePasteButton.Enabled = Model.PasteEnabled;
             Model.AppModifiedChanged += (s, e) => SyncUIAppModified();
             Model.SelectionLinkStyleChanged += (s, e) => SyncUIToSelectionLinkStyle();
-            Model.SelectionHeadArrowChanged += (s, e) => SyncUIToArrow(comboBoxItemStartArrow, StartArrow_SelectedIndexChanged, Model.SelectionHeadArrow);
-            Model.SelectionBaseArrowChanged += (s, e) => SyncUIToArrow(comboBoxItemEndArrow, EndArrow_SelectedIndexChanged, Model.SelectionBaseArrow);
+            Model.SelectionHeadArrowChanged += (s, e) => SyncUIToArrow(comboBoxItemEndArrow, EndArrow_SelectedIndexChanged, Model.SelectionHeadArrow);
+            Model.SelectionBaseArrowChanged += (s, e) => SyncUIToArrow(comboBoxItemStartArrow, StartArrow_SelectedIndexChanged, Model.SelectionBaseArrow);
             Model.IsGroupPossibleChanged += (s, e) => SyncUIToGroupPossibleChanged();
             Model.IsUngroupPossibleChanged += (s, e) => SyncUIToUngroupPossibleChanged();
             Model.LinkEditorButtonEnabledChanged += (s, e) => linkEditorButton.Enabled = hyperlinkToolStripMenuItem.Enabled = Model.LinkEditorButtonEnabled;

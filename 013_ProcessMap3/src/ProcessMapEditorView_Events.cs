@@ -911,7 +911,7 @@ namespace ProcessMap3
                 // other end leaves that end unchanged.
                 var comboItem = comboBoxItemEndArrow.SelectedItem as DevComponents.Editors.ComboItem;
                 if (comboItem != null)
-                    Controller.SetArrowHeadToSelected(null, (Shape)comboItem.Tag);
+                    Controller.SetArrowHeadToSelected((Shape)comboItem.Tag, null);
             }
 
         }
@@ -922,7 +922,7 @@ namespace ProcessMap3
             {
                 var comboItem = comboBoxItemStartArrow.SelectedItem as DevComponents.Editors.ComboItem;
                 if (comboItem != null)
-                    Controller.SetArrowHeadToSelected((Shape)comboItem.Tag, null);
+                    Controller.SetArrowHeadToSelected(null, (Shape)comboItem.Tag);
             }
 
         }
