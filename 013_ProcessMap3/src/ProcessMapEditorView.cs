@@ -423,6 +423,7 @@ namespace ProcessMap3
         internal bool Init()
         {
             ClientApplication.Initialize();
+            ProcessMapEditorController.InitializeUICulture(ClientApplication.Language);
             InitializeComponent();
             this._controller = new ProcessMapEditorController(this, new ProcessMapEditorModel());
 
