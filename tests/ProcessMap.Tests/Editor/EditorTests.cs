@@ -3,6 +3,8 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using DevComponents.DotNetBar;
+using DevComponents.Editors;
 using MindFusion.Diagramming;
 using MindFusion.Diagramming.WinForms;
 using ProcessMap.Client;
@@ -46,6 +48,11 @@ namespace ProcessMap.Tests.Editor
         private object Invoke(string method, params object[] args)
         {
             return typeof(ProcessMapEditorView).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(_view, args);
+        }
+
+        private T Field<T>(string name)
+        {
+            return (T)typeof(ProcessMapEditorView).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_view);
         }
 
         public void Dispose()
@@ -129,6 +136,63 @@ namespace ProcessMap.Tests.Editor
             Controller.Undo();
             Controller.Undo();
             Assert.Equal(new System.Drawing.PointF(20, 20), node.Bounds.Location);
+        }
+
+        [Fact]
+        public void OnAFreshMapUndoAndRedoKeysDoNothingAndAnAltTextChangeAloneAsksToSaveOnClose()
+        {
+            Invoke("FormDotnetBar_KeyDown", null, new KeyEventArgs(Keys.Control | Keys.Z));
+            Invoke("FormDotnetBar_KeyDown", null, new KeyEventArgs(Keys.Control | Keys.Y));
+            Assert.False(Controller.CheckIfModified(Controller.LastCommand));
+
+            Field<TextBoxItem>("AltTextBackgroundTextBox").Text = "Order process";
+            Invoke("AltTextBackground_LostFocus", null, EventArgs.Empty);
+
+            Assert.Equal("Order process", Controller.Model.Diagram.ToolTip);
+            Assert.True(Controller.CheckIfModified(Controller.LastCommand));
+        }
+
+        [Fact]
+        public void TheRibbonShowsTheSelectionsTextAndEachArrowAtItsOwnEnd()
+        {
+            Diagram diagram = Controller.Model.Diagram;
+            ShapeNode ship = diagram.Factory.CreateShapeNode(10, 10, 30, 20);
+            ShapeNode receive = diagram.Factory.CreateShapeNode(80, 10, 30, 20);
+            ship.Tag = new ProcessItem();
+            receive.Tag = new ProcessItem();
+            ship.Text = "Ship order";
+            receive.Text = "Receive order";
+            var link = new DiagramLink { Style = LinkStyle.Bezier, Origin = ship, Destination = receive };
+            diagram.Items.Add(link);
+            link.Route();
+
+            diagram.Selection.AddItem(ship);
+            diagram.Selection.Clear();
+            diagram.Selection.AddItem(receive);
+            Assert.Equal("Receive order", Field<TextBoxItem>("DiagramItemTextBox").ControlText);
+            Invoke("ItemText_LostFocus", null, EventArgs.Empty);
+            Assert.Equal("Receive order", receive.Text);
+
+            diagram.Selection.Clear();
+            diagram.Selection.AddItem(link);
+            var start = Field<ComboBoxItem>("comboBoxItemStartArrow");
+            var end = Field<ComboBoxItem>("comboBoxItemEndArrow");
+            start.SelectedItem = start.Items.Cast<ComboItem>().Single(i => i.Tag == ArrowHeads.Circle);
+            end.SelectedItem = end.Items.Cast<ComboItem>().Single(i => i.Tag == ArrowHeads.Triangle);
+            Assert.Same(ArrowHeads.Circle, link.BaseShape);
+            Assert.Same(ArrowHeads.Triangle, link.HeadShape);
+            diagram.Selection.Clear();
+            diagram.Selection.AddItem(link);
+            Assert.Same(ArrowHeads.Circle, ((ComboItem)start.SelectedItem).Tag);
+            Assert.Same(ArrowHeads.Triangle, ((ComboItem)end.SelectedItem).Tag);
+
+            // Moved onto the curve's control point, the node still takes the link's end on its outline.
+            diagram.Selection.Clear();
+            diagram.Selection.AddItem(receive);
+            Controller.MoveSelectedShape(-40, 0, false);
+            System.Drawing.PointF tip = link.ControlPoints[link.ControlPoints.Count - 1];
+            Assert.NotEqual(link.ControlPoints[link.ControlPoints.Count - 2], tip);
+            Assert.Contains(tip.X, new[] { receive.Bounds.Left, receive.Bounds.Right });
         }
     }
 }
