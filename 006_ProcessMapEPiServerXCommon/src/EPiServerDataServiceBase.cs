@@ -15,14 +15,14 @@ using Beldavia.License;
 
 namespace ProcessMap.EpiserverX.Common {
     public abstract class EPiServerDataServiceBase : ServerDataServiceBase {
-        private Dictionary<DocumentTypes, ImageData> _documentTypeImages = null;
+        private volatile Dictionary<DocumentTypes, ImageData> _documentTypeImages = null;
         private readonly object _documentTypeImagesLock = new object();
         private string _webConfigXmlDataPath;
 
         /// <summary>
         /// Double-checked lazy load: the lock stops two threads from reading the folder at once.
-        /// The dictionary is assigned before it is filled, so a concurrent reader outside the lock
-        /// may see it partly filled.
+        /// The dictionary is assigned only after it is filled, so a reader outside the lock
+        /// never sees it partly filled.
         /// </summary>
         private Dictionary<DocumentTypes, ImageData> DocumentTypeImages {
             get {
@@ -30,7 +30,7 @@ namespace ProcessMap.EpiserverX.Common {
                     lock (_documentTypeImagesLock) {
                         //Validate again if other thread initialized the dictionary
                         if (_documentTypeImages == null) {
-                            _documentTypeImages = new Dictionary<DocumentTypes, ImageData>();
+                            Dictionary<DocumentTypes, ImageData> images = new Dictionary<DocumentTypes, ImageData>();
                             DirectoryInfo imageFolder = new DirectoryInfo(
                                 Path.Combine(BaseEPiUtil.TemplateFolderPath, "DocumentTypeImages"));
                             FileInfo[] fis = imageFolder.GetFiles("*.*");
@@ -41,10 +41,11 @@ namespace ProcessMap.EpiserverX.Common {
                                         // A single Read call is relied on to fill the buffer.
                                         // Files over 2 GB would overflow the int cast.
                                         fis2.Read(dataBytes, 0, (int)fis2.Length);
-                                        _documentTypeImages.AddImage(fi.Name, dataBytes);
+                                        images.AddImage(fi.Name, dataBytes);
                                     }
                                 }
                             }    
+                            _documentTypeImages = images;
                         }
                     }
                 }
