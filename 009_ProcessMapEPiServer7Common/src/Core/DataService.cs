@@ -223,6 +223,10 @@ namespace ProcessMap.EPiServer7.Common.Core
             }
 
             var fileInfo = new FileInfo(folderInfo.FullName + "/" + identifier);
+            if (fileInfo.DirectoryName != folderInfo.FullName)
+            {
+                return SaveProcessMap(null, xmlDefinition);
+            }
 
             // Instead of updating existing XML file, we simply delete existing XML file and
             // write new one in overwrite mode.
@@ -439,9 +443,9 @@ namespace ProcessMap.EPiServer7.Common.Core
                     Log.Error("ProcessMapImageData.Data is null. Data couldn't be created");
                 }
 
-                // The HTML file is written only when it did not exist before this call. An
-                // existing HTML file keeps its content even when the PNG is regenerated.
-                if (!htmlFileInfo.Exists)
+                // The HTML file is written when it did not exist before this call or is older
+                // than the XML definition.
+                if (!htmlFileInfo.Exists || htmlFileInfo.LastWriteTime < xmlFileInfo.LastWriteTime)
                 {
                     using (var destFileStream = File.Create(pmPath + "/" + htmlFilename))
                     {
