@@ -1121,7 +1121,7 @@ namespace ProcessMap.EPiServer7.Common.Jobs
                         "\r\n\t</tr>" +
                         "\r\n\t<tr>" +
                         "\r\n\t\t<td><b>Editor</b></td>" +
-                        "\r\n\t\t<td>" + HttpUtility.HtmlEncode(link[0].Editor.DisplayName) + "</td>" +
+                        "\r\n\t\t<td>" + HttpUtility.HtmlEncode(link[0].Editor != null ? link[0].Editor.DisplayName : page.ChangedBy) + "</td>" +
                         "\r\n\t</tr>\r\n");
 
                     foreach (Link l in link)
