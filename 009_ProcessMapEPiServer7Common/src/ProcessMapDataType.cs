@@ -175,7 +175,7 @@ namespace ProcessMap.EPiServer7.Common
 
             // usemap must match the map name given to HtmlMapHelper, or the clickable areas do not
             // attach to the image.
-            var imageTag = "<img src=\"" + imageUrl + "\" alt=\"" + altText + "\" usemap=\"#" + htmlHelper.MapName + "\">";
+            var imageTag = "<img src=\"" + imageUrl + "\" alt=\"" + HttpUtility.HtmlEncode(altText) + "\" usemap=\"#" + htmlHelper.MapName + "\">";
 
             var mapHtml = Drawer.FixHtml(imageData.Html, htmlHelper);
 
