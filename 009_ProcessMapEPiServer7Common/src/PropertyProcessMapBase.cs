@@ -35,7 +35,7 @@ namespace ProcessMap.EPiServer7.Common
                         ProcessMapDataType valueAsType = value as ProcessMapDataType;
                         if (valueAsType != null)
                         {
-                            MProcessMapDataType = valueAsType;
+                            ProcessMapDataType = valueAsType;
                         }
                         else
                         {
