@@ -268,7 +268,7 @@ namespace ProcessMap.EPiServer75.Core
             }
 
             // Add all files
-            var medias = this.ContentRepository.GetChildren<ContentBase>(parentReference).Where((c) => FilterAccess.QueryDistinctAccessEdit(c, AccessLevel.Read));
+            var medias = this.ContentRepository.GetChildren<ContentBase>(parentReference).Where((c) => !(c is ContentFolder) && FilterAccess.QueryDistinctAccessEdit(c, AccessLevel.Read));
             foreach (var child in medias)
             {
                 this.AddContentLeafToList(child, links, uiLanguage);
@@ -325,7 +325,7 @@ namespace ProcessMap.EPiServer75.Core
             if (!string.IsNullOrEmpty(permanentUrl) && permanentUrl.StartsWith("~/"))
             {
                 // workaround for EP-34148 error in url building
-                permanentUrl = System.Web.HttpContext.Current.Request.ApplicationPath + permanentUrl.Substring(2);
+                permanentUrl = System.Web.HttpContext.Current.Request.ApplicationPath.TrimEnd('/') + permanentUrl.Substring(1);
             }
 
             return permanentUrl;
