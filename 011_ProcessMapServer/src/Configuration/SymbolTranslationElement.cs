@@ -9,20 +9,15 @@ namespace ProcessMap.Server.Configuration
 	public class SymbolTranslationElement : ConfigurationElement
 	{
 		/// <summary>
-		/// 	Cache for the DefaultTemplateId property
-		/// </summary>
-		private int _defaultTemplateId = -1;
-
-		/// <summary>
 		/// 	Gets or sets the id of the default template
 		/// </summary>
-		[ConfigurationProperty("defaultTemplateId")]
+		[ConfigurationProperty("defaultTemplateId", DefaultValue = -1)]
 		public int DefaultTemplateId
 		{
-			// Holds -1 until a value is assigned; -1 is the same value GetTemplates skips as "no
+			// Holds -1 unless a value is configured or assigned; -1 is the same value GetTemplates skips as "no
 			// template".
-			get { return _defaultTemplateId; }
-			set { _defaultTemplateId = value; }
+			get { return (int)base["defaultTemplateId"]; }
+			set { base["defaultTemplateId"] = value; }
 		}
 	}
 }
