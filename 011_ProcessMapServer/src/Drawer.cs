@@ -136,7 +136,7 @@ namespace ProcessMap.Server
 
             // Every other link type becomes an OpenLink token. Its url is path-encoded, not
             // query-encoded like process map links.
-            string urlPath = HttpUtility.UrlPathEncode(link.Url);
+            string urlPath = HttpUtility.UrlPathEncode(link.Url).Replace("'", "%27");
             return string.Format("${{{0}('{1}','{2}')}}", OpenLinkName, urlPath, HttpUtility.HtmlEncode(link.Target));
         }
 
