@@ -161,14 +161,12 @@ namespace ProcessMap.Server
 			}
 
 			Image bitmap = null;
+			MemoryStream stream = null;
 			try
 			{
-				// The stream is disposed right after loading, before the image is used for
-				// resizing.
-				using (var stream = new MemoryStream(imageData))
-				{
-					bitmap = Image.FromStream(stream);
-				}
+				// The stream stays open while the image is in use and is disposed after it.
+				stream = new MemoryStream(imageData);
+				bitmap = Image.FromStream(stream);
 
 				bool keepProportions = transformationParameters.KeepProportions ?? false;
 				// A missing dimension is passed as 0; how 0 is handled is up to
@@ -186,6 +184,10 @@ namespace ProcessMap.Server
 				if (bitmap != null)
 				{
 					bitmap.Dispose();
+				}
+				if (stream != null)
+				{
+					stream.Dispose();
 				}
 			}
 		}
