@@ -329,8 +329,10 @@ namespace ProcessMap.SharePoint.Core.Data
 
             // The item is reopened through its full web-relative URL. No URL is returned while the
             // map has no XmlDefinition.
-            SPProcessMap processMap = new SPProcessMap(String.Format("{0}/{1}", item.Web.Url, item.Url));
-            if (String.IsNullOrEmpty(processMap.XmlDefinition)) return null;
+            using (SPProcessMap processMap = new SPProcessMap(String.Format("{0}/{1}", item.Web.Url, item.Url)))
+            {
+                if (String.IsNullOrEmpty(processMap.XmlDefinition)) return null;
+            }
 
             // The result has the form {web}/{item url}/ProcessMapImage.axd, so the handler is
             // addressed relative to the item.
