@@ -50,10 +50,9 @@ namespace ProcessMap.SharePoint.Core
                         // Since we've aquired the lock the value could have been created in between.
                         if (_documentTypeImages == null)
                         {
-                            // The empty dictionary is assigned before it is filled. Another thread
-                            // that skips the lock at this point can see a partly filled
-                            // dictionary.
-                            _documentTypeImages = new Dictionary<DocumentTypes, ImageData>();
+                            // The dictionary is filled before it is assigned, so a thread that
+                            // skips the lock never sees a partly filled dictionary.
+                            var images = new Dictionary<DocumentTypes, ImageData>();
 
                             using (SPSite site = new SPSite(_siteId))
                             {
@@ -72,13 +71,14 @@ namespace ProcessMap.SharePoint.Core
                                     {
                                         string fileName = item["FileLeafRef"].ToString();
                                         byte[] data = item.File.OpenBinary();
-                                        if (_documentTypeImages.AddImage(fileName, data))
+                                        if (images.AddImage(fileName, data))
                                         {
                                             Log.Debug("Added image file " + fileName + " as a document type image");
                                         }
                                     }
                                 }
                             }
+                            _documentTypeImages = images;
                         }
                   
                     }
@@ -212,8 +212,7 @@ namespace ProcessMap.SharePoint.Core
                     {
                         if (_templates == null || _oldKey != newKey)
                         {
-                            _oldKey = newKey;
-                            _templates = new ProcessMapItemTemplateList();
+                            var templates = new ProcessMapItemTemplateList();
 
                             SPList list = SharePointUtil.GetProcessMapSymbolList(site);
                             // Only the root folder of the symbol list is queried, so template
@@ -237,7 +236,7 @@ namespace ProcessMap.SharePoint.Core
                                         {
                                             ProcessMapItemTemplate template =
                                                 ProcessMapItemTemplate.Load(reader);
-                                            _templates.Add(template);
+                                            templates.Add(template);
                                         }
                                     }
                                     catch (Exception ex)
@@ -246,6 +245,8 @@ namespace ProcessMap.SharePoint.Core
                                     }
                                 }
                             }
+                            _templates = templates;
+                            _oldKey = newKey;
                         }
                         return _templates;
                     }
@@ -410,19 +411,29 @@ namespace ProcessMap.SharePoint.Core
             var pageCollection = new List<ProcessMapPage>();
 
             List<SPProcessMap> processMapCollection = SharePointUtil.GetAllProcessMaps(_siteId);
-            foreach (SPProcessMap processMap in processMapCollection)
+            try
             {
-                // FileName is an absolute URL, made by joining the web URL and the server-relative
-                // item URL with a slash. Language is taken from the current request culture, not
-                // from the diagram.
-                var page = new ProcessMapPage
-                           {
-                               FileName = processMap.Item.Web.Url + "/" + processMap.Item.Url,
-                               PageName = processMap.Item.Title,
-                               BreadCrumb = SharePointUtil.CalculateItemPathFromSite(processMap.Item),
-                               Language = CultureInfo.CurrentCulture.Name
-                           };
-                pageCollection.Add(page);
+                foreach (SPProcessMap processMap in processMapCollection)
+                {
+                    // FileName is an absolute URL, made by joining the web URL and the server-relative
+                    // item URL with a slash. Language is taken from the current request culture, not
+                    // from the diagram.
+                    var page = new ProcessMapPage
+                               {
+                                   FileName = processMap.Item.Web.Url + "/" + processMap.Item.Url,
+                                   PageName = processMap.Item.Title,
+                                   BreadCrumb = SharePointUtil.CalculateItemPathFromSite(processMap.Item),
+                                   Language = CultureInfo.CurrentCulture.Name
+                               };
+                    pageCollection.Add(page);
+                }
+            }
+            finally
+            {
+                foreach (SPProcessMap processMap in processMapCollection)
+                {
+                    processMap.Dispose();
+                }
             }
             return pageCollection.ToArray();
         }
