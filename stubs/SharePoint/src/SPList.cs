@@ -65,16 +65,12 @@ namespace Microsoft.SharePoint
         }
 
         /// <summary>
-        /// Creates a list at the web-relative url and stores it. The feature id is kept when it is a GUID (else the
-        /// list has no feature); the document template and quick launch choice have no effect here.
+        /// Creates a list at the web-relative url and stores it. A feature id that is not a GUID throws FormatException
+        /// (null: no feature); the document template and quick launch choice have no effect here.
         /// </summary>
         public Guid Add(string title, string description, string url, string strFeatureId, int templateType, string docTemplateType, SPListTemplate.QuickLaunchOptions quickLaunchOptions)
         {
-            Guid featureId;
-            if (!Guid.TryParse(strFeatureId, out featureId))
-            {
-                featureId = Guid.Empty;
-            }
+            Guid featureId = strFeatureId == null ? Guid.Empty : new Guid(strFeatureId);
             SPList list = this.Create(title, url, featureId, (SPListTemplateType)templateType);
             SPStore.Save();
             return list.ID;

@@ -144,7 +144,7 @@ namespace ProcessMap.SharePoint.Core.Events
                 // Template id 101 with the given feature id; the list is kept out of Quick Launch
                 // and then hidden below.
                 Guid processMapSymbolsListUid = rootwebSite.Lists.Add("ProcessMapSymbols", "ProcessMap symbol templates", "ProcessMapSymbols",
-                                                                      "00BFEA71-E717-4E80-AA17-DOC71B360101", 101, "100",
+                                                                      "00BFEA71-E717-4E80-AA17-D0C71B360101", 101, "100",
                                                                       SPListTemplate.QuickLaunchOptions.Off);
                 // Read back by the returned id so the Hidden flag is set on the new list.
                 processMapSymbolsDoc = rootwebSite.Lists[processMapSymbolsListUid];
