@@ -99,30 +99,52 @@ namespace ProcessMap.SharePoint.Core
                     //run through all the collections
                     foreach (SPSite collection in site.WebApplication.Sites)
                     {
-                        //run through all webs in the collection
-                        foreach (SPWeb siteWeb in collection.AllWebs)
+                        try
                         {
-                            //run through all lists in the web
-                            foreach (SPList siteList in siteWeb.Lists)
+                            //run through all webs in the collection
+                            foreach (SPWeb siteWeb in collection.AllWebs)
                             {
-                                // Only visible process-map lists are searched, and only their
-                                // folder items, so matching is against folders' UniqueId.
-                                if (SharePointUtil.IsProcessMapList(siteList) && !siteList.Hidden)
+                                try
                                 {
-                                    SPListItemCollection listItems = siteList.Folders;
-
-                                    //search for matching id in the selected list
-                                    foreach (SPListItem item in listItems)
+                                    //run through all lists in the web
+                                    foreach (SPList siteList in siteWeb.Lists)
                                     {
-                                        if (item.UniqueId == guid)
+                                        // Only visible process-map lists are searched, and only their
+                                        // folder items, so matching is against folders' UniqueId.
+                                        if (SharePointUtil.IsProcessMapList(siteList) && !siteList.Hidden)
                                         {
-                                            tempItem = item;
-                                            // Returns from the delegate at the first match; the
-                                            // enclosing loops stop because the delegate exits.
-                                            return;
+                                            SPListItemCollection listItems = siteList.Folders;
+
+                                            //search for matching id in the selected list
+                                            foreach (SPListItem item in listItems)
+                                            {
+                                                if (item.UniqueId == guid)
+                                                {
+                                                    tempItem = item;
+                                                    // Returns from the delegate at the first match; the
+                                                    // enclosing loops stop because the delegate exits.
+                                                    return;
+                                                }
+                                            }
                                         }
                                     }
                                 }
+                                finally
+                                {
+                                    // The web holding the returned item stays open for the caller.
+                                    if (tempItem == null)
+                                    {
+                                        siteWeb.Dispose();
+                                    }
+                                }
+                            }
+                        }
+                        finally
+                        {
+                            // The site collection holding the returned item stays open for the caller.
+                            if (tempItem == null)
+                            {
+                                collection.Dispose();
                             }
                         }
                     }
