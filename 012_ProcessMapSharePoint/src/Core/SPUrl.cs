@@ -370,7 +370,7 @@ namespace ProcessMap.SharePoint.Core
                         // "a/b", the result is "a/b".
                         foreach (var web in site.AllWebs.Names)
                         {
-                            if (webRelativeUrl.StartsWith(web))
+                            if (webRelativeUrl == web || webRelativeUrl.StartsWith(web + "/"))
                             {
                                 if (web.Length > webName.Length)
                                 {
