@@ -82,6 +82,7 @@ namespace ProcessMap.SharePoint.Core {
             List<SPProcessMap> list = new List<SPProcessMap>();
             using (SPSite site = new SPSite(siteId)) {
                 foreach (SPWeb web in site.AllWebs) {
+                    using (web) {
                     foreach (SPList lst in web.Lists) {
                         if (IsProcessMapList(lst) && !lst.Hidden) {
                             foreach (SPListItem item in lst.Folders) {
@@ -92,6 +93,7 @@ namespace ProcessMap.SharePoint.Core {
                                 list.Add(map);
                             }
                         }
+                    }
                     }
                 }
             }
@@ -154,14 +156,13 @@ namespace ProcessMap.SharePoint.Core {
         }
 
         /// <summary>
-        /// The context web is disposed before the null check, so the message in the exception reads
-        /// Url from an already disposed web.
+        /// The context web is owned by the request and is left open, so the message in the
+        /// exception can read its Url.
         /// </summary>
         public static SPList GetCurrentList(HttpContext context) {
             SPWeb web = GetCurrentWeb(context);
             string url = GetListUrl(context);
             SPList list = web.GetList(url);
-            web.Dispose();
             if (list == null) {
                 throw new ApplicationException("Cannot find a list on the supplied url. " + web.Url + url);
             }
@@ -494,8 +495,8 @@ namespace ProcessMap.SharePoint.Core {
             StringBuilder url = new StringBuilder("");
 
             SPList list = item.ParentList;
-            // Compares the SPWeb objects directly rather than their ids.
-            if(list.ParentWeb != list.ParentWeb.Site.RootWeb) {
+            // Compares the ids of the SPWeb objects, since each is a distinct instance.
+            if(list.ParentWeb.ID != list.ParentWeb.Site.RootWeb.ID) {
                 url.Append(list.ParentWeb.Name + "/");
             }
 
