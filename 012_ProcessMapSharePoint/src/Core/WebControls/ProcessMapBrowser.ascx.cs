@@ -295,9 +295,12 @@ namespace ProcessMap.SharePoint.Core.WebControls
                 {
                     foreach (SPSite site in webApplication.Sites)
                     {
-                        if (site.ID == currentSiteCollection.ID)
+                        using (site)
                         {
-                            return webApplication;
+                            if (site.ID == currentSiteCollection.ID)
+                            {
+                                return webApplication;
+                            }
                         }
                     }
                 }
@@ -372,7 +375,7 @@ namespace ProcessMap.SharePoint.Core.WebControls
                     {
                         _headlines[1].Text = "<h3 class=\"ms-standardheader\">" + HttpUtility.HtmlEncode(Properties.ProcessMap.ProcessMapListsDisplayName) + "</h3>";
                         _headlines[2].Text = "<h3 class=\"ms-standardheader\">" + HttpUtility.HtmlEncode(Properties.ProcessMap.ProcessMapBrowserSitesAndWorkspaces) + "</h3>";
-                        _gridViews[1].DataSource = GetProcessMapLists(currentSite);
+                        _gridViews[1].DataSource = GetProcessMapLists(currentSiteCollection.OpenWeb());
                         _gridViews[2].DataSource = GetSitesAndWorkspaces(currentSite);
                         gridCount = 3;
                         break;
@@ -383,11 +386,11 @@ namespace ProcessMap.SharePoint.Core.WebControls
                     _headlines[4].Text = "<h3 class=\"ms-standardheader\">" + HttpUtility.HtmlEncode(Properties.ProcessMap.ProcessMapBrowserDiscussionBoards) + "</h3>";
                     _headlines[5].Text = "<h3 class=\"ms-standardheader\">" + HttpUtility.HtmlEncode(Properties.ProcessMap.ProcessMapBrowserSurveys) + "</h3>";
                     _headlines[6].Text = "<h3 class=\"ms-standardheader\">" + HttpUtility.HtmlEncode(Properties.ProcessMap.ProcessMapBrowserSitesAndWorkspaces) + "</h3>";
-                    _gridViews[1].DataSource = GetListsOfTemplateType(SPListTemplateType.DocumentLibrary, currentSite);
-                    _gridViews[2].DataSource = GetListsOfTemplateType(SPListTemplateType.PictureLibrary, currentSite);
-                    _gridViews[3].DataSource = GetOtherLists(currentSite);
-                    _gridViews[4].DataSource = GetListsOfTemplateType(SPListTemplateType.DiscussionBoard, currentSite);
-                    _gridViews[5].DataSource = GetListsOfTemplateType(SPListTemplateType.Survey, currentSite);
+                    _gridViews[1].DataSource = GetListsOfTemplateType(SPListTemplateType.DocumentLibrary, currentSiteCollection.OpenWeb());
+                    _gridViews[2].DataSource = GetListsOfTemplateType(SPListTemplateType.PictureLibrary, currentSiteCollection.OpenWeb());
+                    _gridViews[3].DataSource = GetOtherLists(currentSiteCollection.OpenWeb());
+                    _gridViews[4].DataSource = GetListsOfTemplateType(SPListTemplateType.DiscussionBoard, currentSiteCollection.OpenWeb());
+                    _gridViews[5].DataSource = GetListsOfTemplateType(SPListTemplateType.Survey, currentSiteCollection.OpenWeb());
                     _gridViews[6].DataSource = GetSitesAndWorkspaces(currentSite);
                     gridCount = 7;
                     break;
@@ -411,6 +414,12 @@ namespace ProcessMap.SharePoint.Core.WebControls
                     _gridViews[cnt].Visible = true;
                     _gridViews[cnt].DataBind();
                 }
+            }
+
+            if (SelectedType.Peek() != "Web Application")
+            {
+                currentSite.Dispose();
+                currentSiteCollection.Dispose();
             }
         }
 
@@ -474,6 +483,7 @@ namespace ProcessMap.SharePoint.Core.WebControls
             foreach (SPSite site in webApplication.Sites)
             {
                 sharepointItems.Add(new SharepointItem(site));
+                site.Dispose();
             }
             return sharepointItems;
         }
@@ -489,9 +499,13 @@ namespace ProcessMap.SharePoint.Core.WebControls
 
                     foreach (SPWeb spWeb in siteCollection.AllWebs)
                     {
-                        if (spWeb.ParentWeb == null)
+                        using (spWeb)
                         {
-                            sharepointItems.Add(new SharepointItem(spWeb));
+                            if (spWeb.ParentWeb == null)
+                            {
+                                sharepointItems.Add(new SharepointItem(spWeb));
+                                break;
+                            }
                         }
                     }
                 }
@@ -506,6 +520,7 @@ namespace ProcessMap.SharePoint.Core.WebControls
             foreach (SPWeb spWeb in site.Webs)
             {
                 sharepointItems.Add(new SharepointItem(spWeb));
+                spWeb.Dispose();
             }
             return sharepointItems;
         }
