@@ -57,11 +57,11 @@ namespace ProcessMap.SharePoint.Core.WebPages
             if (!string.IsNullOrEmpty(Request["Debug"]))
             {
                 var sb = new StringBuilder();
-                sb.AppendLine("Url: " + url + "<br/>");
-                sb.AppendLine("ParentWebUrl: " + ParentWebUrl + "<br/>");
-                sb.AppendLine("Web.Url: " + Web.Url + "<br/>");
-                sb.AppendLine("baseUrl: " + baseUrl + "<br/>");
-                sb.AppendLine("webBaseUri: " + webBaseUri + "<br/>");
+                sb.AppendLine("Url: " + HttpUtility.HtmlEncode(Convert.ToString(url)) + "<br/>");
+                sb.AppendLine("ParentWebUrl: " + HttpUtility.HtmlEncode(ParentWebUrl) + "<br/>");
+                sb.AppendLine("Web.Url: " + HttpUtility.HtmlEncode(Web.Url) + "<br/>");
+                sb.AppendLine("baseUrl: " + HttpUtility.HtmlEncode(baseUrl) + "<br/>");
+                sb.AppendLine("webBaseUri: " + HttpUtility.HtmlEncode(webBaseUri.ToString()) + "<br/>");
 
                 var l = new Literal {Text = sb.ToString()};
                 Controls.Add(l);
