@@ -61,6 +61,9 @@ namespace ProcessMap.SharePoint.Core.WebParts
         /// <param name="e">Required event args.</param>
         protected override void OnLoad(EventArgs e)
         {
+            //Get reference to controls
+            EnsureChildControls();
+
             //set attributes, popup dialog when action	called, for selecting process map.
             browseButton.Attributes.Add("onclick", ID + "_browseProcessMap('" + mapToDisplayTextBox.ClientID + "')");
 
@@ -89,7 +92,7 @@ namespace ProcessMap.SharePoint.Core.WebParts
             IProcessMapViewer webPartToEdit = ((IProcessMapViewer)this.WebPartToEdit);
 
             // Save map url in web part
-            webPartToEdit.MapUrl = mapToDisplayTextBox.Text;
+            webPartToEdit.MapUrl = mapToDisplayTextBox.Text == ProcessMap.SharePoint.Properties.ProcessMap.ProcessMapViewerNoMapText ? String.Empty : mapToDisplayTextBox.Text;
 
             // set title on webpart
             try
