@@ -88,7 +88,7 @@ namespace ProcessMap.SharePoint.Core.WebServices
                 Log.InfoFormat("GetProcessMapColumnValue(\"{0}\",\"{1}\")", mapUrl, columnName);
                 using (var map = new SPProcessMap(mapUrl))
                 {
-                    return map.Item[columnName].ToString();
+                    return Convert.ToString(map.Item[columnName]);
                 }
             }
             catch (Exception ex)
