@@ -24,11 +24,12 @@ namespace ProcessMap.SharePoint
         /// </summary>
         internal static void RewriteUrls()
         {
+            List<SPProcessMap> spprocessMaps = null;
             try
             {
                 Guid siteID = SPContext.Current.Site.ID;
                 Log.Debug("SPContext.Current.Site.ID = " + siteID);
-                List<SPProcessMap> spprocessMaps = SharePointUtil.GetAllProcessMaps(siteID);
+                spprocessMaps = SharePointUtil.GetAllProcessMaps(siteID);
 
                 foreach (SPProcessMap map in spprocessMaps)
                 {
@@ -73,6 +74,19 @@ namespace ProcessMap.SharePoint
             catch (Exception ex)
             {
                 Log.Error("Error while converting" + ex);
+            }
+            finally
+            {
+                if (spprocessMaps != null)
+                {
+                    foreach (SPProcessMap disposableMap in spprocessMaps)
+                    {
+                        if (disposableMap != null)
+                        {
+                            disposableMap.Dispose();
+                        }
+                    }
+                }
             }
         }
 
