@@ -61,6 +61,7 @@ namespace ProcessMap3.Controls
                 if (!nodeList.Any())
                 {
                     Log.Debug(string.Format("No nodes of type {0} found", ContentLinkType));
+                    TreeContent.Nodes.Clear();
                     // Other link types show no message when empty.
                     switch (ContentLinkType)
                     {
@@ -193,11 +194,14 @@ namespace ProcessMap3.Controls
                     // Children of the last matched node are fetched directly when expanding did
                     // not produce the match.
                     var assets = GetContentLinks(new ContentLink{Id = asset.Parent.Id});
-                    // GetContentLinks can return null on failure, which this loop does not guard
-                    // against.
-                    foreach (var c in assets)
+                    // GetContentLinks can return null on failure, in which case nothing is
+                    // added.
+                    if (assets != null)
                     {
-                        AddChildNode(lastFoundNode, new EpiContentNode(c));
+                        foreach (var c in assets)
+                        {
+                            AddChildNode(lastFoundNode, new EpiContentNode(c));
+                        }
                     }
 
                     results = currentCollection.Find(asset.Id, false);
