@@ -60,11 +60,16 @@ namespace ProcessMap3.Dialogs
 
         private void Log(string message)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action<string>(Log), message);
+                return;
+            }
             // Write and WriteLine both arrive here, so every entry ends with exactly one line
             // break.
             if (!message.EndsWith(Environment.NewLine))
                 message += Environment.NewLine;
-            // Trace output can come from any thread; this writes straight to the control.
+            // Trace output can come from any thread; calls from other threads are passed to the UI thread above.
             richTextBox1.AppendText(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\t" + message);
         }
         
