@@ -790,16 +790,18 @@ namespace ProcessMap3.Dialogs
                 }
                 else
                 {
+                    bool shapeFound = false;
                     foreach (DiagramItem item in _controller.Model.Diagram.Selection.Items)
                     {
                         if (item is ShapeNode)
                         {
-                            if (image != null && image != ((ShapeNode)item).Image)
+                            if (shapeFound && image != ((ShapeNode)item).Image)
                             {
                                 image = null;
                                 break;
                             }
                             image = ((ShapeNode)item).Image;
+                            shapeFound = true;
                         }
                     }
                 }
