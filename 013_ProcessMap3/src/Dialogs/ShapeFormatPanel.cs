@@ -474,6 +474,7 @@ namespace ProcessMap3.Dialogs
                     if (width != null && width != item.Pen.Width)
                     {
                         width = null;
+                        break;
                     }
                     else
                     {
@@ -505,6 +506,7 @@ namespace ProcessMap3.Dialogs
                     if (style != null && style != item.Pen.DashStyle)
                     {
                         style = null;
+                        break;
                     }
                     else
                     {
