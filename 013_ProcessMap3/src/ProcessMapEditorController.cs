@@ -262,10 +262,10 @@ namespace ProcessMap3
                     if (ShapeTemplateHasRatio(shapeNode))
                         withRatio = true;
 
-                    // The direct cast assumes every selected ShapeNode's Tag is a ProcessItem. A
-                    // null Tag throws on the Equals call on the next line.
-                    var template = ((ProcessItem) shapeNode.Tag).ProcessMapTemplate;
-                    if (shapeNode.Tag.Equals(ProcessItemTag.GroupTag) || (template != null && template.Resizable))
+                    // Only a ProcessItem Tag has a template. Group main nodes and untagged shapes
+                    // have none.
+                    var template = shapeNode.Tag is ProcessItem ? ((ProcessItem) shapeNode.Tag).ProcessMapTemplate : null;
+                    if ((shapeNode.Tag != null && shapeNode.Tag.Equals(ProcessItemTag.GroupTag)) || (template != null && template.Resizable))
                         eitherResizableOrGroup = true;
                 }
                 else if (selectedItem is DiagramLink)
@@ -1566,11 +1566,12 @@ namespace ProcessMap3
         }
 
         /// <summary>
-        /// Each cascading link gets its own change record. MergeUndoRecords uses the count of all
-        /// links, so it takes in more records than were made when some links aren't cascading.
+        /// Each cascading link gets its own change record. MergeUndoRecords uses the count of
+        /// records made, so only the reroute records are merged.
         /// </summary>
         public void RerouteAllConnectors()
         {
+            int rerouted = 0;
             foreach (DiagramLink link in Model.Diagram.Links)
             {
                 if (link.Style == LinkStyle.Cascading)
@@ -1578,9 +1579,11 @@ namespace ProcessMap3
                     ChangeItemCmd change = new ChangeItemCmd(link, "Reroute");
                     link.Route();
                     change.Execute();
+                    rerouted++;
                 }
             }
-            Model.Diagram.UndoManager.History.MergeUndoRecords(Model.Diagram.Links.Count, "Reroute");
+            if (rerouted > 0)
+                Model.Diagram.UndoManager.History.MergeUndoRecords(rerouted, "Reroute");
             RefreshDiagramView();
         }
 
@@ -2226,7 +2229,8 @@ namespace ProcessMap3
         /// </summary>
         public void Undo()
         {
-            if (Model.Diagram.UndoManager.History.NextUndo.Title == "GroupUndoNameCollection")
+            if (Model.Diagram.UndoManager.History.NextUndo != null &&
+                Model.Diagram.UndoManager.History.NextUndo.Title == "GroupUndoNameCollection")
             {
                 foreach (Command cmd in ((CompositeCmd)Model.Diagram.UndoManager.History.NextUndo).SubCommands)
                 {
@@ -2743,7 +2747,10 @@ namespace ProcessMap3
                         currentAssembly.GetManifestResourceStream("ProcessMap3.Resources.Transparent.png");
                     if (stream != null)
                     {
-                        _transparentbackgroundImage = new Bitmap(stream);
+                        using (Image source = Image.FromStream(stream))
+                        {
+                            _transparentbackgroundImage = new Bitmap(source);
+                        }
                         stream.Dispose();
                     }
                 }
