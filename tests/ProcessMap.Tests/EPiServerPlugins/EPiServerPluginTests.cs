@@ -20,9 +20,9 @@ namespace ProcessMap.Tests.EPiServerPlugins
 	public class EPiServerPluginTests
 	{
 		/// <summary>A map of two symbols, each with one link.</summary>
-		internal static string Map(string url1, string url2)
+		internal static string Map(string url1, string url2, string altText = null)
 		{
-			using (var diagram = new Diagram())
+			using (var diagram = new Diagram {ToolTip = altText})
 			{
 				for (int i = 0; i < 2; i++)
 				{
@@ -58,6 +58,9 @@ namespace ProcessMap.Tests.EPiServerPlugins
 			Assert.True((bool) r[5]);
 			Assert.Null(r[6]);
 			Assert.Equal(r[7], r[8]);
+			Assert.NotNull(r[9]);
+			Assert.Null(r[10]);
+			Assert.Contains("http://127.0.0.1:1/b", (string) r[11]);
 		}
 
 		private static void StoreAndDraw()
@@ -65,13 +68,18 @@ namespace ProcessMap.Tests.EPiServerPlugins
 			ServerDataFactory factory = ServerDataFactory.Instance;
 			string xml = Map("http://127.0.0.1:1/a", "/default.aspx?id=4");
 			string name = factory.SaveProcessMap("a new map", xml);
+			bool loaded = factory.LoadProcessMap(name) == xml;
 			string outside = factory.LoadProcessMap("../web.config");
 			ProcessMapImageData drawn = factory.GetProcessMapImageData("http://127.0.0.1/Plugins/ProcessMap/published__" + name);
 			ProcessMapImageData cached = factory.GetProcessMapImageData("published__" + name);
+			factory.SaveProcessMap(name, Map("http://127.0.0.1:1/b", "/default.aspx?id=4"));
+			ProcessMapImageData redrawn = factory.GetProcessMapImageData("published__" + name);
+			ProcessMapImageData cachedAgain = factory.GetProcessMapImageData("published__" + name);
 			AppDomain.CurrentDomain.SetData("result", new object[]
 				{
-					name, factory.LoadProcessMap(name) == xml, outside, drawn.Data, drawn.ImageUrl,
-					File.Exists(Path.Combine(Site, "published", name.Replace(".xml", ".png"))), cached.Data, drawn.Html, cached.Html
+					name, loaded, outside, drawn.Data, drawn.ImageUrl,
+					File.Exists(Path.Combine(Site, "published", name.Replace(".xml", ".png"))), cached.Data, drawn.Html, cached.Html,
+					redrawn.Data, cachedAgain.Data, cachedAgain.Html
 				});
 		}
 
@@ -82,7 +90,7 @@ namespace ProcessMap.Tests.EPiServerPlugins
 			string id = r[0].Substring(0, r[0].IndexOf('.'));
 			Assert.Contains("<script src=\"/Plugins/ProcessMap/script/pm-property.js\"", r[1]);
 			Assert.Contains("<img src=\"/Plugins/ProcessMap/ProcessMapData/ProcessMap_published/" + id + ".png?lastEdit=", r[1]);
-			Assert.Contains("usemap=\"#" + id + "_Map\"", r[1]);
+			Assert.Contains("alt=\"Order &quot;fast&quot; &amp; safe\" usemap=\"#" + id + "_Map\"", r[1]);
 			Assert.Contains("<map id=\"" + id + "_MapId\" name=\"" + id + "_Map\">", r[1]);
 			Assert.Contains("href=\"javascript:OpenSingleLink('http://127.0.0.1:1/a','_self')\"", r[1]);
 			Assert.Contains("/ProcessMap_pending/" + id + ".png?lastEdit=", r[2]);
@@ -91,7 +99,7 @@ namespace ProcessMap.Tests.EPiServerPlugins
 
 		private static void RenderProperty()
 		{
-			string name = ServerDataFactory.Instance.SaveProcessMap(null, Map("http://127.0.0.1:1/a", "/default.aspx?id=4"));
+			string name = ServerDataFactory.Instance.SaveProcessMap(null, Map("http://127.0.0.1:1/a", "/default.aspx?id=4", "Order \"fast\" & safe"));
 			var page = new PageData {PageLink = new PageReference(3), Status = VersionStatus.Published};
 			((ServiceContainer) ServiceLocator.Current).Register(new PageRouteHelper {Page = page});
 			var value = (ProcessMapDataType) new ProcessMap.EPiServer75.Property.PropertyProcessMap().ParseToObject("{\"Filename\":\"" + name + "\"}").Value;

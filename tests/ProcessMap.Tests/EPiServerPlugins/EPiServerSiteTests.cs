@@ -36,6 +36,7 @@ namespace ProcessMap.Tests.EPiServerPlugins
 			new Thread(() => EPiServerPluginTests.Serve(smtp, mail)) {IsBackground = true}.Start();
 			Replace(Path.Combine(site, "web.config"), "port=\"2525\"", "port=\"" + ((IPEndPoint) smtp.LocalEndpoint).Port + "\"");
 			Replace(Path.Combine(site, "web.config"), "/tmp/processmap-episerver", root);
+			Replace(Path.Combine(site, "App_Data/EPiServer.xml"), "name=\"Returns\" lang=\"en\" createdBy=\"editor\" changedBy=\"editor\"", "name=\"Returns\" lang=\"en\" createdBy=\"editor\" changedBy=\"visitor\"");
 			try
 			{
 				Sites.Script("start", root, "PM_EPISERVER_PORT", "8098");
@@ -100,6 +101,9 @@ namespace ProcessMap.Tests.EPiServerPlugins
 				Assert.Equal(name, Soap("SaveProcessMap", "<identifier>" + name + "</identifier><xmlDefinition>" + SecurityElement.Escape(xml) + "</xmlDefinition>"));
 				new WebClient().UploadValues(Site + "returns/?editmode=true", new NameValueCollection {{"ProcessMap", name}});
 				Assert.Contains("ProcessMap_published/" + name.Replace(".xml", ".png"), new WebClient().DownloadString(Site + "returns/"));
+				// Its last editor has no profile, and the job still reports.
+				Assert.Contains("Found 4 broken links found in 2 pages",
+					new WebClient().DownloadString(Site + "EPiServer/Admin/ScheduledJob.aspx?job=ProcessMapBrokenLinkReporter"));
 			}
 			finally
 			{

@@ -139,10 +139,30 @@ namespace ProcessMap.Tests.Editor
         }
 
         [Fact]
+        public void RerouteAllIsOneUndoStepOfItsOwnWhenSomeLinksAreNotCascading()
+        {
+            Diagram diagram = Controller.Model.Diagram;
+            ShapeNode first = diagram.Factory.CreateShapeNode(10, 10, 30, 20);
+            ShapeNode second = diagram.Factory.CreateShapeNode(80, 60, 30, 20);
+            first.Tag = new ProcessItem();
+            second.Tag = new ProcessItem();
+            diagram.Items.Add(new DiagramLink { Origin = first, Destination = second, Style = LinkStyle.Cascading });
+            diagram.Items.Add(new DiagramLink { Origin = second, Destination = first });
+            diagram.Selection.AddItem(first);
+            Invoke("Diagram_KeyDown", null, new KeyEventArgs(Keys.Right));
+
+            Controller.RerouteAllConnectors();
+            Controller.Undo();
+
+            Assert.Equal(11, first.Bounds.X);
+        }
+
+        [Fact]
         public void OnAFreshMapUndoAndRedoKeysDoNothingAndAnAltTextChangeAloneAsksToSaveOnClose()
         {
             Invoke("FormDotnetBar_KeyDown", null, new KeyEventArgs(Keys.Control | Keys.Z));
             Invoke("FormDotnetBar_KeyDown", null, new KeyEventArgs(Keys.Control | Keys.Y));
+            Invoke("UndoButton_Click", null, EventArgs.Empty);
             Assert.False(Controller.CheckIfModified(Controller.LastCommand));
 
             Field<TextBoxItem>("AltTextBackgroundTextBox").Text = "Order process";
