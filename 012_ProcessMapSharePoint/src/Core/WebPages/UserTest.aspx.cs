@@ -39,6 +39,7 @@ namespace ProcessMap.SharePoint.Core.WebPages {
                             // Web URLs and titles are HTML-encoded before they go into the table
                             // markup.
                             webnames += "<tr><td>" + HttpUtility.HtmlEncode(web.Url) + "</td><td>" + HttpUtility.HtmlEncode(web.Title) + "</td></tr>";
+                            web.Dispose();
                         }
                     }
                 });
