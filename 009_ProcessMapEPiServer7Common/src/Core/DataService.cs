@@ -393,12 +393,12 @@ namespace ProcessMap.EPiServer7.Common.Core
 
             // The base name ends at the first ".xml". For example, "pending__a.xml" becomes "a",
             // giving "a.html" and "a.png".
-            var nkndFilename = identifier.Substring(0, identifier.IndexOf(".xml", StringComparison.Ordinal));
+            var baseFilename = identifier.Substring(0, identifier.IndexOf(".xml", StringComparison.Ordinal));
             // html-fil
-            var htmlFilename = nkndFilename + ".html";
+            var htmlFilename = baseFilename + ".html";
             var htmlFileInfo = new FileInfo(pmPath + "/" + htmlFilename);
             // png-fil
-            var pngFilename = nkndFilename + ".png";
+            var pngFilename = baseFilename + ".png";
             var pngFileInfo = new FileInfo(pmPath + "/" + pngFilename);
             
 
