@@ -842,7 +842,7 @@ namespace ProcessMap.EPiServer7.Common.Jobs
                     string url = link.URL;
                     FileInfo fileInfo = null;
 
-                    bool isUrlInternal = false;
+                    bool isUrlExternal = false;
 
                     // Absolute http/https URLs and mailto links skip the CMS page lookup below.
                     // Only scheme-less URLs and file links are tried as EPiServer page references
@@ -850,7 +850,7 @@ namespace ProcessMap.EPiServer7.Common.Jobs
                     if (url.ToLower().IndexOf("http://", StringComparison.Ordinal) == 0 ||
                         url.ToLower().IndexOf("https://", StringComparison.Ordinal) == 0)
                     {
-                        isUrlInternal = true;
+                        isUrlExternal = true;
 
                     }
                     else if (url.ToLower().IndexOf("file://", StringComparison.Ordinal) == 0)
@@ -866,7 +866,7 @@ namespace ProcessMap.EPiServer7.Common.Jobs
                     }
                     else if (url.ToLower().IndexOf("mailto:", StringComparison.Ordinal) == 0)
                     {
-                        isUrlInternal = true;
+                        isUrlExternal = true;
 
                     }
                     else if (url.IndexOf("://", StringComparison.Ordinal) > -1)
@@ -881,7 +881,7 @@ namespace ProcessMap.EPiServer7.Common.Jobs
                     {
                         try
                         {
-                            if (!isUrlInternal)
+                            if (!isUrlExternal)
                             {
                                 // A relative URL that resolves to a CMS page is judged by GetPage
                                 // alone, and no HTTP request is made. If GetPage throws, the link
