@@ -149,28 +149,28 @@ namespace ProcessMap.Server
         {
             HtmlBuilder exporter = new HtmlBuilder(flowChart);
             StringBuilder sb = new StringBuilder();
-            // counter numbers only the clickable items, while fk indexes all diagram items. Both
+            // counter numbers only the clickable items, while itemIndex indexes all diagram items. Both
             // go into the OpenLayerById token, so they are different values.
             int counter = 0;
-            for (int fk = 0; fk < flowChart.Items.Count; fk++)
+            for (int itemIndex = 0; itemIndex < flowChart.Items.Count; itemIndex++)
             {
-                if ((flowChart.Items[fk].Tag != null) && ((flowChart.Items[fk].Tag).GetType() == typeof(ProcessItem)))
+                if ((flowChart.Items[itemIndex].Tag != null) && ((flowChart.Items[itemIndex].Tag).GetType() == typeof(ProcessItem)))
                 {
-                    ProcessItem pv2 = (ProcessItem)flowChart.Items[fk].Tag;
+                    ProcessItem processItem = (ProcessItem)flowChart.Items[itemIndex].Tag;
                     ProcessMapEditor.Data.Configuration.EditorConfiguration config = ServerDataFactory.Instance.GetConfiguration();
                     if (config.PropertyRules.Count > 0)
                     {
                         // Every rule whose condition holds for this item is applied, in
                         // configuration order. A later rule's effects are applied after an earlier
                         // rule's.
-                        using (new Beldavia.Context<ProcessItem>(pv2))
+                        using (new Beldavia.Context<ProcessItem>(processItem))
                         {
                             foreach (ProcessMapEditor.Data.Property.PropertyRule rule in config.PropertyRules)
                             {
                                 bool hit = rule.Condition.Evaluate();
                                 if (hit)
                                 {
-                                    DiagramItem item = flowChart.Items[fk];
+                                    DiagramItem item = flowChart.Items[itemIndex];
                                     if (item is ShapeNode)
                                     {
                                         rule.ApplyEffects((ShapeNode)item);
@@ -179,33 +179,33 @@ namespace ProcessMap.Server
                             }
                         }
                     }
-                    if ((pv2.Links.Count > 0) || (config.MakeAllAreasClickable))
+                    if ((processItem.Links.Count > 0) || (config.MakeAllAreasClickable))
                     {
                         string hyperLink;
                         bool menuNeeded;
                         // The placeholder link is added to the item's own Links collection. The
                         // item keeps it for the rest of this diagram's life.
-                        if (pv2.Links.Count <= 0)
+                        if (processItem.Links.Count <= 0)
                         {
                             menuNeeded = false; // hyperlink = "";  but if empty, there is no need for a menu
-                            pv2.Links.Add(new ProcessMapEditor.Data.V3.ProcessItemLink()); // to keep the code below simple, I add this but it is not included in the menu itself
-                            pv2.Links[0].Url = "";
+                            processItem.Links.Add(new ProcessMapEditor.Data.V3.ProcessItemLink()); // to keep the code below simple, I add this but it is not included in the menu itself
+                            processItem.Links[0].Url = "";
                         }
                         else
                         {
                             // A menu is shown for more than one link, or for any link when
                             // MenuAlwaysShow is set.
-                            menuNeeded = pv2.Links.Count > 1 || ServerDataFactory.Instance.GetConfiguration().MenuAlwaysShow;
+                            menuNeeded = processItem.Links.Count > 1 || ServerDataFactory.Instance.GetConfiguration().MenuAlwaysShow;
                         }
 
                         // Example: the third clickable item (counter 2) at item index 7 gets
                         // ${OpenLayerById('Layer2',7)}. This must match the div id written below.
-                        hyperLink = menuNeeded ? string.Format("${{{0}('Layer{1}',{2})}}", OpenLayerByIdName, counter, fk) : CreateLinkUrl(pv2.Links[0]);
-                        flowChart.Items[fk].HyperLink = hyperLink;
+                        hyperLink = menuNeeded ? string.Format("${{{0}('Layer{1}',{2})}}", OpenLayerByIdName, counter, itemIndex) : CreateLinkUrl(processItem.Links[0]);
+                        flowChart.Items[itemIndex].HyperLink = hyperLink;
 
                         // Nodes attached to a container get the same hyperlink, so clicks on them
                         // reach the container's target.
-                        MindFusion.Diagramming.Group subGroup = flowChart.Items[fk].SubordinateGroup;
+                        MindFusion.Diagramming.Group subGroup = flowChart.Items[itemIndex].SubordinateGroup;
                         // Special support for containers - if a group is bound, all nodes belonging to the group must get the hyperlink too to work.
                         if (subGroup != null)
                         { 
@@ -223,7 +223,7 @@ namespace ProcessMap.Server
                             sb.AppendLine(string.Format("<div id='Layer{0}' class=\"pmLinkPopupHidden\">", counter));
                             sb.AppendLine(@"<div class=""pmLinkPopupHead""></div><ul>");
 
-                            foreach (ProcessItemLink link in pv2.Links)
+                            foreach (ProcessItemLink link in processItem.Links)
                             {
                                 string style = string.Empty;
                                 string imageUrl = ServerDataFactory.Instance.GetImageUrl(link.Type);
@@ -470,13 +470,13 @@ namespace ProcessMap.Server
 							DiagramItem item = chart.Items[i];
 							if (item.Tag != null)
 							{
-								var pv2 = (ProcessItem)item.Tag;
+								var processItem = (ProcessItem)item.Tag;
 								// Here config may be null and is checked. GenerateHtml later
 								// evaluates the same rules on these items again, without that
 								// check.
 								if (config != null && config.PropertyRules.Count > 0)
 								{
-									using (new Beldavia.Context<ProcessItem>(pv2))
+									using (new Beldavia.Context<ProcessItem>(processItem))
 									{
 										foreach (ProcessMapEditor.Data.Property.PropertyRule rule in config.PropertyRules)
 										{
@@ -573,11 +573,11 @@ namespace ProcessMap.Server
 								{
 									result.Append((item as DiagramLink).Text + " ");
 								}
-								var pv2 = (ProcessItem)item.Tag;
+								var processItem = (ProcessItem)item.Tag;
 
 								// Link texts and urls are included, including empty ones, which
 								// only add spaces.
-								foreach (ProcessItemLink link in pv2.Links)
+								foreach (ProcessItemLink link in processItem.Links)
 								{
 									result.Append(link.Text + " " + link.Url + " ");
 								}
