@@ -712,9 +712,9 @@ namespace ProcessMap3
 
             RectangleF items = RectangleF.Empty;
 
-            foreach (DiagramItem selectedItem in Model.Diagram.Items)
+            foreach (DiagramItem item in Model.Diagram.Items)
             {
-                items = RectangleF.Union(items, selectedItem.GetBounds());
+                items = RectangleF.Union(items, item.GetBounds());
             }
             items.Width = items.Width + 6;
             items.Height = items.Height + 6;
