@@ -441,13 +441,13 @@ namespace ProcessMap3.Dialogs
                 float? width = null;
                 // The index into CompoundList comes from the item name "Compound{index}Label". The
                 // name is matched in lower case.
-                int direction = int.Parse(((DevComponents.DotNetBar.LabelItem)sender).Name.ToLower().Replace("compound", "").Replace("label", ""));
+                int compoundIndex = int.Parse(((DevComponents.DotNetBar.LabelItem)sender).Name.ToLower().Replace("compound", "").Replace("label", ""));
                 // An empty width input passes null as the width.
                 if (lineWidthInput.ValueObject != null)
                 {
                     width = (float)lineWidthInput.Value;
                 }
-                _controller.SetLineStyleToSelected(width, null, CompoundList[direction], null);
+                _controller.SetLineStyleToSelected(width, null, CompoundList[compoundIndex], null);
                 _formatAltered = true;
             }
         }
