@@ -214,15 +214,13 @@ namespace ProcessMap.EPiServer75.Core
         /// <param name="links">
         /// The links.
         /// </param>
-        /// <param name="pageLanguage">
-        /// The page language.
+        /// <param name="uiLanguage">
+        /// The UI language, used for labels and date formatting.
         /// </param>
-        private void AddContentToList<T>(IContent content, List<ContentLink> links, string pageLanguage)
+        private void AddContentToList<T>(IContent content, List<ContentLink> links, string uiLanguage)
             where T : IContent
         {
-            // The page-language argument is passed on as the UI language used for labels and date
-            // formatting.
-            ContentLink link = this.AddContentLeafToList(content, links, pageLanguage);
+            ContentLink link = this.AddContentLeafToList(content, links, uiLanguage);
             link.HasChildren = this.HasChildren<T>(content);
         }
 
