@@ -8,7 +8,7 @@ using Xunit;
 
 namespace ProcessMap.Tests.EPiServer
 {
-    /// <summary>The jobs of the 4/5-era helpers (005), run against the CMS stand-in.</summary>
+    /// <summary>The jobs of the 4/5-era helpers (Se.Beldavia.EPiServer.Data), run against the CMS stand-in.</summary>
     [Collection("EPiServer")]
     public class EPiServerDataTests
     {

@@ -91,7 +91,7 @@ namespace ProcessMap.Tests.EPiServerPlugins
 					Assert.Equal(2, Regex.Matches(mail.ToString(), "<html><head>").Count);
 				}
 
-				// 005 in the site: a page's data, and the library's answer for a missing page.
+				// Se.Beldavia.EPiServer.Data in the site: a page's data, and the library's answer for a missing page.
 				Assert.Contains("<dd id=\"status\">Published (Published)</dd>", new WebClient().DownloadString(Site + "Templates/PageInfo.aspx?pageId=3"));
 				var missing = Assert.Throws<WebException>(() => new WebClient().DownloadString(Site + "Templates/PageInfo.aspx?pageId=99"));
 				Assert.Contains("ContentNotFoundException: Content with id 99 was not found.", new StreamReader(missing.Response.GetResponseStream()).ReadToEnd());

@@ -3,7 +3,7 @@
 <%@ Import Namespace="EPiServer.Scheduler" %>
 <%@ Import Namespace="Se.Beldavia.EPiServer.Data" %>
 <script runat="server">
-	// An example of 005 (Se.Beldavia.EPiServer.Data) in the site: for ?pageId=N (not "id", which MvcLinkModule redirects),
+	// An example of Se.Beldavia.EPiServer.Data in the site: for ?pageId=N (not "id", which MvcLinkModule redirects),
 	// what EPiPageData gives for that page, and EPiUtil's CMS version and the short code of each schedule unit.
 	// A missing page shows the library's exception.
 	protected EPiPageData Data;
