@@ -375,7 +375,7 @@ namespace ProcessMap.SharePoint.Core.WebControls
                     {
                         _headlines[1].Text = "<h3 class=\"ms-standardheader\">" + HttpUtility.HtmlEncode(Properties.ProcessMap.ProcessMapListsDisplayName) + "</h3>";
                         _headlines[2].Text = "<h3 class=\"ms-standardheader\">" + HttpUtility.HtmlEncode(Properties.ProcessMap.ProcessMapBrowserSitesAndWorkspaces) + "</h3>";
-                        _gridViews[1].DataSource = GetProcessMapLists(currentSiteCollection.OpenWeb());
+                        _gridViews[1].DataSource = GetProcessMapLists(currentSite);
                         _gridViews[2].DataSource = GetSitesAndWorkspaces(currentSite);
                         gridCount = 3;
                         break;
@@ -386,11 +386,11 @@ namespace ProcessMap.SharePoint.Core.WebControls
                     _headlines[4].Text = "<h3 class=\"ms-standardheader\">" + HttpUtility.HtmlEncode(Properties.ProcessMap.ProcessMapBrowserDiscussionBoards) + "</h3>";
                     _headlines[5].Text = "<h3 class=\"ms-standardheader\">" + HttpUtility.HtmlEncode(Properties.ProcessMap.ProcessMapBrowserSurveys) + "</h3>";
                     _headlines[6].Text = "<h3 class=\"ms-standardheader\">" + HttpUtility.HtmlEncode(Properties.ProcessMap.ProcessMapBrowserSitesAndWorkspaces) + "</h3>";
-                    _gridViews[1].DataSource = GetListsOfTemplateType(SPListTemplateType.DocumentLibrary, currentSiteCollection.OpenWeb());
-                    _gridViews[2].DataSource = GetListsOfTemplateType(SPListTemplateType.PictureLibrary, currentSiteCollection.OpenWeb());
-                    _gridViews[3].DataSource = GetOtherLists(currentSiteCollection.OpenWeb());
-                    _gridViews[4].DataSource = GetListsOfTemplateType(SPListTemplateType.DiscussionBoard, currentSiteCollection.OpenWeb());
-                    _gridViews[5].DataSource = GetListsOfTemplateType(SPListTemplateType.Survey, currentSiteCollection.OpenWeb());
+                    _gridViews[1].DataSource = GetListsOfTemplateType(SPListTemplateType.DocumentLibrary, currentSite);
+                    _gridViews[2].DataSource = GetListsOfTemplateType(SPListTemplateType.PictureLibrary, currentSite);
+                    _gridViews[3].DataSource = GetOtherLists(currentSite);
+                    _gridViews[4].DataSource = GetListsOfTemplateType(SPListTemplateType.DiscussionBoard, currentSite);
+                    _gridViews[5].DataSource = GetListsOfTemplateType(SPListTemplateType.Survey, currentSite);
                     _gridViews[6].DataSource = GetSitesAndWorkspaces(currentSite);
                     gridCount = 7;
                     break;
@@ -539,9 +539,6 @@ namespace ProcessMap.SharePoint.Core.WebControls
                     sharepointItems.Add(new SharepointItem(list));
                 }
             }
-            // The web passed in is disposed here. A caller must not use it after one of these list
-            // helpers has run.
-            site.Dispose();
             return sharepointItems;
         }
 
@@ -555,7 +552,6 @@ namespace ProcessMap.SharePoint.Core.WebControls
                     sharepointItems.Add(new SharepointItem(list));
                 }
             }
-            site.Dispose();
             return sharepointItems;
         }
 
@@ -569,7 +565,6 @@ namespace ProcessMap.SharePoint.Core.WebControls
                     sharepointItems.Add(new SharepointItem(list));
                 }
             }
-            site.Dispose();
             return sharepointItems;
         }
 
