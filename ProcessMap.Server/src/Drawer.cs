@@ -126,7 +126,7 @@ namespace ProcessMap.Server
                             link, pluginName));
                     }
 
-                    return null;
+                    return plugin.CreateLink(link);
                 }
 
                 throw new ConfigurationErrorsException(string.Format(

@@ -14,7 +14,8 @@ namespace ProcessMap.Tests.Server
 		{
 			return Sites.Config(@"
     <add key=""DataServiceFactory"" value=""" + dataServiceFactory + @"""/>
-    <add key=""DefaultDataServiceIdentifier"" value=""default""/>");
+    <add key=""DefaultDataServiceIdentifier"" value=""default""/>").Replace("</appSettings>",
+				@"</appSettings><linkPlugins><add type=""ProcessMap.Tests.Server.TestLinkPlugin, ProcessMap.Tests""/></linkPlugins>");
 		}
 
 		public static object Run(CrossAppDomainDelegate action, string dataServiceFactory = "ProcessMap.Tests.Server.TestDataServiceFactory, ProcessMap.Tests")

@@ -34,6 +34,7 @@ namespace ProcessMap.Tests.Server
 			}
 			Assert.Contains("<map", html);
 			Assert.Contains("${OpenLink('http://127.0.0.1/docs/order.pdf','_blank')}", html);
+			Assert.Contains("${OpenLink('/shop/?item=42','_self')}", html);
 		}
 
 		private static void DrawStoredMap()
@@ -46,6 +47,9 @@ namespace ProcessMap.Tests.Server
 				var item = new ProcessItem();
 				item.Links.Add(new ProcessItemLink {Url = "http://127.0.0.1/docs/order.pdf", Target = "_blank", Text = "Order", Type = DocumentTypes.Pdf});
 				node.Tag = item;
+				ShapeNode shop = diagram.Factory.CreateShapeNode(60, 10, 40, 20);
+				shop.Tag = new ProcessItem();
+				((ProcessItem) shop.Tag).Links.Add(new ProcessItemLink {Url = "42", Text = "Shop", Type = DocumentTypes.PluginLink, Argument = "custom:Shop:item"});
 				xml = new ProcessMapEditor.Data.V3.ProcessMap(diagram).SaveMap();
 			}
 			ServerDataFactory.Instance.SaveProcessMap("order", xml);
@@ -81,6 +85,24 @@ namespace ProcessMap.Tests.Server
 			var images = new Dictionary<DocumentTypes, ImageData>();
 			Assert.All(ResourceUtil.GetDocumentTypeImages(), p => Assert.True(images.AddImage(p.Key, p.Value), p.Key));
 			Assert.Equal(Enum.GetValues(typeof (DocumentTypes)).Length, images.Count);
+		}
+	}
+
+	/// <summary>The link plug-in that the tests' configuration names: it links to the shop's item page.</summary>
+	public class TestLinkPlugin : ILinkPlugin
+	{
+		public string Name
+		{
+			get { return "Shop"; }
+		}
+
+		public string CreateLink(ProcessItemLink link)
+		{
+			return "${OpenLink('/shop/?item=" + link.Url + "','_self')}";
+		}
+
+		public void CreateChildControls(System.Web.UI.Control control)
+		{
 		}
 	}
 }
