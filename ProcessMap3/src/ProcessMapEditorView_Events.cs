@@ -752,9 +752,8 @@ namespace ProcessMap3
         private void SaveButtonClick(object sender, EventArgs e)
         {
 
-            // AppModified is cleared before saving. SaveDiagram returning true ends here, and a
-            // failure shows an error unless messages are suppressed.
-            Model.AppModified = false;
+            // SaveDiagram clears AppModified only when it succeeds, and a failure shows an error
+            // unless messages are suppressed.
             if (SaveDiagram(_suppressAllMessages))
             {
                 return;

@@ -114,6 +114,11 @@ namespace ProcessMap.Tests.Editor
                 Assert.False((bool)Invoke("SaveDiagram", true));
 
                 Assert.Equal("map.xml", Controller.Model.FileName);
+
+                // The Save button leaves the map marked as modified when the save fails.
+                Controller.Model.AppModified = true;
+                Invoke("SaveButtonClick", null, EventArgs.Empty);
+                Assert.True(Controller.Model.AppModified);
             }
         }
 
