@@ -34,17 +34,14 @@ namespace ProcessMap.SharePoint.Core
             }
             lock (_serviceLock)
             {
-                // The check and the add happen under one lock, so concurrent callers never create
-                // two services for the same site.
+                // The check, the add and the read happen under one lock, so concurrent callers never
+                // create two services for the same site nor read while another adds.
                 if (!_serviceCache.ContainsKey(siteGuid))
                 {
                     _serviceCache.Add(siteGuid, new DataService(siteGuid));
                 }
+                return _serviceCache[siteGuid];
             }
-
-            // This read happens outside the lock, while another thread may be adding to the
-            // dictionary.
-            return _serviceCache[siteGuid];
         }
     }
 }
