@@ -25,6 +25,7 @@ namespace ProcessMap.EPiServerX.Common.Extensions.ProcessMapExtension {
         /// retried and logging stays off until the process restarts.
         /// </summary>
         private static Boolean _logFilePathRead = false;
+        private static readonly object LogFileLock = new object();
         public static String ContextLanguage {
             get {
                 return System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName.ToUpper();
@@ -439,11 +440,12 @@ namespace ProcessMap.EPiServerX.Common.Extensions.ProcessMapExtension {
                 } catch {
                     callerInfo = "No caller info available";
                 }
-                // Opens in append mode for each message. Concurrent calls can collide on the file
-                // lock.
-                StreamWriter log = new StreamWriter(LogFile.FullName, true);
-                log.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\t" + callerInfo + "\t" + message);
-                log.Close();
+                // Opens in append mode for each message, one writer at a time.
+                lock (LogFileLock) {
+                    StreamWriter log = new StreamWriter(LogFile.FullName, true);
+                    log.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\t" + callerInfo + "\t" + message);
+                    log.Close();
+                }
             }
         }
 
